@@ -1,0 +1,9 @@
+namespace CylaNor.SDK.Text
+{
+  /// <summary>
+  ///   The namespace contains auxiliary classes for formatting strings.
+  /// </summary>
+  class NamespaceDoc
+  {
+  }
+}

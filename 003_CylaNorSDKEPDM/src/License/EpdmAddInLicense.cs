@@ -1,0 +1,6 @@
+using System.Windows;
+using Microsoft.Win32;
+
+namespace CylaNor.SDK.EPDM.License
+{
+}
