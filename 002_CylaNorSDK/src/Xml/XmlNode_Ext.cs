@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml;
 
 using CylaNor.SDK.Diagnostics;
-using CylaNor.SDK.Localization;
 using CylaNor.SDK.Resources;
 
 

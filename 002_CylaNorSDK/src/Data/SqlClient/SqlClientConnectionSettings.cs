@@ -1,5 +1,4 @@
 using CylaNor.SDK.Resources;
-using CylaNor.SDK.Security;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -35,7 +34,7 @@ namespace CylaNor.SDK.Data.SqlClient
 
         public SqlClientConnectionSettings(string serverName, string databaseName, bool integratedSecurity)
         {
-            BuildConnectionString(serverName, databaseName, true, "", "", m_connectionTimeout);
+            BuildConnectionString(serverName, databaseName, integratedSecurity, "", "", m_connectionTimeout);
         }
 
         public SqlClientConnectionSettings(string serverName, string databaseName, bool integratedSecurity, string userName)
@@ -66,7 +65,7 @@ namespace CylaNor.SDK.Data.SqlClient
 
         public SqlClientConnectionSettings(string serverName, bool integratedSecurity)
         {
-            BuildConnectionString(serverName, "", true, "", "", m_connectionTimeout);
+            BuildConnectionString(serverName, "", integratedSecurity, "", "", m_connectionTimeout);
         }
 
         public SqlClientConnectionSettings(string serverName, bool integratedSecurity, string userName)
