@@ -112,6 +112,7 @@ namespace EdmLib
     public enum EdmPageButton
     {
         EdmPbut_OK = 1,
+        EdmPbut_Cancel = 2,
     }
 
     public enum EdmCardType

@@ -15,23 +15,28 @@ namespace CylaNor.SDK.Diagnostics
         public static void WriteException(Exception ex)
         {
             if (ex == null) { return; }
-            Trace.TraceError("{0}: {1}", ex.Source, ex.ToString());
+            Trace.TraceError(ex.Source + ": " + ex);
         }
 
         /// <summary>
-        /// Writes a trace entry.
+        /// Writes a trace entry; a text without arguments is written as it is.
         /// </summary>
         public static void WriteTrace(string format, params object[] args)
         {
-            Trace.TraceInformation(format, args);
+            Trace.TraceInformation(Format(format, args));
         }
 
         /// <summary>
-        /// Writes a warning.
+        /// Writes a warning; a text without arguments is written as it is.
         /// </summary>
         public static void WriteWarning(string format, params object[] args)
         {
-            Trace.TraceWarning(format, args);
+            Trace.TraceWarning(Format(format, args));
+        }
+
+        private static string Format(string format, object[] args)
+        {
+            return (args == null || args.Length == 0) ? format : string.Format(format, args);
         }
     }
 }

@@ -80,7 +80,8 @@ namespace CylaNor.SDK.IO
         {
             // Log file name and log file path:
             // Build full log directory path.
-            string programPath = System.Reflection.Assembly.GetEntryAssembly().Location;
+            // A host without a managed entry assembly (an add-in's host) falls back to the caller.
+            string programPath = (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetCallingAssembly()).Location;
             // Passed as StreamWriter's append flag: false overwrites an existing file, true
             // appends to it.
             bool createNewFile = false;

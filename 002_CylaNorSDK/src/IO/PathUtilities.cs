@@ -91,36 +91,34 @@ namespace CylaNor.SDK.IO
         /// </param>
         public static string GetValidFolderName(string inputString)
         {
-            // Forwards to the overload below, which ignores all four flags.
             return GetValidFolderName(inputString, false, false, false, false);
         }
 
         /// <summary>
-        /// Converts a string to a valid directory name, replaces invalid chars with space (" ")
-        /// and removes leading and trailing dots and spaces.
+        /// Converts a string to a valid directory name, replaces invalid chars with space (" "),
+        /// applies the options as GetValidFileName does and removes leading and trailing dots and spaces.
         /// </summary>
         /// <param name="inputString">
         /// The string to be converted. 
         /// </param>
         /// <param name="replaceUmlauts">
-        /// Not evaluated.
+        /// Substitutes german "Umlaute" in a reasonable way.
         /// </param>
         /// <param name="replaceNonAlphaNumericCharacters">
-        /// Not evaluated.
+        /// Replaces all characters that are not (A-Z, a-z, 0-9) by white space.
         /// </param>
         /// <param name="replaceConsecutiveWhitespaces">
-        /// Not evaluated.
+        /// Replaces all consecutive whitespaces by one whitespace.
         /// </param>
         /// <param name="replaceSpacesByUnderscores">
-        /// Not evaluated.
+        /// Replaces spaces (" ") by underscore ("_").
         /// </param>
         public static string GetValidFolderName(string inputString, bool replaceUmlauts = false,
             bool replaceNonAlphaNumericCharacters = false, bool replaceConsecutiveWhitespaces = false,
             bool replaceSpacesByUnderscores = false)
         {
-            // The four flags are accepted but never used; only invalid characters are replaced
-            // with a space.
-            var result = Text.StringFormatting.ReplaceInvalidCharacters(inputString, " ");
+            var result = Text.StringFormatting.GetValidPathString(inputString, replaceUmlauts, replaceNonAlphaNumericCharacters,
+                replaceConsecutiveWhitespaces, replaceSpacesByUnderscores);
 
             // Remove leading and trailing dots and whitespaces
             while (result.StartsWith(".") || result.StartsWith(" "))

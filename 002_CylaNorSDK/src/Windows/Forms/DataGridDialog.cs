@@ -572,9 +572,8 @@ namespace CylaNor.SDK.Windows.Forms
                     if (cellValueType.Equals("System.String"))
                     {
                         int cellValueLength = Convert.ToString(cellValue).Length;
-                        // MaxLength is -1 when no limit is known, so any string length exceeds it
-                        // here as well.
-                        if (gridColumn.MaxLength < cellValueLength)
+                        // MaxLength is -1 when no limit is known.
+                        if (gridColumn.MaxLength >= 0 && gridColumn.MaxLength < cellValueLength)
                         {
                             errorMessage = Resources.UILocalization.GetString("CylaNor_SDK_ErrorMsg_FieldInputTooLong", cellValueLength, columnName, gridColumn.MaxLength);
                             break;
