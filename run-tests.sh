@@ -8,6 +8,8 @@ if [ -f example/PdmHost/PdmHost.csproj ]; then
   dotnet build example/PdmHost/PdmHost.csproj -c Release -nologo -v q || exit 1
 fi
 RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# Mono's file dialog hangs when the folder it remembers from an earlier run is gone.
+rm -f "$HOME/.mono/mwf_config"
 OUT=$(mktemp)
 xvfb-run -a mono "$RUNNER" tests/bin/Release/net48/SelbeTia.Tests.dll -noshadow -parallel none 2>&1 | tee "$OUT"
 SUMMARY=$(grep -E "Total: [0-9]+" "$OUT" | tail -1)

@@ -19,7 +19,7 @@ namespace CylaNor.SDK.EPDM
             DataTable oDataTable = new DataTable("DataCards");
             SqlDataAdapter dataAdapter = new SqlDataAdapter();
 
-            string SqlString_SelectDataCards = Resources.Get_all_cards_with_extensions_paths_and_display_name;
+            string SqlString_SelectDataCards = Properties.Resources.Get_all_cards_with_extensions_paths_and_display_name;
             dataAdapter.SelectCommand = new SqlCommand(SqlString_SelectDataCards, sqlConnection);
             dataAdapter.Fill(oDataTable);
 
@@ -38,7 +38,7 @@ namespace CylaNor.SDK.EPDM
             DataTable oDataTable = new DataTable("DataCards");
             SqlDataAdapter dataAdapter = new SqlDataAdapter();
 
-            string SqlString_SelectDataCards = Resources.Get_cards_by_card_type_with_extensions_paths_and_display_name;
+            string SqlString_SelectDataCards = Properties.Resources.Get_cards_by_card_type_with_extensions_paths_and_display_name;
             // The card type is inserted as an integer, so this replacement places only digits into
             // the SQL text.
             SqlString_SelectDataCards = SqlString_SelectDataCards.Replace("[[CardType]]", ((int)cardType).ToString());

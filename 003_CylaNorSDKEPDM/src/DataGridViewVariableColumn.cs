@@ -1,5 +1,5 @@
 using EdmLib;
-using CylaNor.SDK.Extension;
+using CylaNor.SDK.Extensions;
 using CylaNor.SDK.Resources;
 using System;
 using System.Collections.Generic;

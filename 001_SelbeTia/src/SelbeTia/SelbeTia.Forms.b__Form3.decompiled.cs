@@ -90,7 +90,7 @@ namespace SelbeTia
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelbeTia.FormSettings));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormSettings));
 			this.BomPanel = new System.Windows.Forms.Panel();
 			this.hideDialogsCheckBox = new System.Windows.Forms.CheckBox();
 			this.hideBomExportMenuCheckBox = new System.Windows.Forms.CheckBox();

@@ -147,7 +147,7 @@ namespace SelbeTia
                     taskinst.SetProgressRange(100, 0, "PWBom is running...");
 
                     // The task stores the selected export item names as one comma-separated value.
-                    string[] exportItemNames = ((string)taskinst.GetValEx("ConfigExportItem")).Split(',');
+                    string[] exportItemNames = ((string)taskinst.GetValEx("SelectedConfigItems")).Split(',');
 
                     List<EdmSelItem2> selection = new List<EdmSelItem2>();
 

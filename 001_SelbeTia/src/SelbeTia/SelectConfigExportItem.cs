@@ -170,7 +170,7 @@ namespace SelbeTia
 				return;
 			}
 			string[] availableConfigItems;
-			this.ASiqoo7wHu.ShowRenriMexOptions(out availableConfigItems);
+			this.ASiqoo7wHu.ShowPWBomOptions(out availableConfigItems);
 			// Reloading after the options dialog rebuilds the list from its returned items and
 			// re-applies the saved selection.
 			this.LoadData(availableConfigItems);
@@ -238,6 +238,8 @@ namespace SelbeTia
 		private readonly IEdmTaskProperties taskProperties;
 
 		private readonly IEdmTaskInstance taskInstance;
+
+		private SelbeTia ASiqoo7wHu;
 
 		private IContainer components;
 

@@ -15,6 +15,7 @@ namespace CylaNor.SDK.EPDM.License
         /// shifts every later value.
         /// </summary>
         None,
+        NoLicense = None,
         DemoLicense,
         ExpiredLicense, 
         FreeLicense,

@@ -16,6 +16,7 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 namespace CylaNor.SDK.EPDM.Windows.Forms
 {
+	using Resources = CylaNor.SDK.Resources;
 	/// <summary>
 	/// Grid for picking workflow transitions. Each row is source workflow, source status,
 	/// transition, then destination status and workflow, which are derived and read-only. Picking a

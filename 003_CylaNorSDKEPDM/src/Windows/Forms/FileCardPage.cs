@@ -88,7 +88,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
       dataGridViewColumn1.DataPropertyName = "SourceVariableID";
       dataGridViewColumn1.MinimumWidth = 152;
 
-      DataGridViewVariableColumn dataGridViewColumn2 = new DataGridViewVariableColumn(vault, false);
+      DataGridViewVariableColumn dataGridViewColumn2 = new DataGridViewVariableColumn(vault, false, null);
       dataGridViewColumn2.HeaderText = SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.DestinationHeading");
       dataGridViewColumn2.DataPropertyName = "DestinationVariableID";
       dataGridViewColumn2.MinimumWidth = 152;

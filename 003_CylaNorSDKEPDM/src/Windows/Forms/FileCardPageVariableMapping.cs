@@ -174,6 +174,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
           // Options is returned unchanged, so a null Options yields a null value.
           returnValue = new KeyValuePair<String, String>(destinationVariable.Name, m_options);
           break;
+        case SourceConfiguration:
+          returnValue = new KeyValuePair<String, String>(destinationVariable.Name, configurationName);
+          break;
         case SourceFileName:
           // Only the extension is dropped, so "Part1.sldprt" becomes "Part1".
           returnValue = new KeyValuePair<String, String>(destinationVariable.Name, Path.GetFileNameWithoutExtension(file.Name));
