@@ -4,9 +4,6 @@ set -u
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build tests/Tests.csproj -c Release -nologo -v q "$@" || exit 1
-if [ -f example/PdmHost/PdmHost.csproj ]; then
-  dotnet build example/PdmHost/PdmHost.csproj -c Release -nologo -v q || exit 1
-fi
 RUNNER="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # Mono's file dialog hangs when the folder it remembers from an earlier run is gone.
 rm -f "$HOME/.mono/mwf_config"
