@@ -79,7 +79,7 @@ Files are paths below the vault's root; the task name defaults to PWBom.";
                     {
                         cmd.meCmdType = EdmCmdType.EdmCmd_TaskRun;
                         cmd.mpoExtra = run = new EdmTaskInstance(task);
-                        data = args.Skip(3).Select(f => MenuData(vault, f)).ToArray();
+                        data = args.Skip(3).Select(f => FileData(vault, f, 0)).ToArray();
                     }
                     break;
                 default:
@@ -131,7 +131,7 @@ Files are paths below the vault's root; the task name defaults to PWBom.";
             return new EdmCmdData { mlObjectID1 = file.ID, mlObjectID3 = folder.ID, mbsStrData1 = file.Name };
         }
 
-        /// <summary>A file as a state change or card button gives it: file, folder, transition, path.</summary>
+        /// <summary>A file as a state change, card button or task run gives it: file, folder, transition, path.</summary>
         static EdmCmdData FileData(EdmVault5 vault, string path, int transitionId)
         {
             IEdmFolder5 folder;

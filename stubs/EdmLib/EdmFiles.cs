@@ -138,8 +138,6 @@ namespace EdmLib
         public List<EdmRevision> Revisions { get; } = new List<EdmRevision>();
         public List<EdmHistoryItem> History { get; } = new List<EdmHistoryItem>();
         public List<EdmBomObject> DerivedBoms { get; } = new List<EdmBomObject>();
-        /// <summary>Computed BOMs by layout name.</summary>
-        public Dictionary<string, EdmBomTable> ComputedBoms { get; } = new Dictionary<string, EdmBomTable>(StringComparer.OrdinalIgnoreCase);
         public EdmState State { get; set; }
         public int RevisionNumberID { get; set; }
 
@@ -258,11 +256,26 @@ namespace EdmLib
             ppoBoms = DerivedBoms.Select(b => new EdmBomInfo { mlBomID = b.ID, mbsBomName = b.Name }).ToArray();
         }
 
-        /// <summary>The computed BOM of the layout; empty when the file has none for it.</summary>
+        /// <summary>
+        /// The computed BOM of the layout: its columns, and a row for each file that this one
+        /// references with that file's values in the configuration; empty for an unknown layout.
+        /// </summary>
         public EdmBomView GetComputedBOM(object oBomLayoutName, int lVersionNo, string bsConfiguration, int lEdmBomFlags)
         {
-            EdmBomTable table;
-            return ComputedBoms.TryGetValue(Convert.ToString(oBomLayoutName), out table) ? table : new EdmBomTable();
+            var table = new EdmBomTable();
+            EdmBomTable layout;
+            if (!m_vault.BomLayoutColumns.TryGetValue(Convert.ToString(oBomLayoutName), out layout)) return table;
+            table.Columns.AddRange(layout.Columns);
+            foreach (EdmFile child in References)
+            {
+                EdmBomRow row = table.AddRow(child.GetLocalPath(child.Folders[0].ID));
+                foreach (var column in layout.Columns)
+                {
+                    var variable = (EdmVariable)m_vault.GetObject(EdmObjectType.EdmObject_Variable, column.mlVariableID);
+                    row.Values[column.mlVariableID] = child.GetValue(variable.Name, bsConfiguration);
+                }
+            }
+            return table;
         }
 
         public IEdmPos5 GetFirstFolderPosition() { return new EdmPos(Folders); }

@@ -9,6 +9,7 @@
 //   var file = vault.AddFileAt("Projects/part.sldprt");   // folders and an empty local file are created
 //   file.Configurations.Add("Default"); file.SetValue("Description", "@", "Bracket");
 //   var wf = vault.AddWorkflow("Release"); ...; vault.GetDictionary("Name", true).StringSetAt(k, v);
+//   vault.AddBomLayout("BOM").AddColumn("Number", variable.ID);  // computed BOMs list the references
 //   var task = vault.AddTask("Export"); var run = new EdmTaskInstance(task);
 // MsgBox prints "caption: text" to standard output and adds that line to Messages.
 // EdmVaultState.Load/Save read the vault from a JSON file and write back dictionaries and task values.
@@ -45,6 +46,8 @@ namespace EdmLib
         public List<EdmTemplate> Templates { get; } = new List<EdmTemplate>();
         public List<EdmCard> Cards { get; } = new List<EdmCard>();
         public List<EdmBomLayout> BomLayouts { get; } = new List<EdmBomLayout>();
+        /// <summary>The columns of each BOM layout, by layout name.</summary>
+        public Dictionary<string, EdmBomTable> BomLayoutColumns { get; } = new Dictionary<string, EdmBomTable>(StringComparer.OrdinalIgnoreCase);
         public List<EdmRevNo> RevisionNumbers { get; } = new List<EdmRevNo>();
         public List<EdmRevComponent2> RevisionComponents { get; } = new List<EdmRevComponent2>();
         public Dictionary<string, EdmDictionary> Dictionaries { get; } = new Dictionary<string, EdmDictionary>();
@@ -104,6 +107,13 @@ namespace EdmLib
             var task = new EdmTaskProperties(name, guid ?? Guid.NewGuid().ToString("B").ToUpperInvariant());
             Tasks.Add(task);
             return task;
+        }
+
+        /// <summary>A BOM layout; add its columns to the table that it returns.</summary>
+        public EdmBomTable AddBomLayout(string name)
+        {
+            BomLayouts.Add(new EdmBomLayout { mbsLayoutName = name });
+            return BomLayoutColumns[name] = new EdmBomTable();
         }
 
         /// <summary>Folder by a path relative to the root (or below it), created in the vault and on disk.</summary>

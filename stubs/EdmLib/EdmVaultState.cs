@@ -9,14 +9,13 @@
 //   "variables": [{ "name": "Description", "type": "Text", "flags": 0 }],
 //   "workflows": [{ "name": "Release", "states": ["WIP", "Released"],
 //                   "transitions": [{ "name": "Release", "from": "WIP", "to": "Released" }] }],
-//   "bomLayouts": ["BOM"],
+//   "bomLayouts": [{ "name": "BOM", "columns": [{ "caption": "Part", "variable": "Description" }] }],
 //   "folders": ["Projects/Empty"],
 //   "files": [{ "path": "Projects/part.sldprt", "configurations": ["Default"], "state": "WIP",
 //               "variables": { "@": { "Description": "Bracket" }, "Default": { "Weight": "1.2 kg" } },
 //               "references": ["Projects/screw.sldprt"], "revisions": [{ "name": "A", "version": 1 }],
 //               "derivedBoms": [{ "name": "Parts list", "columns": [{ "caption": "Part", "variable": "Description" }],
-//                                 "rows": [{ "path": "Projects/screw.sldprt", "values": { "Description": "Screw" } }] }],
-//               "computedBoms": { "BOM": { "columns": [...], "rows": [...] } } }],
+//                                 "rows": [{ "path": "Projects/screw.sldprt", "values": { "Description": "Screw" } }] }] }],
 //   "dictionaries": { "SelbeTia": { "key": "value" } },
 //   "tasks": [{ "name": "PWBom", "guid": "{...}", "values": { "SelectedConfigItems": "Export" } }]
 // }
@@ -40,7 +39,7 @@ namespace EdmLib
             public Dictionary<string, List<string>> Groups = new Dictionary<string, List<string>>();
             public List<VariableDto> Variables = new List<VariableDto>();
             public List<WorkflowDto> Workflows = new List<WorkflowDto>();
-            public List<string> BomLayouts = new List<string>();
+            public List<BomDto> BomLayouts = new List<BomDto>();
             public List<string> Folders = new List<string>();
             public List<FileDto> Files = new List<FileDto>();
             public Dictionary<string, Dictionary<string, string>> Dictionaries = new Dictionary<string, Dictionary<string, string>>();
@@ -65,7 +64,6 @@ namespace EdmLib
             public List<string> References = new List<string>();
             public List<RevisionDto> Revisions = new List<RevisionDto>();
             public List<BomDto> DerivedBoms = new List<BomDto>();
-            public Dictionary<string, BomDto> ComputedBoms = new Dictionary<string, BomDto>();
         }
 
         public static EdmVault5 Load(string path)
@@ -90,7 +88,7 @@ namespace EdmLib
                     workflow.AddTransition(t.Name, workflow.States.First(s => s.Name == t.From), workflow.States.First(s => s.Name == t.To));
                 }
             }
-            foreach (string layout in dto.BomLayouts) vault.BomLayouts.Add(new EdmBomLayout { mbsLayoutName = layout });
+            foreach (var b in dto.BomLayouts) FillBom(vault, vault.AddBomLayout(b.Name), b);
             foreach (string folder in dto.Folders) vault.AddFolderAt(folder);
 
             foreach (var f in dto.Files) vault.AddFileAt(f.Path);
@@ -106,12 +104,6 @@ namespace EdmLib
                 foreach (string reference in f.References) file.References.Add(vault.AddFileAt(reference));
                 foreach (var r in f.Revisions) file.AddRevision(r.Name, r.Version);
                 foreach (var b in f.DerivedBoms) FillBom(vault, file.AddDerivedBom(b.Name).Table, b);
-                foreach (var b in f.ComputedBoms)
-                {
-                    var table = new EdmBomTable();
-                    FillBom(vault, table, b.Value);
-                    file.ComputedBoms[b.Key] = table;
-                }
             }
 
             foreach (var d in dto.Dictionaries)

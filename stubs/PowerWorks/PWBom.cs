@@ -1,8 +1,8 @@
 // Stand-in for the PWBom part of the PowerWorks export library, which can't be had here. It is not
 // the real library: it holds only the members that SelbeTia calls. The export items live in
 // data/ExportItems.xml beside this assembly; ShowSettings edits them and the constructor and
-// ReadConfig read them. The licence is always refused, so the members that SelbeTia reaches only
-// behind that check are kept plain (no Excel can be had).
+// ReadConfig read them. The licence is always refused; behind that check, InitExcel writes each
+// exported table as an .xlsx workbook with ClosedXML, and the table selection is kept plain.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +11,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using ClosedXML.Excel;
 using PowerWorksLibrary;
 using PowerWorksLibrary.Interface;
 using PowerWorks.PWBom.Kernel;
@@ -31,13 +32,64 @@ namespace PowerWorks.PWBom.Interface
             return tables.Count > 0;
         }
 
+        /// <summary>
+        /// Writes one workbook for each active table of each exporting item, beside the table's
+        /// model or in the item's export folder. serializedData gives their paths in that order,
+        /// joined by "\r\r\n"; an existing file that its item may not overwrite is left as it is
+        /// and gives an empty part. True when a workbook was written.
+        /// </summary>
         public bool InitExcel(out string serializedData, out bool isInBatch, ref List<string> loggedData, out string template)
         {
-            serializedData = string.Empty;
             isInBatch = false;
             template = string.Empty;
-            loggedData.Add("Excel is not available: nothing was exported.");
-            return false;
+            var paths = new List<string>();
+            foreach (var item in PWBom.config.Where(x => x.Export))
+            {
+                foreach (var table in item.BomTables.Values.Where(x => x.Active))
+                {
+                    string path = string.Empty;
+                    if (PWBom.GenerateExcelFileName(table, item, out string fileName))
+                    {
+                        string folder = Path.GetDirectoryName(table.TableData.RefModelPath);
+                        if (item.ExportFolder.Length > 0) folder = item.GetExportFolder(folder);
+                        path = Path.Combine(folder, fileName + item.Extension);
+                        if (File.Exists(path) && !item.Overwrite)
+                        {
+                            path = string.Empty;
+                        }
+                        else
+                        {
+                            Directory.CreateDirectory(folder);
+                            WriteWorkbook(table, path);
+                        }
+                    }
+                    paths.Add(path);
+                }
+            }
+            serializedData = string.Join("\r\r\n", paths);
+            return paths.Any(x => x != string.Empty);
+        }
+
+        /// <summary>
+        /// One sheet named after the table (without the characters that Excel refuses), with the
+        /// column names in the first row and the table's rows below.
+        /// </summary>
+        static void WriteWorkbook(CPWBom.CTable table, string path)
+        {
+            using (var workbook = new XLWorkbook())
+            {
+                string sheetName = new string(table.TableName.Select(c => "[]:*?/\\".IndexOf(c) >= 0 ? '_' : c).ToArray());
+                var sheet = workbook.Worksheets.Add(sheetName.Length > 31 ? sheetName.Substring(0, 31) : sheetName);
+                for (int c = 0; c < table.Data.Columns.Count; c++)
+                {
+                    sheet.Cell(1, c + 1).SetValue(table.Data.Columns[c].ColumnName);
+                    for (int r = 0; r < table.Data.Rows.Count; r++)
+                    {
+                        sheet.Cell(r + 2, c + 1).SetValue(Convert.ToString(table.Data.Rows[r][c]));
+                    }
+                }
+                workbook.SaveAs(path);
+            }
         }
     }
 }

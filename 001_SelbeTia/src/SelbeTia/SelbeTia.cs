@@ -637,6 +637,16 @@ namespace SelbeTia
             }
             #endregion
 
+            return PWBom_Export(ref poCmd, ref ppoData, filterConfigExportNames, edmVault, o, p, loggedData, flexNetMsg);
+        }
+
+        /// <summary>
+        /// The export itself, run by PWBom_CallRun once its licence checks have passed.
+        /// </summary>
+        private bool PWBom_Export(ref EdmCmd poCmd, ref EdmCmdData[] ppoData, List<string> filterConfigExportNames, IEdmVault11 edmVault, icPWBom o, IPowerWorksLibrary p, List<string> loggedData, string flexNetMsg)
+        {
+            short i;
+            string errormsg;
             i = 2;
             //load config in pwbom lib instance
             try
@@ -735,6 +745,7 @@ namespace SelbeTia
                             }
                             break;
                         case EdmCmdType.EdmCmd_PostState:
+                        case EdmCmdType.EdmCmd_TaskRun:
                             {
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
@@ -825,6 +836,7 @@ namespace SelbeTia
                             }
                             break;
                         case EdmCmdType.EdmCmd_PostState:
+                        case EdmCmdType.EdmCmd_TaskRun:
                             {
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
@@ -866,7 +878,7 @@ namespace SelbeTia
                         bool transitionFound = false;
                         foreach (var configItem in o.PWBom.config)
                         {
-                            if (configItem.PdmTransitions != string.Empty)
+                            if (configItem.PdmTransitions.Split(',').Contains(objSelectedFile.mlObjectID3.ToString()))
                             {
                                 foreach (var transition in configItem.PdmTransitions.Split(','))
                                 {
@@ -879,9 +891,9 @@ namespace SelbeTia
                             }
                             else
                             {
-                                // An export item that lists no transitions is switched off for
-                                // this run, so only items bound to a transition export from a
-                                // state change.
+                                // An export item that does not list this transition is switched
+                                // off for this run, so only items bound to it export from a state
+                                // change.
                                 configItem.Export = false;
                             }
                         }
