@@ -22,6 +22,20 @@ Files are paths below the vault's root; the task name defaults to PWBom.";
 
         static int Main(string[] args)
         {
+            try
+            {
+                return Run(args);
+            }
+            catch (FileNotFoundException ex)
+            {
+                // A file that is not there, such as one named on the command line that is not in
+                // the vault, is told in one line, as an unknown menu is.
+                return Fail(ex.Message);
+            }
+        }
+
+        static int Run(string[] args)
+        {
             if (args.Length < 2)
             {
                 Console.Error.WriteLine(Usage);

@@ -178,7 +178,15 @@ namespace PowerWorks.PWBom.Kernel
 
             using (var form = new Form { Text = "PWBom options", Size = new Size(760, 320), StartPosition = FormStartPosition.CenterScreen })
             {
-                var grid = new DataGridView { Name = "exportItemsGrid", Dock = DockStyle.Fill, DataSource = table };
+                // Unbound: Mono's grid bound to a DataTable cancels the row that a user types into its
+                // new row and then fails on the row it removed, so the rows are copied in and out.
+                var grid = new DataGridView { Name = "exportItemsGrid", Dock = DockStyle.Fill };
+                foreach (DataColumn column in table.Columns)
+                {
+                    var cell = column.DataType == typeof(bool) ? new DataGridViewCheckBoxCell() : (DataGridViewCell)new DataGridViewTextBoxCell();
+                    grid.Columns.Add(new DataGridViewColumn(cell) { Name = column.ColumnName, HeaderText = column.ColumnName });
+                }
+                foreach (DataRow row in table.Rows) grid.Rows.Add(row.ItemArray);
                 var okButton = new Button { Name = "okButton", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
                 var cancelButton = new Button { Name = "cancelButton", Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
                 var buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
@@ -192,7 +200,11 @@ namespace PowerWorks.PWBom.Kernel
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     grid.EndEdit();
-                    table.AcceptChanges();
+                    table.Clear();
+                    foreach (DataGridViewRow row in grid.Rows)
+                    {
+                        if (!row.IsNewRow) table.Rows.Add(row.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
+                    }
                     Directory.CreateDirectory(CONSTANTS.DataFolder);
                     table.WriteXml(ExportItemsFile);
                 }

@@ -169,6 +169,17 @@ namespace CylaNor.SDK.EPDM.Tests
             }
         }
 
+        [Fact]
+        public void E13_OutputPathKeepsTheLeadingBackslashesOfAUncPath()
+        {
+            using (var tv = new TestVault())
+            {
+                var settings = new OutputFileDetailsPageSettings(tv.Vault.AddTask("Convert"), tv.Vault.RootFolderPath, "pdf") { PrimaryOutputPath = "\\\\srv\\share\\<Filename>" };
+                Assert.Equal("\\\\srv\\share\\Part.pdf", settings.GetPrimaryOutputPathExample());
+                Assert.Equal("\\\\srv\\share\\part.pdf", settings.GetPrimaryOutputPath(tv.Part, tv.Projects.ID, ""));
+            }
+        }
+
         /// <summary>Shows a task setup page in a form, as the host does, while the action runs.</summary>
         private static void Shown(Control page, Action action)
         {

@@ -154,8 +154,7 @@ namespace CylaNor.SDK.EPDM.Tests
                 Assert.Contains("none.pdf", e.Message);
                 vault.CheckVariableExistence(new List<string> { "description" });
                 e = Assert.Throws<Exception>(() => vault.CheckVariableExistence(new List<string> { "Description", "A", "B", "C" }));
-                Assert.Contains("A\", \"B", e.Message);
-                Assert.Contains("C", e.Message);
+                Assert.Equal("The variables \"A\", \"B\" and \"C\" do not exist in the vault '" + vault.Name + "'.", e.Message);
                 // Without Desktop.ini and registry entry there is no vault GUID.
                 Assert.Throws<Exception>(() => vault.GetVaultGuid());
                 tv.Vault.LoggedInUser = null;

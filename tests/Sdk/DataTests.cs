@@ -42,6 +42,13 @@ namespace CylaNor.SDK.Tests
         }
 
         [Fact]
+        public void Settings_TheServerAndUserOverloadHonoursIntegratedSecurity()
+        {
+            // Without a server the build stops before it connects, the arguments kept.
+            Assert.True(new SqlClientConnectionSettings("", true, "sa").IntegratedSecurity);
+        }
+
+        [Fact]
         public void Connection_ValidateFailsWithoutSettingsAndOnAClosedServer()
         {
             Assert.Throws<ArgumentNullException>(() => new SqlClientConnection().Validate());

@@ -43,6 +43,15 @@ namespace SelbeTia.Tests
             return new icPWBom(null, false).PWBom.config.Select(i => i.Name).ToArray();
         }
 
+        /// <summary>Types a name into the grid's empty last row and moves to the first row, as a user adds an item.</summary>
+        static void TypeNewItem(DataGridView grid, string name)
+        {
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Name"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = name;
+            grid.CurrentCell = grid.Rows[0].Cells["Name"];
+        }
+
         bool Refused()
         {
             return host.Vault.Messages.Any(m => m.Contains("PWBom could not be executed") && m.Contains(CONSTANTS.sNoLicense));
@@ -238,7 +247,7 @@ namespace SelbeTia.Tests
             using (var window = new Form())
             using (new Dialogs().On<Form>(f =>
             {
-                ((DataTable)Dialogs.Get<DataGridView>(f, "exportItemsGrid").DataSource).Rows.Add("Drawing list");
+                TypeNewItem(Dialogs.Get<DataGridView>(f, "exportItemsGrid"), "Drawing list");
                 Dialogs.Click(f, "okButton");
             }, f => f.Text == "PWBom options"))
             {
@@ -291,9 +300,9 @@ namespace SelbeTia.Tests
             WriteItems("Parts list");
             using (new Dialogs().On<Form>(f =>
             {
-                var items = (DataTable)Dialogs.Get<DataGridView>(f, "exportItemsGrid").DataSource;
-                items.Rows[0]["Name"] = "Parts";
-                items.Rows.Add("Purchase list");
+                var grid = Dialogs.Get<DataGridView>(f, "exportItemsGrid");
+                grid.Rows[0].Cells["Name"].Value = "Parts";
+                TypeNewItem(grid, "Purchase list");
                 Dialogs.Click(f, "okButton");
             }, f => f.Text == "PWBom options"))
             {

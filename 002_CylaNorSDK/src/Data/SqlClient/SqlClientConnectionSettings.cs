@@ -70,7 +70,7 @@ namespace CylaNor.SDK.Data.SqlClient
 
         public SqlClientConnectionSettings(string serverName, bool integratedSecurity, string userName)
         {
-            BuildConnectionString(serverName, "", false, userName, "", m_connectionTimeout);
+            BuildConnectionString(serverName, "", integratedSecurity, userName, "", m_connectionTimeout);
         }
 
         public SqlClientConnectionSettings(string serverName, bool integratedSecurity, string userName, string password)

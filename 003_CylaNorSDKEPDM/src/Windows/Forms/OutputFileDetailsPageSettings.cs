@@ -419,12 +419,13 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				newOutputPath = Regex.Replace(newOutputPath, today, todayValue, RegexOptions.IgnoreCase);
 			}
 			// Joining "<Path>\<Filename>" leaves a double backslash because <Path> already ends in
-			// one; this collapses every run. It also collapses a leading "\\" of a UNC path.
+			// one; this collapses every run, and a UNC path gets its leading "\\" back.
+			bool isUncPath = newOutputPath.StartsWith(@"\\");
 			while (newOutputPath.Contains(@"\\"))
 			{
 				newOutputPath = newOutputPath.Replace(@"\\", @"\");
 			}
-			return newOutputPath;
+			return (isUncPath ? @"\" : "") + newOutputPath;
 		}
 
 		// ReSharper disable once ReturnTypeCanBeEnumerable.Local
