@@ -45,8 +45,7 @@ namespace EdmLib
         public List<EdmWorkflow> Workflows { get; } = new List<EdmWorkflow>();
         public List<EdmTemplate> Templates { get; } = new List<EdmTemplate>();
         public List<EdmCard> Cards { get; } = new List<EdmCard>();
-        public List<EdmBomLayout> BomLayouts { get; } = new List<EdmBomLayout>();
-        /// <summary>The columns of each BOM layout, by layout name.</summary>
+        /// <summary>The BOM layouts by name, each with its columns.</summary>
         public Dictionary<string, EdmBomTable> BomLayoutColumns { get; } = new Dictionary<string, EdmBomTable>(StringComparer.OrdinalIgnoreCase);
         public List<EdmRevNo> RevisionNumbers { get; } = new List<EdmRevNo>();
         public List<EdmRevComponent2> RevisionComponents { get; } = new List<EdmRevComponent2>();
@@ -112,7 +111,6 @@ namespace EdmLib
         /// <summary>A BOM layout; add its columns to the table that it returns.</summary>
         public EdmBomTable AddBomLayout(string name)
         {
-            BomLayouts.Add(new EdmBomLayout { mbsLayoutName = name });
             return BomLayoutColumns[name] = new EdmBomTable();
         }
 
@@ -298,7 +296,7 @@ namespace EdmLib
         public IEdmPos5 GetFirstTemplatePosition() { return new EdmPos(Templates); }
         public IEdmTemplate53 GetNextTemplate(IEdmPos5 poPos) { return EdmPos.Next<IEdmTemplate53>(poPos); }
 
-        public void GetBomLayouts(out EdmBomLayout[] ppoLayouts) { ppoLayouts = BomLayouts.ToArray(); }
+        public void GetBomLayouts(out EdmBomLayout[] ppoLayouts) { ppoLayouts = BomLayoutColumns.Keys.Select(n => new EdmBomLayout { mbsLayoutName = n }).ToArray(); }
 
         public void GetRevisionNumbers(object poIDs, out EdmRevNo[] ppoRevNos) { ppoRevNos = RevisionNumbers.ToArray(); }
 
