@@ -410,12 +410,10 @@ namespace EdmLib
 
         public string VariableName { get; }
 
-        /// <summary>Null for a configuration without the value; "@" gives at least an empty text.</summary>
+        /// <summary>Null for a configuration without the value, "@" too.</summary>
         public object GetValue(string bsCfgName)
         {
-            object value = m_file.GetValue(VariableName, bsCfgName);
-            if (value == null && (string.IsNullOrEmpty(bsCfgName) || bsCfgName == "@")) return "";
-            return value;
+            return m_file.GetValue(VariableName, bsCfgName);
         }
     }
 

@@ -44,6 +44,9 @@ namespace EdmLib
 
     public struct EdmSelItem2
     {
+        public EdmObjectType meType;
+        public int mlID;
+        public int mlProjectID;
     }
 
     public struct EdmTaskSetupPage

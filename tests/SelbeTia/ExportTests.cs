@@ -84,6 +84,7 @@ namespace SelbeTia.Tests
             var configuration = new SelbeTia_Configuration();
             configuration.variableMapping["Description"] = new FormVariableMapping.MappingVariable { Source = "Description", Target = "Description", SourceType = FormVariableMapping.MappingVariable.eSourceType.LiteralStr };
             configuration.variableMapping["Number"] = new FormVariableMapping.MappingVariable { Source = "BOM export", Target = "Number", SourceType = FormVariableMapping.MappingVariable.eSourceType.Text };
+            frame.SetValue("Number", "Default", "100-200");
             var data = new[] { host.Part, frame }.Select(f => new EdmCmdData { mlObjectID1 = f.ID, mlObjectID3 = f.Folders[0].ID, mbsStrData1 = f.Name }).ToArray();
 
             Assert.True(Export(EdmCmdType.EdmCmd_Menu, null, configuration, data));
@@ -135,6 +136,27 @@ namespace SelbeTia.Tests
             {
                 Assert.Equal("100-200", workbook.Worksheet(1).Cell(2, 1).GetString());
             }
+        }
+
+        [Fact]
+        public void Drawing_ExportsBesideTheModelThatItReferences()
+        {
+            WriteItems(new[] { "Parts list", "", "", "" });
+            var drawing = host.Vault.AddFileAt("Drawings/frame.slddrw");
+            drawing.Configurations.Add("Sheet1");
+            drawing.References.Add(frame);
+            drawing.AddDerivedBom("Parts list").Table.AddColumn("Number", host.Vault.Variables[1].ID);
+            Assert.True(Export(EdmCmdType.EdmCmd_TaskRun, null, null, FileData(drawing)));
+            Assert.Equal(new[] { "Projects/frame_Parts list_Parts list.xlsx" }, Written());
+        }
+
+        [Fact]
+        public void AnExistingExportFileLockedAheadIsUnlockedWhenNothingIsWritten()
+        {
+            WriteItems(new[] { "Parts list", "", "", "^BOM" });
+            var existing = host.Vault.AddFileAt("Projects/part_Parts list_Parts list.xlsx");
+            Export(EdmCmdType.EdmCmd_TaskRun, null, null, FileData(host.Part));
+            Assert.False(existing.IsLocked);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CylaNor.SDK.Diagnostics;
 using CylaNor.SDK.EPDM.AddIn;
@@ -156,6 +157,35 @@ namespace SelbeTia.Tests
         }
 
         [Fact]
+        public void Permissions_KeysOtherThanDeleteKeepTheSelectionAndDeleteRemovesIt()
+        {
+            host.Stored = new SelbeTia_Configuration { allowedUsers = { "alice", "Bob" }, allowedGroups = { "Engineering", "Purchasing" } };
+            Action<ListBox, Keys> press = (list, key) =>
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(key) });
+            using (new Dialogs().On<FormPermissions>(f =>
+            {
+                Dialogs.Get<TabControl>(f, "tabControl").SelectedIndex = 1;
+                foreach (var list in new[] { Dialogs.Get<ListBox>(f, "lstAllowedUsers"), Dialogs.Get<ListBox>(f, "lstAllowedGroups") })
+                {
+                    list.SetSelected(0, true);
+                    list.SetSelected(1, true);
+                    press(list, Keys.ShiftKey);
+                    press(list, Keys.Down);
+                    Assert.Equal(new[] { 0, 1 }, list.SelectedIndices.Cast<int>());
+                    list.ClearSelected();
+                    list.SetSelected(0, true);
+                    press(list, Keys.Delete);
+                }
+                Dialogs.Click(f, "btnOk");
+            }))
+            {
+                host.Menu("Permissions");
+            }
+            Assert.Equal(new[] { "Bob" }, host.Stored.allowedUsers);
+            Assert.Equal(new[] { "Purchasing" }, host.Stored.allowedGroups);
+        }
+
+        [Fact]
         public void A6_VariableMapping_EditsTheMappingsAndSavesThemOnOk()
         {
             using (new Dialogs().On<FormVariableMapping>(f =>
@@ -282,14 +312,14 @@ namespace SelbeTia.Tests
         }
 
         [Fact]
-        public void A11_TaskRun_ReadsTheSelectionReportsProgressAndEndsDone()
+        public void A11_TaskRun_ReadsTheSelectionReportsProgressAndFailsOnTheRefusal()
         {
             host.Stored = new SelbeTia_Configuration { allowedUsers = { "alice" } };
             var task = host.Vault.AddTask("PWBom");
             task.SetValEx("SelectedConfigItems", "Parts list");
             var run = new EdmTaskInstance(task);
             host.Send(EdmCmdType.EdmCmd_TaskRun, 0, "", run, host.PartData(host.Part.Folders[0].ID, 0));
-            Assert.Equal("EdmTaskStat_Running, EdmTaskStat_DoneOK", string.Join(", ", run.Statuses));
+            Assert.Equal("EdmTaskStat_Running, EdmTaskStat_DoneFailed", string.Join(", ", run.Statuses));
             Assert.Equal(new[] { "PWBom is running...", "No actions made" }, run.ProgressTexts);
             Assert.True(Refused());
         }

@@ -171,12 +171,12 @@ namespace SelbeTia
 
 
 
+                // Rebinds to show the current list contents; other keys leave the list and its
+                // selection as they are.
+                this.lstAllowedUsers.DataSource = null;
+                this.lstAllowedUsers.DataSource = m_Configuration.allowedUsers;
+                this.lstAllowedUsers.Refresh();
             }
-
-            // Rebinds to show the current list contents.
-            this.lstAllowedUsers.DataSource = null;
-            this.lstAllowedUsers.DataSource = m_Configuration.allowedUsers;
-            this.lstAllowedUsers.Refresh();
         }
 
         private void lstAllowedGroups_KeyDown(object sender, KeyEventArgs e)
@@ -195,11 +195,10 @@ namespace SelbeTia
 
 
 
+                this.lstAllowedGroups.DataSource = null;
+                this.lstAllowedGroups.DataSource = m_Configuration.allowedGroups;
+                this.lstAllowedGroups.Refresh();
             }
-
-            this.lstAllowedGroups.DataSource = null;
-            this.lstAllowedGroups.DataSource = m_Configuration.allowedGroups;
-            this.lstAllowedGroups.Refresh();
         }
 
         private void btnRemoveUser_Click(object sender, EventArgs e)

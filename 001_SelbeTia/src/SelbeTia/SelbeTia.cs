@@ -151,7 +151,9 @@ namespace SelbeTia
 
                     List<EdmSelItem2> selection = new List<EdmSelItem2>();
 
-                    PWBom_CallRun(ref poCmd, ref ppoData, exportItemNames.ToList());
+                    bool exported = PWBom_CallRun(ref poCmd, ref ppoData, exportItemNames.ToList());
+                    // A run that ended well processed the files it was handed.
+                    if (exported) selection.AddRange(ppoData.Select(d => new EdmSelItem2 { meType = EdmObjectType.EdmObject_File, mlID = d.mlObjectID1, mlProjectID = d.mlObjectID2 }));
                     EdmSelItem2[] result = new EdmSelItem2[selection.Count];
                     selection.CopyTo(result);
 
@@ -166,7 +168,7 @@ namespace SelbeTia
                     }
 
                     taskinst.SetProgressPos(100, s);
-                    taskinst.SetStatus(EdmTaskStatus.EdmTaskStat_DoneOK, 0, "", (object)result, s);
+                    taskinst.SetStatus(exported ? EdmTaskStatus.EdmTaskStat_DoneOK : EdmTaskStatus.EdmTaskStat_DoneFailed, 0, "", (object)result, s);
                 }
             }
             catch (COMException ex)
@@ -940,7 +942,7 @@ namespace SelbeTia
                         {
                             // The "@" configuration holds file-level values; when two variables
                             // share a name, only the first one is kept.
-                            tData.CustomProperties.Properties.Add(vv.VariableName, vv.GetValue("@").ToString());
+                            tData.CustomProperties.Properties.Add(vv.VariableName, vv.GetValue("@")?.ToString() ?? string.Empty);
                         }
                         
                     }
@@ -1033,12 +1035,14 @@ namespace SelbeTia
                     if (EdmFile.Name.ToLower().EndsWith(".slddrw"))
                     {
                         IEdmFolder5 RefSubFolder = null;
-                        // For a drawing, the reference at level "0" is the drawing itself, since
-                        // the recursion records the starting file at level 0 before descending.
+                        // The recursion records the drawing itself at level "0" and its references at
+                        // level "1": the first of those is the drawing's model, and a drawing without
+                        // references stands for itself.
                         if (referenceFiles.Where(x => x.Value == "0").Any())
                         {
                             tData.RefModelPath = referenceFiles.First(x => x.Value == "0").Key.ToString();
                         }
+                        if (referenceFiles.Any(x => x.Value == "1")) tData.RefModelPath = referenceFiles.First(x => x.Value == "1").Key;
                         IEdmFile5 RefEdmFile = edmVault.GetFileFromPath(tData.RefModelPath, out RefSubFolder);
 
                         if (RefEdmFile == null || RefSubFolder == null || tData.RefModelPath == string.Empty)
@@ -1063,9 +1067,8 @@ namespace SelbeTia
                                     }
                                     iVar = 0;
                                     iVar = RefEdmFile.GetLocalVersionNo(RefEdmFile.GetLocalPath(RefSubFolder.ID));
-                                    // This reuses the variable enumerator of the drawing but
-                                    // passes the referenced file's version and folder.
-                                    varEnum.GetVersionVars(iVar, RefSubFolder.ID, out vars, out configs, ref ed);
+                                    // The referenced file's variables, in its version and folder.
+                                    ((IEdmEnumeratorVariable8)RefEdmFile.GetEnumeratorVariable()).GetVersionVars(iVar, RefSubFolder.ID, out vars, out configs, ref ed);
 
                                     if (vars != null)
                                     {
@@ -1098,7 +1101,7 @@ namespace SelbeTia
                                 o.PWBom.WriteLog("GetConfigurations of RefEdmFile null", true, true);
                             }
 
-                            if (tData.RefDocConfigProperties != null)
+                            if (tData.RefDocConfigProperties != null && tData.RefDocConfigProperties.Count > 0)
                             {
                                 // The first configuration listed for the referenced model is
                                 // treated as its active one.
@@ -1222,7 +1225,7 @@ namespace SelbeTia
                                 if (!bomTables.ContainsKey(bomListName))
                                 {
                                     bomTable.LoadIntoDataTable(EdmBomListData, bomListName, ref loggedData);
-                                    bomTables.Add(bomTable.TableName, bomTable);
+                                    bomTables[bomTable.TableName] = bomTable;
                                 }
                                 else
                                 {
@@ -1454,177 +1457,184 @@ namespace SelbeTia
                     // order that is used for the export loop below, so the two orders must stay
                     // aligned.
                     string[] serializedDataArray = serializedData.Split(new string[] { "\r\r\n" }, StringSplitOptions.None);
-                    if (lRet == true)
+                    try
                     {
-                        int counter = 0;
-
-                        foreach (var configExportItem in o.PWBom.config)
+                        if (lRet == true)
                         {
-                            if (configExportItem.Export == true)
+                            int counter = 0;
+
+                            foreach (var configExportItem in o.PWBom.config)
                             {
-                                foreach (var item in configExportItem.BomTables)
+                                if (configExportItem.Export == true)
                                 {
-                                    var BomTable = item.Value;
-                                    if (BomTable.Active == true)
+                                    foreach (var item in configExportItem.BomTables)
                                     {
-                                        // counter indexes serializedDataArray in the order active
-                                        // tables are visited; if fewer parts come back than active
-                                        // tables, this indexing throws and the outer catch ends
-                                        // the run.
-                                        string exportFilePath = serializedDataArray[counter];
-                                        if (System.IO.File.Exists(exportFilePath))
+                                        var BomTable = item.Value;
+                                        if (BomTable.Active == true)
                                         {
-                                            if (exportFilePath.StartsWith(edmVault.RootFolderPath))
+                                            // counter indexes serializedDataArray in the order active
+                                            // tables are visited; if fewer parts come back than active
+                                            // tables, this indexing throws and the outer catch ends
+                                            // the run.
+                                            string exportFilePath = serializedDataArray[counter];
+                                            if (System.IO.File.Exists(exportFilePath))
                                             {
-                                                CylaNor.SDK.EPDM.Extensions.IEdmVault11_Ext.AddFile(edmVault, exportFilePath, 0, 0);
-
-                                                IEdmFolder5 ExportSubFolder = null;
-                                                IEdmFile5 ExportSubEdmFile = edmVault.GetFileFromPath(exportFilePath, out ExportSubFolder);
-                                                if (ExportSubFolder == null)
+                                                if (exportFilePath.StartsWith(edmVault.RootFolderPath))
                                                 {
-                                                    // AddFile may return before the vault can resolve
-                                                    // the new path, so the path is polled every 500 ms
-                                                    // on a worker thread.
-                                                    var Task = System.Threading.Tasks.Task.Run(() =>
-                                                    {
-                                                        while (ExportSubFolder == null)
-                                                        {
-                                                            System.Threading.Thread.Sleep(500);
+                                                    CylaNor.SDK.EPDM.Extensions.IEdmVault11_Ext.AddFile(edmVault, exportFilePath, 0, 0);
 
+                                                    IEdmFolder5 ExportSubFolder = null;
+                                                    IEdmFile5 ExportSubEdmFile = edmVault.GetFileFromPath(exportFilePath, out ExportSubFolder);
+                                                    if (ExportSubFolder == null)
+                                                    {
+                                                        // AddFile may return before the vault can resolve
+                                                        // the new path, so the path is polled every 500 ms
+                                                        // on a worker thread until the wait below gives up.
+                                                        bool gaveUp = false;
+                                                        var Task = System.Threading.Tasks.Task.Run(() =>
+                                                        {
+                                                            while (ExportSubFolder == null && !gaveUp)
+                                                            {
+                                                                System.Threading.Thread.Sleep(500);
+
+                                                                try
+                                                                {
+                                                                    ExportSubEdmFile = edmVault.GetFileFromPath(exportFilePath, out ExportSubFolder);
+                                                                }
+                                                                catch
+                                                                {
+                                                                    //waiting up to 5sec for the vault to register the file
+                                                                }
+                                                            }
+                                                        });
+
+                                                        // After 5000 ms the wait gives up: the polling task is
+                                                        // stopped and the file is treated as not in the vault.
+                                                        if (!Task.Wait(TimeSpan.FromMilliseconds(5000)))
+                                                        {
+                                                            gaveUp = true;
+                                                            Task.Wait();
+                                                            ExportSubFolder = null;
+                                                        }
+                                                    }
+
+                                                    if (ExportSubFolder != null)
+                                                    {
+                                                        IEdmFile5 exportedFile = IEdmVault11_Ext.GetFileObject(edmVault, exportFilePath);
+                                                        if (exportedFile == null)
+                                                        {
+                                                            loggedData.Add("File: '" + exportFilePath + "' not found in vault folder '" + ExportSubFolder.LocalPath + "', please add it to the vault.");
+                                                        }
+                                                        else
+                                                        {
                                                             try
                                                             {
-                                                                ExportSubEdmFile = edmVault.GetFileFromPath(exportFilePath, out ExportSubFolder);
-                                                            }
-                                                            catch
-                                                            {
-                                                                //waiting up to 5sec for the vault to register the file
-                                                            }
-                                                        }
-                                                    });
-
-                                                    // After 5000 ms the wait gives up and the file is
-                                                    // treated as not in the vault; the polling task
-                                                    // itself keeps running in the background.
-                                                    if (!Task.Wait(TimeSpan.FromMilliseconds(5000)))
-                                                    {
-                                                        ExportSubFolder = null;
-                                                    }
-                                                }
-
-                                                if (ExportSubFolder != null)
-                                                {
-                                                    IEdmFile5 exportedFile = IEdmVault11_Ext.GetFileObject(edmVault, exportFilePath);
-                                                    if (exportedFile == null)
-                                                    {
-                                                        loggedData.Add("File: '" + exportFilePath + "' not found in vault folder '" + ExportSubFolder.LocalPath + "', please add it to the vault.");
-                                                    }
-                                                    else
-                                                    {
-                                                        try
-                                                        {
-                                                            if (configuration.obj.variableMapping.Count > 0)
-                                                            {
-                                                                foreach (var kvp in configuration.obj.variableMapping)
+                                                                if (configuration.obj.variableMapping.Count > 0)
                                                                 {
-                                                                    var m = kvp.Value;
-                                                                    if (m.SourceType == FormVariableMapping.MappingVariable.eSourceType.LiteralStr)
+                                                                    foreach (var kvp in configuration.obj.variableMapping)
                                                                     {
-                                                                        if (BomTable.TableData.CustomProperties.Properties.ContainsKey(m.Source))
+                                                                        var m = kvp.Value;
+                                                                        if (m.SourceType == FormVariableMapping.MappingVariable.eSourceType.LiteralStr)
                                                                         {
-                                                                            var exportVarEnum = exportedFile.GetEnumeratorVariable();
-                                                                            // A mapped literal source is first looked up among
-                                                                            // the model's file-level variables; otherwise it is
-                                                                            // read straight from the source file's card.
-                                                                            exportVarEnum.SetVar(m.Target, "@", BomTable.TableData.CustomProperties.Properties[m.Source]);
-                                                                            exportVarEnum.Flush();
+                                                                            if (BomTable.TableData.CustomProperties.Properties.ContainsKey(m.Source))
+                                                                            {
+                                                                                var exportVarEnum = exportedFile.GetEnumeratorVariable();
+                                                                                // A mapped literal source is first looked up among
+                                                                                // the model's file-level variables; otherwise it is
+                                                                                // read straight from the source file's card.
+                                                                                exportVarEnum.SetVar(m.Target, "@", BomTable.TableData.CustomProperties.Properties[m.Source]);
+                                                                                exportVarEnum.Flush();
+                                                                            }
+                                                                            else
+                                                                            {
+                                                                                var sourceVarEnum = EdmFile.GetEnumeratorVariable();
+                                                                                object value = null;
+                                                                                sourceVarEnum.GetVar(m.Source, "@", out value);
+                                                                                var exportVarEnum = exportedFile.GetEnumeratorVariable();
+                                                                                exportVarEnum.SetVar(m.Target, "@", value);
+                                                                                exportVarEnum.Flush();
+                                                                            }
                                                                         }
                                                                         else
                                                                         {
-                                                                            var sourceVarEnum = EdmFile.GetEnumeratorVariable();
-                                                                            object value = null;
-                                                                            sourceVarEnum.GetVar(m.Source, "@", out value);
+                                                                            // Non-literal mappings write the source text itself
+                                                                            // as the target value.
                                                                             var exportVarEnum = exportedFile.GetEnumeratorVariable();
-                                                                            exportVarEnum.SetVar(m.Target, "@", value);
+                                                                            exportVarEnum.SetVar(m.Target, "@", m.Source);
                                                                             exportVarEnum.Flush();
                                                                         }
-                                                                    }
-                                                                    else
-                                                                    {
-                                                                        // Non-literal mappings write the source text itself
-                                                                        // as the target value.
-                                                                        var exportVarEnum = exportedFile.GetEnumeratorVariable();
-                                                                        exportVarEnum.SetVar(m.Target, "@", m.Source);
-                                                                        exportVarEnum.Flush();
-                                                                    }
 
+                                                                    }
                                                                 }
                                                             }
-                                                        }
-                                                        catch (Exception Ex)
-                                                        {
-                                                            loggedData.Add("mapping variable failed:" + Ex.Message);
-                                                        }
-
-                                                        if (configExportItem.PDM_SetReference)
-                                                        {
-                                                            //Set Reference
-                                                            try
+                                                            catch (Exception Ex)
                                                             {
-                                                                ((IEdmEnumeratorCustomReference6)exportedFile).AddReference2(EdmFile.ID, EdmFolder.ID, 0);
+                                                                loggedData.Add("mapping variable failed:" + Ex.Message);
                                                             }
-                                                            catch (Exception exReferenceFail)
+
+                                                            if (configExportItem.PDM_SetReference)
                                                             {
-                                                                loggedData.Add("Adding custom reference failed: " + exReferenceFail.Message);
+                                                                //Set Reference
+                                                                try
+                                                                {
+                                                                    ((IEdmEnumeratorCustomReference6)exportedFile).AddReference2(EdmFile.ID, EdmFolder.ID, 0);
+                                                                }
+                                                                catch (Exception exReferenceFail)
+                                                                {
+                                                                    loggedData.Add("Adding custom reference failed: " + exReferenceFail.Message);
+                                                                }
+                                                            }
+
+                                                            if (configExportItem.PDM_FileCheckIn)
+                                                            {
+                                                                try
+                                                                {
+                                                                    exportedFile.UnlockFile(cmd.mlParentWnd, "PWBom PDM Connector Auto Unlock.", (int)EdmUnlockFlag.EdmUnlock_Simple, null);
+                                                                }
+                                                                catch (Exception exCheckInFail)
+                                                                {
+                                                                    loggedData.Add("UnlockFile failed: " + exCheckInFail.Message);
+                                                                }
+                                                            }
+
+                                                            // A file that was written and registered no longer
+                                                            // needs its lock undone, so it is dropped from the
+                                                            // list that is unlocked afterwards.
+                                                            lockedFilesToDeleteBeforeExport.Remove(exportFilePath);
+
+                                                            if (configExportItem.PDM_FileCheckIn == true && exportedFile.IsLocked == true)
+                                                            {
+                                                                loggedData.Add("File: '" + exportedFile.Name + "' could not be checked in. Please checkin manually.");
                                                             }
                                                         }
-
-                                                        if (configExportItem.PDM_FileCheckIn)
-                                                        {
-                                                            try
-                                                            {
-                                                                exportedFile.UnlockFile(cmd.mlParentWnd, "PWBom PDM Connector Auto Unlock.", (int)EdmUnlockFlag.EdmUnlock_Simple, null);
-                                                            }
-                                                            catch (Exception exCheckInFail)
-                                                            {
-                                                                loggedData.Add("UnlockFile failed: " + exCheckInFail.Message);
-                                                            }
-                                                        }
-
-                                                        // A file that was written and registered no longer
-                                                        // needs its lock undone, so it is dropped from the
-                                                        // list that is unlocked afterwards.
-                                                        lockedFilesToDeleteBeforeExport.Remove(exportFilePath);
-
-                                                        if (configExportItem.PDM_FileCheckIn == true && exportedFile.IsLocked == true)
-                                                        {
-                                                            loggedData.Add("File: '" + exportedFile.Name + "' could not be checked in. Please checkin manually.");
-                                                        }
+                                                    }
+                                                    else
+                                                    {
+                                                        loggedData.Add("File: '" + exportFilePath + "' was not found in the vault, please add it to the vault.");
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    loggedData.Add("File: '" + exportFilePath + "' was not found in the vault, please add it to the vault.");
+                                                    o.PWBom.WriteLog("Exported Excel-File don't match plattform path:" + exportFilePath, true, true);
                                                 }
                                             }
                                             else
                                             {
-                                                o.PWBom.WriteLog("Exported Excel-File don't match plattform path:" + exportFilePath, true, true);
+                                                // A missing export file is only counted here; the
+                                                // count produces a single summary message after all
+                                                // selected files have been processed.
+                                                dCount += 1;
                                             }
+                                            counter++;
                                         }
-                                        else
-                                        {
-                                            // A missing export file is only counted here; the
-                                            // count produces a single summary message after all
-                                            // selected files have been processed.
-                                            dCount += 1;
-                                        }
-                                        counter++;
-                                    }
 
+                                    }
                                 }
                             }
                         }
-
+                    }
+                    finally
+                    {
                         //Files were locked, but weren't written to, so undo the file lock
                         if (lockedFilesToDeleteBeforeExport.Count > 0)
                         {
