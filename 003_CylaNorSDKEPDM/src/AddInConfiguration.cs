@@ -57,7 +57,7 @@ namespace CylaNor.SDK.EPDM
             if (ofd.ShowDialog() != DialogResult.OK) return;
             if (string.IsNullOrEmpty(ofd.FileName)) return;
 
-            System.IO.StreamWriter sw = new System.IO.StreamWriter(ofd.OpenFile());
+            using System.IO.StreamWriter sw = new System.IO.StreamWriter(ofd.OpenFile());
 
             try
             {
@@ -174,6 +174,7 @@ namespace CylaNor.SDK.EPDM
             catch (JsonException fE)
             {
                 Vault.MsgBox(0, fE.Message, EdmMBoxType.EdmMbt_OKOnly, "");
+                return;
             }
 
             AddInConfiguration.guid = guid;

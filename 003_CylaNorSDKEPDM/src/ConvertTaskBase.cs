@@ -82,7 +82,7 @@ namespace CylaNor.SDK.EPDM
 
                 if (!StartConvertApplication(out errorMessage)) throw new Exception(errorMessage);
 
-                m_taskInstance.SetStatus(EdmTaskStatus.EdmTaskStat_SuspensionRequested, 0);
+                m_taskInstance.SetStatus(EdmTaskStatus.EdmTaskStat_Running, 0);
                 foreach (EdmCmdData oData in ppoData)
                 {
                     progressCounter++;
@@ -405,10 +405,10 @@ namespace CylaNor.SDK.EPDM
             errorMessage = "";
             try
             {
-                // Attributes are cleared first so read-only outputs can be deleted; File.Delete
-                // does not fail when the file is missing.
+                // Attributes are cleared first so read-only outputs can be deleted; only an existing
+                // file is deleted, because File.Delete fails when the folder is missing.
                 FileAttributeManager.RemoveAllAttributes(outputFilePath);
-                File.Delete(outputFilePath);
+                if (File.Exists(outputFilePath)) File.Delete(outputFilePath);
             }
             catch (Exception ex)
             {

@@ -48,7 +48,7 @@ namespace CylaNor.SDK.EPDM
             SqlConnection sqlConnection = new SqlConnection(sqlCon.ConnectionString);
             
             // The dialog is built once and reused, so the user sees the same box on every retry.
-            LoginBox loginBox = new LoginBox(UILocalization.GetString("CylaNor_SDK_Label_LoginDatabaseAtServer", 
+            using LoginBox loginBox = new LoginBox(UILocalization.GetString("CylaNor_SDK_Label_LoginDatabaseAtServer", 
                                                                       sqlCon.InitialCatalog, sqlCon.DataSource));
                         
             loginBox.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

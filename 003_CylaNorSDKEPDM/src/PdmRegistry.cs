@@ -63,13 +63,13 @@ namespace CylaNor.SDK.EPDM
         private static void AddLocalVaultViews(this RegistryKey key, ref Dictionary<string, string> vaultViews)
         {
             string vaultsPath = BuildPath("SOFTWARE\\SolidWorks\\Applications\\PDMWorks Enterprise\\Databases\\");
-            RegistryKey dbKey = key?.OpenSubKey(vaultsPath);
+            using RegistryKey dbKey = key?.OpenSubKey(vaultsPath);
             string keyValue = "";
             if (dbKey == null) return;
 
             foreach (string vName in dbKey.GetSubKeyNames())
             {
-                RegistryKey key2 = dbKey.OpenSubKey(vName);
+                using RegistryKey key2 = dbKey.OpenSubKey(vName);
                 // The value is read before key2 is checked for null, so a missing subkey throws
                 // here.
                 keyValue = key2.GetString("ShellRoot");
@@ -118,7 +118,7 @@ namespace CylaNor.SDK.EPDM
         {
             string serversPath =
                 BuildPath("SOFTWARE\\Solidworks\\Applications\\PDMWorks Enterprise\\ConisioAdmin\\Servers\\");
-            RegistryKey serversKey = Registry.CurrentUser.OpenSubKey(serversPath);
+            using RegistryKey serversKey = Registry.CurrentUser.OpenSubKey(serversPath);
             if (serversKey == null) return "";
 
             RegistryKey vaultKey;
@@ -131,7 +131,7 @@ namespace CylaNor.SDK.EPDM
                 vaultKey = Registry.CurrentUser.OpenSubKey(vaultSubKeyPath);
                 if (vaultKey != null)
                 {
-                    return vaultKey.GetString(keyName);
+                    using (vaultKey) return vaultKey.GetString(keyName);
                 }
             }
 
@@ -207,7 +207,8 @@ namespace CylaNor.SDK.EPDM
             {
                 // A missing subkey makes OpenSubKey return null; the exception that follows is
                 // logged and the method returns an empty string.
-                return Convert.ToString(key?.OpenSubKey(keyPath).GetString(keyName));
+                using RegistryKey subKey = key?.OpenSubKey(keyPath);
+                return Convert.ToString(subKey.GetString(keyName));
             }
             catch (Exception ex)
             {

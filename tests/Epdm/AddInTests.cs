@@ -228,6 +228,10 @@ namespace CylaNor.SDK.EPDM.Tests
                 Assert.NotEqual("", message);
                 args.ActiveConfigurationName = "Local";
                 Assert.True(args.HasUserWriteAccessOnDataCard(out message));
+                // What the add-in sets reaches the host's data.
+                args.CardFlag = 3;
+                args.ControlId = 9;
+                Assert.Equal(new object[] { "Local", 3, 9 }, new object[] { data[0].mbsStrData1, data[0].mlLongData1, data[0].mlLongData2 });
             }
         }
 

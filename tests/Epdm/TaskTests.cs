@@ -75,7 +75,7 @@ namespace CylaNor.SDK.EPDM.Tests
                 // The output outside the vault is only written.
                 Assert.Equal("converted part.sldprt", File.ReadAllText(Path.Combine(tv.Dir, "Out", "part.txt")));
                 Assert.Equal(2, convert.Converted.Count);
-                Assert.Equal(new List<EdmTaskStatus> { EdmTaskStatus.EdmTaskStat_Running, EdmTaskStatus.EdmTaskStat_SuspensionRequested, EdmTaskStatus.EdmTaskStat_DoneFailed }, run.Statuses);
+                Assert.Equal(new List<EdmTaskStatus> { EdmTaskStatus.EdmTaskStat_Running, EdmTaskStatus.EdmTaskStat_Running, EdmTaskStatus.EdmTaskStat_DoneFailed }, run.Statuses);
                 Assert.Equal(4, run.ProgressPos);
                 Assert.Equal("Task started.", run.ProgressTexts[0]);
                 // The error log lies in the vault, named after the run, and is checked in.
@@ -151,6 +151,19 @@ namespace CylaNor.SDK.EPDM.Tests
                 settings.OutputFileExtension = ".pdf";
                 Assert.Equal(root + "part_sldprt__B_4 2_" + DateTime.Now.Year + ".pdf", settings.GetPrimaryOutputPath(tv.Part, tv.Projects.ID, ""));
                 Assert.Equal("", settings.GetSecondaryOutputPath(tv.Part, tv.Projects.ID, ""));
+                // Regex characters in placeholders and "$" in values are taken as they stand.
+                tv.Vault.AddVariable("Weight (kg)");
+                tv.Part.SetValue("Weight (kg)", "", "12");
+                tv.Part.SetValue("Description", "", "$0.50");
+                settings.PrimaryOutputPath = "<VaultPath>\\<Var:Weight (kg)>_<Var:Description>";
+                Assert.Equal(root + "12_$0.50.pdf", settings.GetPrimaryOutputPath(tv.Part, tv.Projects.ID, ""));
+                Assert.Equal(root + "[Weight (kg)]_[Description].pdf", settings.GetPrimaryOutputPathExample());
+                settings.PrimaryOutputPath = "<VaultPath>\\<Today:(yyyy)>";
+                string example = null;
+                var thread = new System.Threading.Thread(() => example = settings.GetPrimaryOutputPathExample()) { IsBackground = true };
+                thread.Start();
+                Assert.True(thread.Join(10000));
+                Assert.Equal(root + "(" + DateTime.Now.Year + ").pdf", example);
 
                 // Only valid paths are stored.
                 string error;

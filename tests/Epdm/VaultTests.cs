@@ -266,6 +266,7 @@ namespace CylaNor.SDK.EPDM.Tests
                 Assert.Equal(IEdmFile8Type_e.MSWordDocument, IEdmFile8_Ext.GetFileTypeFromExtension("docx"));
                 Assert.Equal(IEdmFile8Type_e.Other, IEdmFile8_Ext.GetFileTypeFromExtension("txt"));
                 Assert.Equal("part", part.GetNameWOExtension());
+                Assert.Equal("README", ((IEdmFile8)tv.Vault.AddFileAt("Projects/README")).GetNameWOExtension());
                 Assert.Equal("sldprt", part.GetExtension());
                 Assert.Equal(folderId, part.GetFirstFolderId());
                 Assert.Throws<ArgumentNullException>(() => ((IEdmFile8)null).GetExtension());
@@ -399,6 +400,9 @@ namespace CylaNor.SDK.EPDM.Tests
                 {
                     tv.Vault.Name = vaultName;
                     File.WriteAllText(Path.Combine(tv.Vault.RootFolderPath, "Desktop.ini"), "[.ShellClassInfo]\r\n");
+                    Assert.Equal(guid, ((IEdmVault11)tv.Vault).GetVaultGuid());
+                    // So does a vault without Desktop.ini.
+                    File.Delete(Path.Combine(tv.Vault.RootFolderPath, "Desktop.ini"));
                     Assert.Equal(guid, ((IEdmVault11)tv.Vault).GetVaultGuid());
                 }
             }

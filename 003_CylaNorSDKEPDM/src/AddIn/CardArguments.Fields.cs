@@ -6,7 +6,8 @@ namespace CylaNor.SDK.EPDM.AddIn
     {
         #region private members
 
-        private EdmCmdData m_ppoData;
+        private EdmCmdData[] m_ppoDataArray;
+        private ref EdmCmdData m_ppoData => ref m_ppoDataArray[0];
         private IEdmCard6 m_epdmCard;
         private IEdmStrLst5 m_epdmConfigurationNames;
         private IEdmEnumeratorVariable8 m_epdmVariables;

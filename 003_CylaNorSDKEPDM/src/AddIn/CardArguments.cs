@@ -22,9 +22,9 @@ namespace CylaNor.SDK.EPDM.AddIn
             ref EdmCmdData[] ppoData)
             : base(ref poCmd)
         {
-            // EdmCmdData is a struct, so this keeps a copy; the setters below change that copy and
-            // not the caller's array entry.
-            m_ppoData = ppoData[0];
+            // EdmCmdData is a struct, so the array is kept and the setters below change the
+            // caller's array entry.
+            m_ppoDataArray = ppoData;
             // The same extra object is tried both as a card and as a variable enumerator; a cast
             // that does not fit yields null instead of throwing.
             m_epdmCard = poCmd.mpoExtra as IEdmCard6;

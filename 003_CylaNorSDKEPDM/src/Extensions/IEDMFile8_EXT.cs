@@ -534,7 +534,7 @@ namespace CylaNor.SDK.EPDM.Extensions
         public static string GetNameWOExtension(this IEdmFile8 file)
         {
             file.ValidateFileParameter(MethodInfo.GetCurrentMethod().Name);
-            return file.Name.Substring(0, file.Name.LastIndexOf("."));
+            return Path.GetFileNameWithoutExtension(file.Name);
         }
 
         /// <summary>

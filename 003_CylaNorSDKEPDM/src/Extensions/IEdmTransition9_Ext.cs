@@ -19,7 +19,7 @@ namespace CylaNor.SDK.EPDM.Extensions {
                 // The connection must already be open, since ExecuteScalar is called on it
                 // directly. The transition ID is passed as a parameter and not spliced into the
                 // SQL text.
-                SqlCommand cmd = new SqlCommand("SELECT Description FROM Transitions WHERE TransitionID = @TransitionID;", sqlConnection);
+                using SqlCommand cmd = new SqlCommand("SELECT Description FROM Transitions WHERE TransitionID = @TransitionID;", sqlConnection);
                 cmd.Parameters.AddWithValue("@TransitionID", transition.ID);
                 // A missing row yields empty brackets, "[]", because of the null-conditional
                 // ToString.

@@ -189,17 +189,17 @@ namespace CylaNor.SDK.EPDM.Extensions
         }
 
         /// <summary>
-        /// Unlike GetCards, a single card that fails to load aborts the whole call, and the reader
-        /// is then left open. The enum's integer value is inlined into the SQL, so no user text
-        /// reaches the query.
+        /// Unlike GetCards, a single card that fails to load aborts the whole call; the reader and
+        /// the command are closed all the same. The enum's integer value is inlined into the SQL,
+        /// so no user text reaches the query.
         /// </summary>
         public static List<IEdmCard6> GetCardsByType(this IEdmVault11 vault, SqlConnection sqlConnection, EdmCardType cardType)
         {
             vault.ValidateVaultParameter(MethodBase.GetCurrentMethod().Name);
             List<IEdmCard6> cards = new List<IEdmCard6>();
             string sql = "SELECT CardID FROM Cards WHERE CardType = " + ((int)cardType).ToString() + ";";
-            SqlCommand sqlCommand = new SqlCommand(sql, sqlConnection);
-            SqlDataReader sqlDataReader = sqlCommand.ExecuteReader();
+            using SqlCommand sqlCommand = new SqlCommand(sql, sqlConnection);
+            using SqlDataReader sqlDataReader = sqlCommand.ExecuteReader();
             while (sqlDataReader.Read())
             {
                 IEdmCard6 card = vault.GetObject(EdmObjectType.EdmObject_Card, sqlDataReader.GetInt32(0)) as IEdmCard6;
@@ -554,6 +554,10 @@ namespace CylaNor.SDK.EPDM.Extensions
                 {
                     vaultId = match.Groups["VaultId"].Value;
                 }
+            }
+            catch { }
+            try
+            {
                 if (String.IsNullOrWhiteSpace(vaultId))
                 {
                     vaultId = PdmRegistry.GetVaultGuid(vault.Name);

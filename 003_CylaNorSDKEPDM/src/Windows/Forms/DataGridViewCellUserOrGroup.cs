@@ -71,7 +71,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
                 graphics.DrawRectangle(Pens.Black, x, y, width, height);
 
-                graphics.DrawString(displayName + " ", font, new SolidBrush(brushColor), x, y);
+                using (SolidBrush brush = new SolidBrush(brushColor)) graphics.DrawString(displayName + " ", font, brush, x, y);
 
                 // A 4 px gap follows each badge. Example: widths 40.3 and 55.6 give 44.3 and 59.6,
                 // which round to 44 and 60, for a total of 104.

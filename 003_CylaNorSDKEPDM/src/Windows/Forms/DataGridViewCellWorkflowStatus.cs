@@ -32,7 +32,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
             // The workflow name is drawn in bold and the state name in the regular font, on one
             // badge.
-            Font workflowFont = new Font(font, FontStyle.Bold);
+            using Font workflowFont = new Font(font, FontStyle.Bold);
 
             int totalWidth = 0;
 
@@ -71,9 +71,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
                     graphics.DrawRectangle(Pens.Black, x, y, width, height);
 
-                    graphics.DrawString(statusData.WorkflowName + " ", workflowFont, new SolidBrush(brushColor), x, y);
+                    using (SolidBrush brush = new SolidBrush(brushColor)) graphics.DrawString(statusData.WorkflowName + " ", workflowFont, brush, x, y);
 
-                    graphics.DrawString(statusData.StatusName + " ", font, new SolidBrush(brushColor), x + workflowWidth, y);
+                    using (SolidBrush brush = new SolidBrush(brushColor)) graphics.DrawString(statusData.StatusName + " ", font, brush, x + workflowWidth, y);
 
                     width += mc_SpaceBetweenElements;
 

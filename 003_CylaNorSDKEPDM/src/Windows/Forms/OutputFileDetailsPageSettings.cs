@@ -195,9 +195,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				// Variable values are trimmed and cleaned as file name parts, so a value
 				// containing "\" cannot add a folder level.
 				string variableValue = PathUtilities.GetValidFileName(GetVariableValue(ref objVariables, placeHolder.Value, configurationName).Trim(), false, false, true, false);
-				// The key is passed to Regex.Replace as a pattern, so regex characters in a
-				// variable name change what is matched.
-				newOutputPath = Regex.Replace(newOutputPath, placeHolder.Key, variableValue, RegexOptions.IgnoreCase);
+				// The key and the value are escaped, so regex characters in a variable name and "$"
+				// in a value are taken as they stand.
+				newOutputPath = Regex.Replace(newOutputPath, Regex.Escape(placeHolder.Key), variableValue.Replace("$", "$$"), RegexOptions.IgnoreCase);
 			}
 
 			// Closes the variable enumerator opened above; an exception before this point skips
@@ -368,7 +368,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			{
 				// File variables cannot be read while the task is set up, so the example shows the
 				// variable name in square brackets, e.g. "<Var:Number>" becomes "[Number]".
-				newOutputPath = Regex.Replace(newOutputPath, placeHolder.Key, "[" + PathUtilities.GetValidFileName(placeHolder.Value, false, false, true, false) + "]", RegexOptions.IgnoreCase);
+				newOutputPath = Regex.Replace(newOutputPath, Regex.Escape(placeHolder.Key), "[" + PathUtilities.GetValidFileName(placeHolder.Value, false, false, true, false) + "]", RegexOptions.IgnoreCase);
 			}
 
 			newOutputPath = AddOutputFileExtension(newOutputPath);
@@ -416,7 +416,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				// Short dates can contain "/", which would otherwise make an extra folder level or
 				// fail the path check.
 				todayValue = PathUtilities.GetValidFileName(todayValue, false, false, true, false);
-				newOutputPath = Regex.Replace(newOutputPath, today, todayValue, RegexOptions.IgnoreCase);
+				newOutputPath = Regex.Replace(newOutputPath, Regex.Escape(today), todayValue.Replace("$", "$$"), RegexOptions.IgnoreCase);
 			}
 			// Joining "<Path>\<Filename>" leaves a double backslash because <Path> already ends in
 			// one; this collapses every run, and a UNC path gets its leading "\\" back.

@@ -239,10 +239,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
             }
 
             var errorLogFolder = dlgFolderBrowser.SelectedPath;
-            // The comparison ignores case because Windows paths are case-insensitive. This is a
-            // plain prefix test, so a sibling folder such as "C:\VaultOld" also matches and is cut
-            // to "\Old\".
-            if (errorLogFolder.StartsWith(m_vaultRootPath, StringComparison.InvariantCultureIgnoreCase))
+            // The comparison ignores case because Windows paths are case-insensitive. Both sides end
+            // with a backslash, so a sibling folder such as "C:\VaultOld" does not match.
+            if ((errorLogFolder + "\\").StartsWith(m_vaultRootPath.TrimEnd('\\') + "\\", StringComparison.InvariantCultureIgnoreCase))
             {
                 // A folder inside the vault is stored relative to the vault root with a leading
                 // backslash. For a root of "C:\Vault" and a selection of "C:\Vault\Logs", the
