@@ -63,7 +63,7 @@ namespace CylaNor.SDK.Tests
         {
             SqlParameter text = SqlParameterBuilder.GetSqlNVarCharParameter("Name", 50);
             Assert.Equal("@Name", text.ParameterName);
-            Assert.Equal(100, text.Size);
+            Assert.Equal(50, text.Size);
             Assert.Equal("Name", text.SourceColumn);
             SqlParameter original = SqlParameterBuilder.GetSqlOriginalIntParameter("Id");
             Assert.Equal("@OriginalId", original.ParameterName);
@@ -96,6 +96,19 @@ namespace CylaNor.SDK.Tests
             try
             {
                 Assert.Equal("selbetia", new OdbcCommand("SELECT current_user", setting.Connection).ExecuteScalar());
+            }
+            finally { setting.Connection.Close(); }
+        }
+
+        [Fact]
+        public void Setting_ReadingTheOpenConnectionAgainKeepsItsSession()
+        {
+            var setting = new OdbcConnectionSetting("selbetia", "selbetia", "selbetia");
+            setting.Connection.Open();
+            try
+            {
+                new OdbcCommand("CREATE TEMP TABLE kept (i int)", setting.Connection).ExecuteNonQuery();
+                Assert.Equal(0, Convert.ToInt32(new OdbcCommand("SELECT count(*) FROM kept", setting.Connection).ExecuteScalar()));
             }
             finally { setting.Connection.Close(); }
         }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using CylaNor.SDK.Diagnostics;
 using CylaNor.SDK.Windows.Forms;
 using Xunit;
@@ -53,6 +54,37 @@ namespace CylaNor.SDK.Tests
             parameter.IsDebugLogActive = false;
             parameter.Save();
             Assert.False(new DebugSettingParameter(Owner).IsDebugLogActive);
+        }
+
+        [Fact]
+        public void Save_OfALogOnForTheUserLeavesTheMachineKeyAsItIs()
+        {
+            // The key of the test assembly itself, which nothing else uses, spelled as the parameter
+            // spells it (Mono's registry caches each spelling apart).
+            const string key = @"SOFTWARE\CylaNor\SelbeTia.Tests\";
+            string machineFile = Path.Combine(Path.GetTempPath(), "machine.txt");
+            try
+            {
+                foreach (RegistryKey hive in new[] { Registry.CurrentUser, Registry.LocalMachine })
+                {
+                    using (RegistryKey stored = hive.CreateSubKey(key))
+                    {
+                        stored.SetValue("Debug", 1);
+                        stored.SetValue("DebugFile", hive == Registry.LocalMachine ? machineFile : Path.Combine(Path.GetTempPath(), "user.txt"));
+                    }
+                }
+                new DebugSettingParameter(typeof(DebugSettingTests).Assembly).Save();
+                using (RegistryKey machine = Registry.LocalMachine.OpenSubKey(key))
+                {
+                    Assert.Equal(1, machine.GetValue("Debug"));
+                    Assert.Equal(machineFile, machine.GetValue("DebugFile"));
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(key, false);
+                Registry.LocalMachine.DeleteSubKeyTree(key, false);
+            }
         }
     }
 }

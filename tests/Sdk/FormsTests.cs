@@ -51,6 +51,18 @@ namespace CylaNor.SDK.Tests
             wait.Close();
             WaitFor(() => !form.Visible);
         }
+
+        [Fact]
+        public void MarqueeWithAnEmptyRangeRunsAndCloses()
+        {
+            var wait = new WaitDialog("Export", "Working", false, ProgressBarStyle.Marquee, 0);
+            Form form = FormOf(wait);
+            wait.Show();
+            WaitFor(() => form.Visible);
+            Thread.Sleep(300);
+            wait.Close();
+            WaitFor(() => !form.Visible);
+        }
     }
 
     public class WindowHandleWrapperTests
@@ -149,6 +161,73 @@ namespace CylaNor.SDK.Tests
             });
             Assert.Equal(new[] { "Bad value" }, messages);
             Assert.True(args.Cancel);
+        }
+
+        [Fact]
+        public void LeavesTheCallersFilterArrayAsItIs()
+        {
+            var fields = new[] { "Name" };
+            new DataGridDialog(Parts(), "Parts", fields).Dispose();
+            Assert.Equal(new[] { "Name" }, fields);
+        }
+
+        private static Exception Click(DataGridDialog dialog, string handler)
+        {
+            try { typeof(DataGridDialog).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty }); }
+            catch (TargetInvocationException ex) { return ex.InnerException; }
+            return null;
+        }
+
+        [Fact]
+        public void DeleteOnTheEmptyNewRowDoesNothing()
+        {
+            DataTable table = Parts();
+            var dialog = new DataGridDialog(table, "Parts");
+            var grid = Ui.Find<DataGridView>(dialog, "dgvDataTable");
+            Exception error = null;
+            var messages = Ui.Run(dialog, () =>
+            {
+                table.DefaultView.AllowNew = true;
+                grid.AllowUserToAddRows = true;
+                grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["Name"];
+                error = Click(dialog, "btnDeleteData_Click");
+                dialog.Close();
+            });
+            Assert.Null(error);
+            Assert.Empty(messages);
+            Assert.Equal(3, table.Rows.Count);
+        }
+
+        /// <summary>A derived dialog whose save goes to a server that can't be reached.</summary>
+        private class UnreachableSaveDialog : DataGridDialog
+        {
+            public UnreachableSaveDialog(DataTable table) : base(table, "Parts")
+            {
+                m_gridConnection = new SqlConnection("Data Source=127.0.0.1,1;User ID=sa;Password=x;Connect Timeout=1");
+                m_gridAdapter = new SqlDataAdapter("SELECT * FROM Parts", m_gridConnection);
+            }
+        }
+
+        [Fact]
+        public void AFailedSaveOnOkIsShownAndTheDialogStaysOpen()
+        {
+            DataTable table = Parts();
+            var dialog = new UnreachableSaveDialog(table);
+            var grid = Ui.Find<DataGridView>(dialog, "dgvDataTable");
+            Exception error = null;
+            bool stillOpen = false;
+            var messages = Ui.Run(dialog, () =>
+            {
+                table.Rows[0]["Name"] = "Screw";
+                grid.CurrentCell = grid.Rows[0].Cells["Name"];
+                error = Click(dialog, "btnOK_Click");
+                stillOpen = dialog.Visible;
+                dialog.Close();
+            });
+            Assert.Null(error);
+            Assert.Single(messages);
+            Assert.True(stillOpen);
+            Assert.Null(dialog.SelectedDataRow);
         }
 
         [Fact]

@@ -68,6 +68,20 @@ namespace CylaNor.SDK.Tests
             Assert.Throws<ArgumentNullException>(() => new DataGridViewComboBoxColumnFromTable((DataView)null, "Id", "Name"));
         }
 
+        [Fact]
+        public void GetMaxColumnWidth_SkipsADeletedRow()
+        {
+            var names = new DataTable("Names");
+            names.Columns.Add("Name", typeof(string));
+            names.Rows.Add("Bolt");
+            names.Rows.Add("A much longer name than the others");
+            names.AcceptChanges();
+            var column = new DataGridViewTextBoxColumn { HeaderText = "Name" };
+            int before = column.GetMaxColumnWidth(null, names, "Name");
+            names.Rows[1].Delete();
+            Assert.InRange(column.GetMaxColumnWidth(null, names, "Name"), 1, before - 1);
+        }
+
         private class Mapping
         {
             [DataGridViewColumnGenerator(typeof(DataGridViewCheckBoxColumn), HeaderText = "On", DisplayIndex = 2, TrueValue = "y")]

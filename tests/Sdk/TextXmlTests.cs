@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Text;
+using System.Threading;
 using System.Xml;
+using System.Xml.Schema;
 using CylaNor.SDK.Text;
 using CylaNor.SDK.Xml;
 using Xunit;
@@ -69,6 +72,34 @@ namespace CylaNor.SDK.Tests
 
             var loader = new ConfigLoader(xml, m_xsd);
             Assert.Equal((3, DayOfWeek.Monday, "first"), (loader.Count("true"), loader.Day(), loader.Text("config/item")));
+        }
+
+        /// <summary>Runs the given step once, at its first read after the start.</summary>
+        private class PausingStream : MemoryStream
+        {
+            public Action Pause;
+            public PausingStream(string text) : base(Encoding.UTF8.GetBytes(text)) { }
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                Action pause = Position > 0 ? Pause : null;
+                if (pause != null) { Pause = null; pause(); }
+                return base.Read(buffer, offset, count);
+            }
+        }
+
+        [Fact]
+        public void ValidationOnAnotherThreadMeanwhileKeepsTheErrors()
+        {
+            XmlSchema schema = XmlSchema.Read(new StringReader(Xsd), null);
+            // The bad value comes before the reader's first buffer ends; the rest is read after the pause.
+            var bad = new PausingStream("<config><item count='x'/><!--" + new string(' ', 20000) + "--></config>");
+            bad.Pause = () =>
+            {
+                var other = new Thread(() => XmlHelper.ValidateXmlDocument(new MemoryStream(Encoding.UTF8.GetBytes("<config><item count='1'/></config>")), schema));
+                other.Start();
+                other.Join();
+            };
+            Assert.Throws<XmlSchemaValidationException>(() => XmlHelper.ValidateXmlDocument(bad, schema));
         }
 
         [Fact]

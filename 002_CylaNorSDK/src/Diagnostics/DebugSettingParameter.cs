@@ -89,7 +89,7 @@ namespace CylaNor.SDK.Diagnostics
 
         bool RegistryPathExists(RegistryKey rootKey)
         {
-            return (rootKey.OpenSubKey(m_registryBasePath, false) != null);
+            using (RegistryKey mKey = rootKey.OpenSubKey(m_registryBasePath, false)) { return (mKey != null); }
         }
 
         bool GetDebugFlagFromRegistry(RegistryKey rootKey)
@@ -98,7 +98,7 @@ namespace CylaNor.SDK.Diagnostics
                 // Convert.ToBoolean gives true for a DWORD 1, false for 0 and false for a missing
                 // value (null). A string such as "1" throws FormatException, and the catch turns
                 // that into false.
-                return Convert.ToBoolean(rootKey.OpenSubKey(m_registryBasePath, false).GetValue(mc_DebugFlag));
+                using (RegistryKey mKey = rootKey.OpenSubKey(m_registryBasePath, false)) { return Convert.ToBoolean(mKey.GetValue(mc_DebugFlag)); }
             }
             catch { }
             return false;
@@ -110,7 +110,7 @@ namespace CylaNor.SDK.Diagnostics
             try { 
                 // A missing DebugFile value makes ToString throw on null; the catch turns that
                 // into an empty path, which later falls back to the defaults.
-                mFilePath = rootKey.OpenSubKey(m_registryBasePath, false).GetValue(mc_DebugFile).ToString();
+                using (RegistryKey mKey = rootKey.OpenSubKey(m_registryBasePath, false)) { mFilePath = mKey.GetValue(mc_DebugFile).ToString(); }
             mFilePath = String.IsNullOrWhiteSpace(mFilePath) ? "" :mFilePath.Trim();
             } catch { mFilePath = ""; }
             return mFilePath;
@@ -166,8 +166,9 @@ namespace CylaNor.SDK.Diagnostics
         {
             //   We must save to the machine only when any debug data is in the registry or a activation is planed.
             //   In this way we write not always a new registry entry.
+            //   A log active for the current user alone leaves the machine key as it is: its flag was not loaded.
             //
-            if ((!m_isDebugLogActiveOnLocalMachine) && (!RegistryPathExists(Registry.LocalMachine))) { return; }
+            if ((!m_isDebugLogActiveOnLocalMachine) && (m_isDebugLogActiveForCurrentUser || !RegistryPathExists(Registry.LocalMachine))) { return; }
             // Writing to HKLM normally needs administrative rights; a failure here throws and is
             // wrapped by Save.
             SetDebugFilePathInRegistry(Registry.LocalMachine);
@@ -176,17 +177,17 @@ namespace CylaNor.SDK.Diagnostics
 
         void SetDebugFilePathInRegistry(RegistryKey rootKey)
         {
-            RegistryKey mKey = GetRegistryKey(rootKey);
-            mKey.SetValue(mc_DebugFile, m_logFilePath);
+            using (RegistryKey mKey = GetRegistryKey(rootKey)) { mKey.SetValue(mc_DebugFile, m_logFilePath); }
         }
 
         void SetDebugFlagInRegistry(RegistryKey rootKey, bool flagValue)
         {
-            RegistryKey mKey = GetRegistryKey(rootKey);
+            using (RegistryKey mKey = GetRegistryKey(rootKey)) {
             // The flag is written as 1 only when both the hive flag and IsDebugLogActive are true,
             // so clearing IsDebugLogActive writes 0 to every hive that gets saved.
             if ((flagValue) && (m_isDebugLogActive)) { mKey.SetValue(mc_DebugFlag, 1); }
             else { mKey.SetValue(mc_DebugFlag, 0); }            
+            }
         }
 
         RegistryKey GetRegistryKey(RegistryKey rootKey)

@@ -420,9 +420,12 @@ namespace CylaNor.SDK.IO
             {
                 // The file is overwritten, not appended, in the same default encoding that Read
                 // uses.
-                var fileWrite = new StreamWriter(m_filePath, false, Encoding.Default);
-                fileWrite.Write(strBuild.ToString());
-                fileWrite.Close();
+                // The using block closes the file also when the write fails.
+                using (var fileWrite = new StreamWriter(m_filePath, false, Encoding.Default))
+                {
+                    fileWrite.Write(strBuild.ToString());
+                    fileWrite.Close();
+                }
             }
             catch // Catch all exceptions
             {

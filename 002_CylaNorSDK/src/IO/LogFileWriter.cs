@@ -336,7 +336,8 @@ namespace CylaNor.SDK.IO
         /// </summary>
         protected virtual void DisposeManagedResources()
         {
-            if (m_logStream != null)
+            // A closed writer has no BaseStream; a second Dispose then does nothing.
+            if (m_logStream != null && m_logStream.BaseStream != null)
             {
                 // Flush is redundant with AutoFlush on, but Close would also write out any
                 // buffered text.

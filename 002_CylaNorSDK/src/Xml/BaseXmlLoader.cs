@@ -139,7 +139,7 @@ namespace CylaNor.SDK.Xml {
                                                          params string[] nodeNames) {
             string xmlPath = this.GetXmlPath(nodeNames);
 
-            xmlPath = string.Format("{0}[@{1}='{2}']", xmlPath, attributeName, attributeValue);
+            xmlPath = string.Format("{0}[@{1}={2}]", xmlPath, attributeName, XmlNode_Ext.GetXPathLiteral(attributeValue));
 
             return this.GetXmlNode(xmlPath);
         }

@@ -10,9 +10,11 @@ namespace CylaNor.SDK.Xml {
     public static class XmlHelper {
         #region Private Variables
         /// <summary>
-        /// Static error list shared by all validations. Each ValidateXmlDocument call replaces it,
-        /// so validations running at the same time on different threads would mix or lose errors.
+        /// Error list of the current validation. Each ValidateXmlDocument call replaces it; it is
+        /// kept per thread, so validations running at the same time on different threads keep
+        /// their own errors.
         /// </summary>
+        [ThreadStatic]
         private static List<string> m_xmlValidationErrors;
         #endregion Private Variables
 
@@ -21,7 +23,7 @@ namespace CylaNor.SDK.Xml {
         /// Returns the given file as a stream and throws an exception if it cannot do so.
         /// </summary>
         /// <param name="filePath">Full path to the given file.</param>
-        /// <param name="encoding">Encoding of the file - leave blank for system default.</param>
+        /// <param name="encoding">Encoding of the file - leave blank for UTF-8.</param>
         /// <returns>Stream of file content.</returns>
         public static Stream GetFileContentAsStream(string filePath, Encoding encoding = null) {
             string methodName = string.Format("{0}.{1}()",
@@ -31,11 +33,12 @@ namespace CylaNor.SDK.Xml {
             try {
                 string fileText = GetFileContentAsString(filePath, encoding);
                 Stream stream = null;
-                // The text is re-encoded with the same encoding used to read it, or with the
-                // system default. The XML parser then sees bytes that match the declared encoding
-                // only if that declaration agrees with the encoding used here.
+                // The text is re-encoded with the same encoding used to read it, or with UTF-8,
+                // which File.ReadAllText uses when none is given. The XML parser then sees
+                // bytes that match the declared encoding only if that declaration agrees with the
+                // encoding used here.
                 if (encoding == null) {
-                    stream = new MemoryStream(Encoding.Default.GetBytes(fileText));
+                    stream = new MemoryStream(Encoding.UTF8.GetBytes(fileText));
                 } else {
                     stream = new MemoryStream(encoding.GetBytes(fileText));
                 }
@@ -91,7 +94,7 @@ namespace CylaNor.SDK.Xml {
         /// </summary>
         /// <param name="xmlFilePath">Full path to the XML file.</param>
         /// <param name="xmlSchema">XSD Xml Schema.</param>
-        /// <param name="encoding">Encoding of the XML file - leave blank for system default.</param>
+        /// <param name="encoding">Encoding of the XML file - leave blank for UTF-8.</param>
         /// <returns>XmlDocument of the given XML file.</returns>
         public static XmlDocument GetValidXmlDocument(string xmlFilePath, XmlSchema xmlSchema, Encoding encoding = null) {
             string methodName = string.Format("{0}.{1}()",
@@ -120,7 +123,7 @@ namespace CylaNor.SDK.Xml {
         /// </summary>
         /// <param name="xmlFilePath">Full path to the XML file.</param>
         /// <param name="xsdFilePath">Full path to the XSD file.</param>
-        /// <param name="encoding">Encoding of the XML and XSD files - leave blank for system default.</param>
+        /// <param name="encoding">Encoding of the XML and XSD files - leave blank for UTF-8.</param>
         /// <returns>XmlDocument of the given XML file.</returns>
         public static XmlDocument GetValidXmlDocument(string xmlFilePath, string xsdFilePath, Encoding encoding = null) {
             string methodName = string.Format("{0}.{1}()",
@@ -188,7 +191,7 @@ namespace CylaNor.SDK.Xml {
         /// Returns the given XML file as an XmlDocument.
         /// </summary>
         /// <param name="xmlFilePath">Full path to the XML file.</param>
-        /// <param name="encoding">Encoding of the XML file - leave blank for system default.</param>
+        /// <param name="encoding">Encoding of the XML file - leave blank for UTF-8.</param>
         /// <returns>XmlDocument of the given XML file.</returns>
         public static XmlDocument GetXmlDocument(string xmlFilePath, Encoding encoding = null) {
             string methodName = string.Format("{0}.{1}()",
@@ -237,7 +240,7 @@ namespace CylaNor.SDK.Xml {
         /// </summary>
         /// <param name="xmlFilePath">Full path to the XML file.</param>
         /// <param name="xmlSchema">Xsd Xml Schema the document should be validated against.</param>
-        /// <param name="encoding">Encoding of the XML file - leave blank for system default.</param>
+        /// <param name="encoding">Encoding of the XML file - leave blank for UTF-8.</param>
         public static void ValidateXmlDocument(string xmlFilePath, XmlSchema xmlSchema, Encoding encoding = null) {
             string methodName = string.Format("{0}.{1}()",
                                               System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.FullName,

@@ -575,7 +575,7 @@ namespace CylaNor.SDK.Xml
     /// XPath 1.0 has no escape inside string literals, so the quote character not present in the
     /// value is used to delimit it.
     /// </summary>
-    private static String GetXPathLiteral(String value)
+    internal static String GetXPathLiteral(String value)
     {
       // A null value formats as '' and so filters on an empty attribute value.
       if (value == null || value.Contains("'") == false)

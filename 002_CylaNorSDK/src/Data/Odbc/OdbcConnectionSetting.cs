@@ -19,6 +19,9 @@ namespace CylaNor.SDK.Data.Odbc
 
         protected OdbcConnection m_connection;
         protected OdbcConnectionStringBuilder m_connectionBuilder;
+        // The string last given to m_connection; once opened, the connection reports its string
+        // without the password, so that one can't be compared with the builder.
+        private string m_connectionString = "";
 
 
         #region "Instance"
@@ -119,13 +122,13 @@ namespace CylaNor.SDK.Data.Odbc
             {
                 // If the current connection string is synchron, we have to do nothing.
                 //
-                if (m_connection.ConnectionString.Equals(m_connectionBuilder.ConnectionString)) { return m_connection; }
+                if (m_connectionString.Equals(m_connectionBuilder.ConnectionString)) { return m_connection; }
                 // Otherwise the connection object have to be refreshed.
                 //
                 // If the connection was not opend before or was closed by the caller.
                 // We simply can set the new connection string.
                 //
-                if (m_connection.State == System.Data.ConnectionState.Closed) { m_connection.ConnectionString = m_connectionBuilder.ConnectionString; }
+                if (m_connection.State == System.Data.ConnectionState.Closed) { m_connection.ConnectionString = m_connectionString = m_connectionBuilder.ConnectionString; }
                 // In other cases we have to close, set the new string and re-open the connection.
                 //
                 else
@@ -133,7 +136,7 @@ namespace CylaNor.SDK.Data.Odbc
                     // The connection is closed before the string changes and reopened afterwards,
                     // so a connection that was open stays open under the new settings.
                     m_connection.Close();
-                    m_connection.ConnectionString = m_connectionBuilder.ConnectionString;
+                    m_connection.ConnectionString = m_connectionString = m_connectionBuilder.ConnectionString;
                     m_connection.Open();
                 }
                 return m_connection;

@@ -13,6 +13,9 @@ namespace CylaNor.SDK.Data.SqlClient
     {
         protected SqlConnection m_connection;
         protected SqlConnectionStringBuilder m_connectionBuilder;
+        // The string last given to m_connection; once opened, the connection reports its string
+        // without the password, so that one can't be compared with the builder.
+        private string m_connectionString = "";
 
         #region "Instance"
 
@@ -91,13 +94,13 @@ namespace CylaNor.SDK.Data.SqlClient
             {
                 // If the current connection string is synchron, we have to do nothing.
                 //
-                if (m_connection.ConnectionString.Equals(m_connectionBuilder.ConnectionString)) { return m_connection; }
+                if (m_connectionString.Equals(m_connectionBuilder.ConnectionString)) { return m_connection; }
                 // Otherwise the connection object have to be refreshed.
                 //
                 // If the connection was not opend before or was closed by the caller.
                 // We simply can set the new connection string.
                 //
-                if (m_connection.State== System.Data.ConnectionState.Closed) { m_connection.ConnectionString = m_connectionBuilder.ConnectionString; }
+                if (m_connection.State== System.Data.ConnectionState.Closed) { m_connection.ConnectionString = m_connectionString = m_connectionBuilder.ConnectionString; }
                 // In other cases we have to close, set the new string and re-open the connection.
                 //
                 else 
@@ -105,7 +108,7 @@ namespace CylaNor.SDK.Data.SqlClient
                     // SqlConnection does not allow ConnectionString to change while it is open, so
                     // the connection is closed first. Reopening afterwards keeps a connection that
                     // was open still open under the new settings.
-                    m_connection.ConnectionString = m_connectionBuilder.ConnectionString;
+                    m_connection.ConnectionString = m_connectionString = m_connectionBuilder.ConnectionString;
                     m_connection.Open();
                 } return m_connection;
             }

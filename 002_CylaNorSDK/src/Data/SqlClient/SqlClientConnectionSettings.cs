@@ -153,7 +153,7 @@ namespace CylaNor.SDK.Data.SqlClient
                     if (!mConnection.Database.Equals(m_databaseName, StringComparison.InvariantCultureIgnoreCase)) { mConnection.ChangeDatabase(m_databaseName); }
                 }
             }
-            catch (Exception ex) { this.m_errorMessage = ex.Message; return; }
+            catch (Exception ex) { this.m_errorMessage = ex.Message; mConnection.Close(); return; }
             // This connection only serves the test. Callers use the stored ConnectionString, not
             // this object.
             mConnection.Close();
@@ -234,7 +234,8 @@ namespace CylaNor.SDK.Data.SqlClient
 
         public static System.Data.SqlClient.SqlParameter GetSqlNVarCharParameter(string columnName, int columnSize)
         {
-            return new System.Data.SqlClient.SqlParameter(@"@" + columnName, System.Data.SqlDbType.NVarChar, 2 * columnSize, columnName);
+            // The size of an nvarchar parameter counts characters, as the column's length does.
+            return new System.Data.SqlClient.SqlParameter(@"@" + columnName, System.Data.SqlDbType.NVarChar, columnSize, columnName);
         }
     }
 }

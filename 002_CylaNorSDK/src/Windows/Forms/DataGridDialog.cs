@@ -194,12 +194,15 @@ namespace CylaNor.SDK.Windows.Forms
                 }
             }
             this.m_gridConnection.Open();
-            // FillSchema runs before Fill so keys, AllowDBNull, AutoIncrement and MaxLength come
-            // from the source. dgvDataTable_DataError reads those properties.
-            this.m_gridAdapter.FillSchema(this.m_gridTable, System.Data.SchemaType.Source);
-            this.m_gridAdapter.Fill(this.m_gridTable);
-            // Not in a finally block, so if Fill throws the connection stays open.
-            this.m_gridConnection.Close();
+            try
+            {
+                // FillSchema runs before Fill so keys, AllowDBNull, AutoIncrement and MaxLength come
+                // from the source. dgvDataTable_DataError reads those properties.
+                this.m_gridAdapter.FillSchema(this.m_gridTable, System.Data.SchemaType.Source);
+                this.m_gridAdapter.Fill(this.m_gridTable);
+            }
+            // In a finally block, so the connection is closed also when Fill throws.
+            finally { this.m_gridConnection.Close(); }
             if (allowUpdate)
             {
                 try
@@ -369,7 +372,9 @@ namespace CylaNor.SDK.Windows.Forms
                 newFilterFields = RemoveExistingArrayFields(removeColumns, newFilterFields);
             }
 
-            // Assure column names starts with "[" and ends with "]"
+            // Assure column names starts with "[" and ends with "]", in a copy, because the array
+            // can still be the caller's own.
+            newFilterFields = (string[])newFilterFields.Clone();
             for (int i = 0; i < newFilterFields.Length; i++)
             {
                 string columnName = newFilterFields[i];
@@ -480,7 +485,8 @@ namespace CylaNor.SDK.Windows.Forms
         private void btnDeleteData_Click(object sender, EventArgs e)
         {
             int selectedRowIndex = GetSelectedRowIndex();
-            if ((selectedRowIndex < 0))
+            // The empty new row is not a record yet and can't be removed.
+            if ((selectedRowIndex < 0) || dgvDataTable.Rows[selectedRowIndex].IsNewRow)
             {
                 return;
             }
@@ -527,9 +533,19 @@ namespace CylaNor.SDK.Windows.Forms
                 // The table stays modified after a save. Update accepts each row it writes.
                 if (this.m_gridConnection != null & this.m_gridAdapter != null)
                 {
-                    this.m_gridConnection.Open();
-                    this.m_gridAdapter.Update(m_gridTable);
-                    this.m_gridConnection.Close();
+                    // A failed save is shown and the dialog stays open, so the user can correct or abort.
+                    try
+                    {
+                        this.m_gridConnection.Open();
+                        this.m_gridAdapter.Update(m_gridTable);
+                    }
+                    catch (Exception ex)
+                    {
+                        m_selectedDataRow = null;
+                        MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
+                    finally { this.m_gridConnection.Close(); }
                 }
                 else
                 {

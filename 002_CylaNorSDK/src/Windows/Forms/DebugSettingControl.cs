@@ -39,21 +39,22 @@ namespace CylaNor.SDK.Windows.Forms
         /// </summary>
         private void btnSelectFolder_Click(object sender, EventArgs e)
         {
-            FolderBrowserDialog folderDlg = new FolderBrowserDialog();
-
-            folderDlg.SelectedPath = txtOutputFolder.Text;
-
-            if (folderDlg.ShowDialog() != DialogResult.OK)
+            using (FolderBrowserDialog folderDlg = new FolderBrowserDialog())
             {
-                return;
-            }
+                folderDlg.SelectedPath = txtOutputFolder.Text;
 
-            if (folderDlg.SelectedPath == "")
-            {
-                return;
-            }
+                if (folderDlg.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
 
-            txtOutputFolder.Text = folderDlg.SelectedPath;
+                if (folderDlg.SelectedPath == "")
+                {
+                    return;
+                }
+
+                txtOutputFolder.Text = folderDlg.SelectedPath;
+            }
         }
 
         /// <summary>

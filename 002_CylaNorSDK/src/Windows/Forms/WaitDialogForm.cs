@@ -145,15 +145,16 @@ namespace CylaNor.SDK.Windows.Forms
 
                 if (prgWaitProgress.Style == ProgressBarStyle.Marquee)
                 {
-                    // Reset before the increment, so Value never goes past Maximum. Example with
-                    // 0..100: after 100 the next value is 1.
-                    if (marqueeProgressValue == prgWaitProgress.Maximum)
+                    // Reset before the increment, and Value is held at Maximum, so Value never goes
+                    // past Maximum. Example with 0..100: after 100 the next value is 1; with 0..0 it
+                    // stays 0.
+                    if (marqueeProgressValue >= prgWaitProgress.Maximum)
                     {
                         marqueeProgressValue = prgWaitProgress.Minimum;
                     }
 
                     marqueeProgressValue++;
-                    prgWaitProgress.Value = marqueeProgressValue;
+                    prgWaitProgress.Value = Math.Min(marqueeProgressValue, prgWaitProgress.Maximum);
                 }
                 else
                 {

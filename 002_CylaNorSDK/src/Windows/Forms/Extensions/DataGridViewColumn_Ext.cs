@@ -103,10 +103,11 @@ namespace CylaNor.SDK.Windows.Forms.Extensions
                 return maxWidth;
             }
                     
-            // Every row is measured, including deleted ones; a DBNull value measures as an empty
-            // string.
+            // Every row is measured except deleted ones, whose values can't be read; a DBNull
+            // value measures as an empty string.
             foreach (DataRow row in valueTable.Rows)
             {
+                if (row.RowState == DataRowState.Deleted) { continue; }
                 // Convert.ToInt32 rounds half to even, so 40.5 becomes 40 and 41.5 becomes 42.
                 tempCalc = Convert.ToInt32(font.MeasureString(Convert.ToString(row[valueColumn])).Width + widthPadding);
                 if (tempCalc > maxWidth)
