@@ -182,11 +182,12 @@ namespace CylaNor.SDK.Diagnostics
 
         void SetDebugFlagInRegistry(RegistryKey rootKey, bool flagValue)
         {
-            using (RegistryKey mKey = GetRegistryKey(rootKey)) {
-            // The flag is written as 1 only when both the hive flag and IsDebugLogActive are true,
-            // so clearing IsDebugLogActive writes 0 to every hive that gets saved.
-            if ((flagValue) && (m_isDebugLogActive)) { mKey.SetValue(mc_DebugFlag, 1); }
-            else { mKey.SetValue(mc_DebugFlag, 0); }            
+            using (RegistryKey mKey = GetRegistryKey(rootKey))
+            {
+                // The flag is written as 1 only when both the hive flag and IsDebugLogActive are true,
+                // so clearing IsDebugLogActive writes 0 to every hive that gets saved.
+                if ((flagValue) && (m_isDebugLogActive)) { mKey.SetValue(mc_DebugFlag, 1); }
+                else { mKey.SetValue(mc_DebugFlag, 0); }            
             }
         }
 
