@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.Odbc;
 using System.Data.SqlClient;
 using System.IO;
-using CylaNor.SDK.Data.Extenstions;
+using CylaNor.SDK.Data.Extensions;
 using CylaNor.SDK.Data.Odbc;
 using CylaNor.SDK.Data.SqlClient;
 using CylaNor.SDK.Resources;

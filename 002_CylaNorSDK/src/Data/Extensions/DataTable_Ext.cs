@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 
-namespace CylaNor.SDK.Data.Extenstions
+namespace CylaNor.SDK.Data.Extensions
 {
     /// <summary>
     /// Extension methods for DataTable; each one first rejects a null table.
