@@ -26,18 +26,18 @@ namespace CylaNor.SDK.IO
         #region Construction and Destruction
 
         /// <summary>
-        /// Cannot instantiate this class without a filepath argument.
+        /// Cannot instantiate this class without a name argument.
         /// </summary>
         private IniFileSection() { }
 
         /// <summary>
         /// Initializes an empty ini-file section.
         /// </summary>
-        public IniFileSection(string filePath)
+        public IniFileSection(string name)
         {
             // The value passed in becomes the section Name, which is also its key in IniFile's
             // section table.
-            m_name = filePath;
+            m_name = name;
         }
 
         #endregion Construction and Destruction

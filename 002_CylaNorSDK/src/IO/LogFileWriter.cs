@@ -84,7 +84,7 @@ namespace CylaNor.SDK.IO
             string programPath = (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetCallingAssembly()).Location;
             // Passed as StreamWriter's append flag: false overwrites an existing file, true
             // appends to it.
-            bool createNewFile = false;
+            bool appendToFile = false;
             string directoryCreationFailedWarning = string.Empty;
             m_logFilePath = string.Empty;
             // Neither argument may be null, because Equals is called on it directly.
@@ -113,7 +113,7 @@ namespace CylaNor.SDK.IO
                 m_logFilePath = Path.Combine(m_logFilePath, logFileName);
                 // A fixed custom name appends, so repeated runs add to the same log instead of
                 // replacing it.
-                createNewFile = true;
+                appendToFile = true;
             }
             try
             {
@@ -135,7 +135,7 @@ namespace CylaNor.SDK.IO
             }
             // An exception here, for example when the temp folder cannot be written to, leaves the
             // constructor; there is no further fallback.
-            m_logStream = new StreamWriter(m_logFilePath, createNewFile, Encoding.Default);
+            m_logStream = new StreamWriter(m_logFilePath, appendToFile, Encoding.Default);
             // Every line reaches the file at once, so the log stays complete even if the process
             // ends without Dispose.
             m_logStream.AutoFlush = true;
