@@ -63,9 +63,9 @@ namespace CylaNor.SDK.Xml {
             // returned without raising an error.
             ValidateDocumentParameter(document, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-            XmlNodeList node = document.SelectNodes(xmlPath);
+            XmlNodeList nodeList = document.SelectNodes(xmlPath);
 
-            if (node == null) {
+            if (nodeList == null) {
                 Exception ex
                     = new Exception(Resources.UILocalization.GetString(
                                         "CylaNor_SDK_ErrorMsg_XmlPathDoesNotExist",
@@ -80,7 +80,7 @@ namespace CylaNor.SDK.Xml {
                 throw ex;
             }
 
-            return node;
+            return nodeList;
         }
 
         /// <summary>

@@ -292,9 +292,9 @@ namespace CylaNor.SDK.Windows.Forms
             {
                 // Names come from InitializeDataGridViewFieldArray, already reduced to existing
                 // columns, so the indexer lookups find a column.
-                foreach (string visibleColumn in hiddenFields)
+                foreach (string hiddenColumn in hiddenFields)
                 {
-                    dgvDataTable.Columns[visibleColumn].Visible = false;
+                    dgvDataTable.Columns[hiddenColumn].Visible = false;
                 }
             }
             if ((allowInsert | allowUpdate))
@@ -354,20 +354,20 @@ namespace CylaNor.SDK.Windows.Forms
             }
 
             // Remove non-text columns from filterfields array
-            int x = 0;
-            string[] removeColumns = new string[x];
+            int removeCount = 0;
+            string[] removeColumns = new string[removeCount];
             foreach (DataColumn gridDataColumn in m_gridTable.Columns)
             {
                 // LIKE only works on text, so char and string are the only column types kept for
                 // search.
                 if ((gridDataColumn.DataType != typeof(char) && gridDataColumn.DataType != typeof(string)))
                 {
-                    System.Array.Resize(ref removeColumns, x + 1);
-                    removeColumns[x] = gridDataColumn.ColumnName;
-                    x += 1;
+                    System.Array.Resize(ref removeColumns, removeCount + 1);
+                    removeColumns[removeCount] = gridDataColumn.ColumnName;
+                    removeCount += 1;
                 }
             }
-            if ((x > 0))
+            if ((removeCount > 0))
             {
                 newFilterFields = RemoveExistingArrayFields(removeColumns, newFilterFields);
             }

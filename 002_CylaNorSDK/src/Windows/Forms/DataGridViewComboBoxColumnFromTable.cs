@@ -10,7 +10,7 @@ namespace CylaNor.SDK.Windows.Forms
     /// </summary>
     public class DataGridViewComboBoxColumnFromTable : DataGridViewComboBoxColumn
     {
-        DataView m_dtData;
+        DataView m_dvData;
         BindingSource m_bsData;
 
         public DataGridViewComboBoxColumnFromTable(DataTable sourceTable, string valueMember, string displayMember)
@@ -51,9 +51,9 @@ namespace CylaNor.SDK.Windows.Forms
                 throw new ArgumentException(Resources.UILocalization.GetString("CylaNor_SDK_ErrorMsg_ColumnDoesNotExistInTable", displayMember, sourceView.Table.TableName));
             }
 
-            m_dtData = sourceView;
+            m_dvData = sourceView;
             m_bsData = new BindingSource();
-            m_bsData.DataSource = m_dtData;
+            m_bsData.DataSource = m_dvData;
             // Sorting is applied on the BindingSource, so the caller's DataView keeps its own Sort
             // setting.
             m_bsData.Sort = displayMember;
