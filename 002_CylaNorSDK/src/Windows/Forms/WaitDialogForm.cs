@@ -290,7 +290,7 @@ namespace CylaNor.SDK.Windows.Forms
             | System.Windows.Forms.AnchorStyles.Right)));
             this.prgWaitProgress.Location = new System.Drawing.Point(12, 25);
             this.prgWaitProgress.Name = "prgWaitProgress";
-            this.prgWaitProgress.ForeColor = Color.FromArgb(185, 19, 55);
+            this.prgWaitProgress.ForeColor = CylaNor.SDK.Drawing.CylaNor_Color.Red;
             this.prgWaitProgress.Size = new System.Drawing.Size(546, 21);
             this.prgWaitProgress.TabIndex = 1;
             // 
