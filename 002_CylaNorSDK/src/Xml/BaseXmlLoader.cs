@@ -384,9 +384,9 @@ namespace CylaNor.SDK.Xml {
         /// For example, "red" gives "Red". With no match, input is returned unchanged.
         /// </summary>
         private string GetEnumString(string input, Type enumType) {
-            foreach (object x in Enum.GetValues(enumType)) {
-                if (x.ToString().Equals(input, StringComparison.InvariantCultureIgnoreCase)) {
-                    return x.ToString();
+            foreach (object enumValue in Enum.GetValues(enumType)) {
+                if (enumValue.ToString().Equals(input, StringComparison.InvariantCultureIgnoreCase)) {
+                    return enumValue.ToString();
                 }
             }
 

@@ -228,10 +228,10 @@ namespace CylaNor.SDK.Xml
       // The attribute text is first mapped to the enum member's exact spelling, because
       // Enum.IsDefined compares names case-sensitively; for example "red" becomes "Red" before the
       // check.
-      String tempStr = GetEnumString( strValue, typeof(T));
+      String enumName = GetEnumString( strValue, typeof(T));
       // Numeric text that matches no member name is passed to IsDefined unchanged, so a string
       // that is not a member name fails here and never reaches Enum.Parse.
-      if (Enum.IsDefined(typeof(T), tempStr) == false)
+      if (Enum.IsDefined(typeof(T), enumName) == false)
       {
         var exceptionToThrow = new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_FailToConvertAttributeValueToType", strValue, name, node.OuterXml, typeof(T).ToString()));
         exceptionToThrow.Source = String.Format("{0}.{1}()", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
@@ -239,7 +239,7 @@ namespace CylaNor.SDK.Xml
         throw exceptionToThrow;
       }
       else
-        return (T)Enum.Parse(typeof(T), tempStr, true);
+        return (T)Enum.Parse(typeof(T), enumName, true);
     }
 
 
@@ -485,8 +485,8 @@ namespace CylaNor.SDK.Xml
     {
       String strValue = GetStringFromInnerText( node, logException);
 
-      String tempStr = GetEnumString( strValue, typeof(T));
-      if (Enum.IsDefined(typeof(T), tempStr) == false)
+      String enumName = GetEnumString( strValue, typeof(T));
+      if (Enum.IsDefined(typeof(T), enumName) == false)
       {
         var exceptionToThrow = new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_FailToConvertXmlTextValueToType", strValue, node.OuterXml, typeof(T).ToString()));
         exceptionToThrow.Source = String.Format("{0}.{1}()", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
@@ -494,7 +494,7 @@ namespace CylaNor.SDK.Xml
         throw exceptionToThrow;
       }
       else
-        return (T)Enum.Parse(typeof(T), tempStr, true);
+        return (T)Enum.Parse(typeof(T), enumName, true);
     }
 
 
@@ -540,14 +540,14 @@ namespace CylaNor.SDK.Xml
       ValidateNodeParameter( node, System.Reflection.MethodBase.GetCurrentMethod().Name, true);
 
       String tempNodeName = node.Name;
-      String tempStr = GetEnumString( tempNodeName, typeof(T));
-      if (Enum.IsDefined(typeof(T), tempStr) == false)
+      String enumName = GetEnumString( tempNodeName, typeof(T));
+      if (Enum.IsDefined(typeof(T), enumName) == false)
       {
         var exceptionToThrow = new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_FailToConvertXmlTextValueToType", tempNodeName, node.OuterXml, typeof(T).ToString()));
         throw exceptionToThrow;
       }
       else
-        return (T)Enum.Parse(typeof(T), tempStr, true);
+        return (T)Enum.Parse(typeof(T), enumName, true);
     }
 
 

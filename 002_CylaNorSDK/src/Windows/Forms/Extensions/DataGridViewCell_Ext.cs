@@ -55,13 +55,13 @@ namespace CylaNor.SDK.Windows.Forms.Extensions
 
             // The text goes through Convert.ToString, so a null or DBNull cell gives an empty
             // string, which fails to parse and is reported as an InvalidCastException.
-            string temp = cell.GetStringValue();
+            string cellText = cell.GetStringValue();
 
             bool result;
             // bool.TryParse accepts only "True" or "False", ignoring case and surrounding spaces;
             // "1" or "yes" fail.
-            if (!bool.TryParse(temp, out result))
-                throw new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_ValueCouldNotBeConvertedToBoolean", temp));
+            if (!bool.TryParse(cellText, out result))
+                throw new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_ValueCouldNotBeConvertedToBoolean", cellText));
 
             return result;
         }
@@ -79,13 +79,13 @@ namespace CylaNor.SDK.Windows.Forms.Extensions
         {
             ValidateDataGridViewCellParameter(cell, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-            string temp = cell.GetStringValue();
+            string cellText = cell.GetStringValue();
 
             double result;
             // Parsing uses the current culture, so "1,5" and "1.5" can give different results on
             // different systems.
-            if (!Double.TryParse(temp, out result))
-                throw new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_ValueCouldNotBeConvertedToDouble", temp));
+            if (!Double.TryParse(cellText, out result))
+                throw new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_ValueCouldNotBeConvertedToDouble", cellText));
 
             return result;
         }
@@ -103,13 +103,13 @@ namespace CylaNor.SDK.Windows.Forms.Extensions
         {
             ValidateDataGridViewCellParameter(cell, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-            string temp = cell.GetStringValue();
+            string cellText = cell.GetStringValue();
 
             int result;
             // Decimal text such as "3.0" and values beyond the int range fail here and end up as
             // an InvalidCastException.
-            if (!int.TryParse(temp, out result))
-                throw new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_ValueCouldNotBeConvertedToInteger", temp));
+            if (!int.TryParse(cellText, out result))
+                throw new InvalidCastException(UILocalization.GetString("CylaNor_SDK_ErrorMsg_ValueCouldNotBeConvertedToInteger", cellText));
 
             return result;
         }

@@ -87,7 +87,7 @@ namespace CylaNor.SDK.Windows.Forms.Extensions
             // The header width sets the lower bound. Example: a header 57.3 px wide plus 0.5
             // padding gives 57.8, which rounds to 58.
             int maxWidth = Convert.ToInt32(font.MeasureString(column.HeaderText).Width + widthPadding);
-            int tempCalc = 0;
+            int rowWidth = 0;
             // A missing table, an empty column name or an unknown column all fall back to the
             // header width alone.
             if (valueTable == null)
@@ -109,10 +109,10 @@ namespace CylaNor.SDK.Windows.Forms.Extensions
             {
                 if (row.RowState == DataRowState.Deleted) { continue; }
                 // Convert.ToInt32 rounds half to even, so 40.5 becomes 40 and 41.5 becomes 42.
-                tempCalc = Convert.ToInt32(font.MeasureString(Convert.ToString(row[valueColumn])).Width + widthPadding);
-                if (tempCalc > maxWidth)
+                rowWidth = Convert.ToInt32(font.MeasureString(Convert.ToString(row[valueColumn])).Width + widthPadding);
+                if (rowWidth > maxWidth)
                 {
-                    maxWidth = tempCalc;
+                    maxWidth = rowWidth;
                 }
             }
             return maxWidth;
