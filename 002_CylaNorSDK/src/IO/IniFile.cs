@@ -170,10 +170,9 @@ namespace CylaNor.SDK.IO
 
             // Keys are copied so the caller cannot change the section. Comment lines appear here
             // as SectionComment1, SectionComment2 and so on.
-            var arrOfKeys = new string[section.Keys.Count];
-            section.Keys.CopyTo(arrOfKeys, 0);
+            keyNames = new string[section.Keys.Count];
+            section.Keys.CopyTo(keyNames, 0);
 
-            keyNames = arrOfKeys;
             return true;
         }
 
@@ -268,12 +267,12 @@ namespace CylaNor.SDK.IO
             // that contain the brackets "(" ")"
             for (var i = 0; sectionKeys.Contains(string.Format("{0}({1})", keyRootName, i)); i++)
             {
-                var returnXValue = "";
+                var itemValue = "";
 
                 // Read value at bracket index i, if correct add to list
-                if (!GetString(sectionName, string.Format("{0}({1})", keyRootName, i), ref returnXValue))
+                if (!GetString(sectionName, string.Format("{0}({1})", keyRootName, i), ref itemValue))
                     return false;
-                valueList.Add(returnXValue);
+                valueList.Add(itemValue);
             }
 
             // Convert list to array

@@ -73,14 +73,14 @@ namespace CylaNor.SDK.IO
 
             // Regex to get keys and values of section items
             var reg = new Regex("(?<key>[^=]*)=(?<value>.*)");
-            var amatch = reg.Match(text);
+            var match = reg.Match(text);
             // Lines without '=' are ignored but still count as success, so they never fail a read.
-            if (!amatch.Success)
+            if (!match.Success)
                 return true;
 
             // With only named groups, the key group is $1 and the value group is $2.
-            var strKey = amatch.Result("$1").ToString().Trim();
-            var strValue = amatch.Result("$2").ToString().Trim();
+            var strKey = match.Result("$1").Trim();
+            var strValue = match.Result("$2").Trim();
 
             // A repeated key within one section fails the read and stores the error in the
             // IniFile.
