@@ -14,7 +14,7 @@ namespace CylaNor.SDK.Data.Odbc
         /// <summary>
         /// The standard ODBC keywords for password and user ID in a connection string.
         /// </summary>
-        private const string mc_PasswordProptery = "PWD";
+        private const string mc_PasswordProperty = "PWD";
         private const string mc_UserProperty = "UID";
 
         protected OdbcConnection m_connection;
@@ -56,7 +56,7 @@ namespace CylaNor.SDK.Data.Odbc
             // has typed properties only for Driver and Dsn.
             m_connectionBuilder.Dsn = dsn;
             SetPropertyValue(mc_UserProperty, userName);
-            SetPropertyValue(mc_PasswordProptery, password);
+            SetPropertyValue(mc_PasswordProperty, password);
         }
 
         /// <summary>Validate the connection.</summary>
@@ -182,9 +182,9 @@ namespace CylaNor.SDK.Data.Odbc
         /// 
         public string Password
         {
-            get { return GetPropertyValue(mc_PasswordProptery); }
+            get { return GetPropertyValue(mc_PasswordProperty); }
             // The value is stored under the PWD keyword of the builder string.
-            set { SetPropertyValue(mc_PasswordProptery, value); }
+            set { SetPropertyValue(mc_PasswordProperty, value); }
         }
         /// <summary>Gets or sets the user name as Unicode string stored in the database.</summary>
         /// 

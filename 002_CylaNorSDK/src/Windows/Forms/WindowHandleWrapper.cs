@@ -13,7 +13,7 @@ namespace CylaNor.SDK.Windows.Forms
         /// <summary>
         /// Win32 pointer to Form.
         /// </summary>
-        private IntPtr m_handelPointer;
+        private IntPtr m_handlePointer;
 
         /// <summary>
         /// Value of Win32 pointer to Form
@@ -31,7 +31,7 @@ namespace CylaNor.SDK.Windows.Forms
         public WindowHandleWrapper(IntPtr handle)
         {
             // ToInt32 throws OverflowException on 64-bit when the handle does not fit in an int.
-            m_handelPointer = handle;
+            m_handlePointer = handle;
             // Both forms of the handle are kept so that HandlePointerId needs no conversion later.
             m_handlePointerId = handle.ToInt32();
         }
@@ -43,7 +43,7 @@ namespace CylaNor.SDK.Windows.Forms
         public WindowHandleWrapper(int handleId)
         {
             // On 64-bit this only covers handle values that fit in an int.
-            m_handelPointer = new IntPtr( handleId );
+            m_handlePointer = new IntPtr( handleId );
             m_handlePointerId = handleId;
         }
 
@@ -58,7 +58,7 @@ namespace CylaNor.SDK.Windows.Forms
         {
             // This is the IWin32Window handle that Form.Show uses to pick the owner of the wait
             // dialog.
-            get { return m_handelPointer; }
+            get { return m_handlePointer; }
         }
 
         /// <summary>
