@@ -331,9 +331,7 @@ namespace CylaNor.SDK.Xml {
         /// GetAttribute.
         /// </summary>
         protected string GetStringFromAttribute(XmlNode node, string attributeName) {
-            string returnValue = this.GetAttribute(node, attributeName).InnerText;
-
-            return returnValue;
+            return this.GetAttribute(node, attributeName).InnerText;
         }
 
         /// <summary>
@@ -374,9 +372,7 @@ namespace CylaNor.SDK.Xml {
             }
 
             // Parses the normalised name, so this succeeds once IsDefined has passed.
-            T returnValue = (T) Enum.Parse(typeof (T), enumValue, true);
-
-            return returnValue;
+            return (T) Enum.Parse(typeof (T), enumValue, true);
         }
 
         /// <summary>
