@@ -16,7 +16,7 @@ public class EmbeddedAssembly
 		{
 			loadedAssemblies = new Dictionary<string, Assembly>();
 		}
-		byte[] array = null;
+		byte[] assemblyBytes = null;
 		Assembly assembly = null;
 		using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(embeddedResource))
 		{
@@ -24,12 +24,12 @@ public class EmbeddedAssembly
 			{
 				throw new Exception(embeddedResource + Helpers.StringLookup.Get(62));
 			}
-			array = new byte[stream.Length];
+			assemblyBytes = new byte[stream.Length];
 			// A single Read call is assumed to fill the whole buffer.
-			stream.Read(array, 0, (int)stream.Length);
+			stream.Read(assemblyBytes, 0, (int)stream.Length);
 			try
 			{
-				assembly = Assembly.Load(array);
+				assembly = Assembly.Load(assemblyBytes);
 				// Dictionary.Add throws if an assembly with the same full name was already loaded,
 				// so each resource must be loaded once only.
 				loadedAssemblies.Add(assembly.FullName, assembly);
@@ -40,40 +40,39 @@ public class EmbeddedAssembly
 				// fall back to loading from a temporary file
 			}
 		}
-		bool flag = false;
-		string text = "";
-		SHA1CryptoServiceProvider sHA1CryptoServiceProvider;
-		using (sHA1CryptoServiceProvider = new SHA1CryptoServiceProvider())
+		bool tempFileIsCurrent = false;
+		string tempFilePath = "";
+		using (SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider())
 		{
 			// The hash compares only the embedded bytes with any copy already in the temp folder,
 			// so an up-to-date file is reused and a stale or different one is overwritten.
-			string text2 = BitConverter.ToString(sHA1CryptoServiceProvider.ComputeHash(array)).Replace(Helpers.StringLookup.Get(138), string.Empty);
-			text = Path.GetTempPath() + fileName;
-			if (File.Exists(text))
+			string embeddedHash = BitConverter.ToString(sha1.ComputeHash(assemblyBytes)).Replace(Helpers.StringLookup.Get(138), string.Empty);
+			tempFilePath = Path.GetTempPath() + fileName;
+			if (File.Exists(tempFilePath))
 			{
-				byte[] buffer2 = File.ReadAllBytes(text);
-				string text3 = BitConverter.ToString(sHA1CryptoServiceProvider.ComputeHash(buffer2)).Replace(Helpers.StringLookup.Get(138), string.Empty);
-				if (text2 == text3)
+				byte[] tempFileBytes = File.ReadAllBytes(tempFilePath);
+				string tempFileHash = BitConverter.ToString(sha1.ComputeHash(tempFileBytes)).Replace(Helpers.StringLookup.Get(138), string.Empty);
+				if (embeddedHash == tempFileHash)
 				{
-					flag = true;
+					tempFileIsCurrent = true;
 				}
 				else
 				{
-					flag = false;
+					tempFileIsCurrent = false;
 				}
 			}
 			else
 			{
-				flag = false;
+				tempFileIsCurrent = false;
 			}
 		}
-		if (!flag)
+		if (!tempFileIsCurrent)
 		{
-			File.WriteAllBytes(text, array);
+			File.WriteAllBytes(tempFilePath, assemblyBytes);
 		}
 		// LoadFile keeps the temp file locked while the assembly is loaded, which stops later
 		// writes to that path.
-		assembly = Assembly.LoadFile(text);
+		assembly = Assembly.LoadFile(tempFilePath);
 		loadedAssemblies.Add(assembly.FullName, assembly);
 	}
 
