@@ -52,7 +52,7 @@ namespace SelbeTia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OkButton_Click(object o, EventArgs q)
+		private void OkButton_Click(object sender, EventArgs e)
 		{
 			// The result is set before closing so the caller sees OK.
 			base.DialogResult = DialogResult.OK;
@@ -63,13 +63,13 @@ namespace SelbeTia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void CancelButton_Click(object o, EventArgs q)
+		private void CancelButton_Click(object sender, EventArgs e)
 		{
 			Close();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void FormSettings_Load(object o, EventArgs q)
+		private void FormSettings_Load(object sender, EventArgs e)
 		{
 			// Checkboxes are filled on Load from the configuration, overriding the designer
 			// defaults.

@@ -13,7 +13,7 @@ namespace SelbeTia
 	public partial class SelectConfigExportItem : UserControl
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SelectConfigExportItem(IEdmVault7 Vault, IEdmTaskProperties Props, SelbeTia pwbpc)
+		public SelectConfigExportItem(IEdmVault7 Vault, IEdmTaskProperties Props, SelbeTia addIn)
 		{
 			try
 			{
@@ -21,7 +21,7 @@ namespace SelbeTia
 				this.vault = Vault;
 				this.taskProperties = Props;
 				this.taskInstance = null;
-				this.ASiqoo7wHu = pwbpc;
+				this.addIn = addIn;
 			}
 			catch (COMException ex)
 			{
@@ -34,14 +34,14 @@ namespace SelbeTia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public SelectConfigExportItem(IEdmVault7 Vault, IEdmTaskInstance Props)
+		public SelectConfigExportItem(IEdmVault7 Vault, IEdmTaskInstance TaskInstance)
 		{
 			try
 			{
 				this.InitializeComponent();
 				this.vault = Vault;
 				this.taskProperties = null;
-				this.taskInstance = Props;
+				this.taskInstance = TaskInstance;
 			}
 			catch (COMException ex)
 			{
@@ -58,44 +58,42 @@ namespace SelbeTia
 		{
 			try
 			{
-				string[] array = new string[0];
+				string[] savedItems = new string[0];
 				if (this.taskProperties != null)
 				{
 					try
 					{
 						// A missing or non-string value throws here and is treated as no saved
 						// selection.
-						string valEx = (string)this.taskProperties.GetValEx("SelectedConfigItems");
-						array = valEx.Split(new char[]
+						savedItems = ((string)this.taskProperties.GetValEx("SelectedConfigItems")).Split(new char[]
 						{
 							','
 						});
 					}
 					catch
 					{
-						array = new string[0];
+						savedItems = new string[0];
 					}
 				}
 				else if (this.taskInstance != null)
 				{
 					try
 					{
-						string valEx2 = (string)this.taskInstance.GetValEx("SelectedConfigItems");
-						array = valEx2.Split(new char[]
+						savedItems = ((string)this.taskInstance.GetValEx("SelectedConfigItems")).Split(new char[]
 						{
 							','
 						});
 					}
 					catch
 					{
-						array = new string[0];
+						savedItems = new string[0];
 					}
 				}
 				// Saved names no longer offered are dropped; if none remain, the empty array makes
 				// every item checked.
-				if (array.Any((string item) => !availableConfigItems.Contains(item)))
+				if (savedItems.Any((string item) => !availableConfigItems.Contains(item)))
 				{
-					array = (from item in array
+					savedItems = (from item in savedItems
 					where availableConfigItems.Contains(item)
 					select item).ToArray<string>();
 				}
@@ -107,7 +105,7 @@ namespace SelbeTia
 				{
 					// An empty selection means all items, so every item is checked rather than
 					// none.
-					if (array.Length == 0 || array.Contains(this.clbConfigItems.Items[i].ToString()))
+					if (savedItems.Length == 0 || savedItems.Contains(this.clbConfigItems.Items[i].ToString()))
 					{
 						this.clbConfigItems.SetItemChecked(i, true);
 					}
@@ -161,16 +159,16 @@ namespace SelbeTia
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void btConfigOptions_Click(object o, EventArgs q)
+		private void btConfigOptions_Click(object sender, EventArgs e)
 		{
 			// Only the constructor taking task properties sets this, so the button does nothing in
 			// the task-instance form.
-			if (this.ASiqoo7wHu == null)
+			if (this.addIn == null)
 			{
 				return;
 			}
 			string[] availableConfigItems;
-			this.ASiqoo7wHu.ShowPWBomOptions(out availableConfigItems);
+			this.addIn.ShowPWBomOptions(out availableConfigItems);
 			// Reloading after the options dialog rebuilds the list from its returned items and
 			// re-applies the saved selection.
 			this.LoadData(availableConfigItems);
@@ -239,7 +237,7 @@ namespace SelbeTia
 
 		private readonly IEdmTaskInstance taskInstance;
 
-		private SelbeTia ASiqoo7wHu;
+		private SelbeTia addIn;
 
 		private IContainer components;
 
