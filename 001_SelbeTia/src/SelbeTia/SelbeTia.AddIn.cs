@@ -9,7 +9,7 @@ namespace SelbeTia
     /// </summary>
     public partial class SelbeTia
     {
-        private const string _menuWorkToDo = "WorkToDo";
+        private const string _menuBomExport = "BomExport";
         private const string _menuOptions = "Options";
         private const string _menuLicense = "License";
         private const string _menuPWBomLicense = "PWBomLicense";
@@ -34,7 +34,7 @@ namespace SelbeTia
         public SelbeTia()
             : base("", "", "SelbeTia", -1)
         {
-            AddMenuCommand(_menuWorkToDo, "BOM export", (int)EdmMenuFlags.EdmMenu_Nothing, "Exports the bills of material of the selected files");
+            AddMenuCommand(_menuBomExport, "BOM export", (int)EdmMenuFlags.EdmMenu_Nothing, "Exports the bills of material of the selected files");
             AddMenuCommand(_menuOptions, "Options", (int)EdmMenuFlags.EdmMenu_Administrative);
             AddMenuCommand(_menuLicense, "License", (int)EdmMenuFlags.EdmMenu_Administrative);
             AddMenuCommand(_menuPWBomLicense, "PWBom license", (int)EdmMenuFlags.EdmMenu_Administrative);

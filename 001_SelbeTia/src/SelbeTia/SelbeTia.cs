@@ -108,14 +108,14 @@ namespace SelbeTia
                     setupPages[0].mpoPageImpl = SelectConfigExportItemPage;
                     prop.SetSetupPages(setupPages);
 
-                    var GUIStuff = new EdmTaskMenuCmd[1];
+                    var menuCmds = new EdmTaskMenuCmd[1];
 
-                    GUIStuff[0].mbsMenuString = "Options";
-                    GUIStuff[0].mbsStatusBarHelp = "Opens the PWBom options dialog";
-                    GUIStuff[0].mlCmdID = 1;
-                    GUIStuff[0].mlEdmMenuFlags = (int)EdmMenuFlags.EdmMenu_Nothing;
+                    menuCmds[0].mbsMenuString = "Options";
+                    menuCmds[0].mbsStatusBarHelp = "Opens the PWBom options dialog";
+                    menuCmds[0].mlCmdID = 1;
+                    menuCmds[0].mlEdmMenuFlags = (int)EdmMenuFlags.EdmMenu_Nothing;
 
-                    prop.SetMenuCmds(GUIStuff);
+                    prop.SetMenuCmds(menuCmds);
                 }
             }
             catch (COMException ex)
@@ -157,18 +157,18 @@ namespace SelbeTia
                     EdmSelItem2[] result = new EdmSelItem2[selection.Count];
                     selection.CopyTo(result);
 
-                    string s = null;
+                    string statusText = null;
                     if (selection.Count > 0)
                     {
-                        s = "Task processed " + selection.Count.ToString() + " files ";
+                        statusText = "Task processed " + selection.Count.ToString() + " files ";
                     }
                     else
                     {
-                        s = "No actions made";
+                        statusText = "No actions made";
                     }
 
-                    taskinst.SetProgressPos(100, s);
-                    taskinst.SetStatus(exported ? EdmTaskStatus.EdmTaskStat_DoneOK : EdmTaskStatus.EdmTaskStat_DoneFailed, 0, "", (object)result, s);
+                    taskinst.SetProgressPos(100, statusText);
+                    taskinst.SetStatus(exported ? EdmTaskStatus.EdmTaskStat_DoneOK : EdmTaskStatus.EdmTaskStat_DoneFailed, 0, "", (object)result, statusText);
                 }
             }
             catch (COMException ex)
@@ -223,7 +223,7 @@ namespace SelbeTia
                 var menuKey = GetMenuName(poCmd.mlCmdID);
                 switch (menuKey)
                 {
-                    case _menuWorkToDo:
+                    case _menuBomExport:
                         {
                             PWBom_CallRun(ref poCmd, ref ppoData);
                         }
@@ -304,9 +304,9 @@ namespace SelbeTia
                     if (poCmd.mbsComment.ToLower().Contains(","))
                     {
                         exportItemNames = new List<string>();
-                        var wk = poCmd.mbsComment.ToLower();
-                        wk = wk.Replace(cardButtonMenuNamePrefix.ToLower(), "");
-                        var parts = wk.Split(',');
+                        var itemList = poCmd.mbsComment.ToLower();
+                        itemList = itemList.Replace(cardButtonMenuNamePrefix.ToLower(), "");
+                        var parts = itemList.Split(',');
                         foreach (var part in parts)
                         {
                             exportItemNames.Add(part);
@@ -397,8 +397,8 @@ namespace SelbeTia
         {
             AddInConfiguration.Load(ref configuration, (IEdmVault11)poCmd.mpoVault, Info.DictionaryName, "");
 
-            FormPermissions f = new FormPermissions(ref poCmd, ref ppoData, ref configuration.obj);
-            if (f.ShowDialog() == DialogResult.OK)
+            FormPermissions form = new FormPermissions(ref poCmd, ref ppoData, ref configuration.obj);
+            if (form.ShowDialog() == DialogResult.OK)
             {
                 AddInConfiguration.Save(ref configuration, (IEdmVault11)poCmd.mpoVault, Info.DictionaryName, "");
             }
@@ -415,8 +415,8 @@ namespace SelbeTia
         {
             AddInConfiguration.Load(ref configuration, (IEdmVault11)poCmd.mpoVault, Info.DictionaryName, "");
 
-            FormVariableMapping f = new FormVariableMapping(ref poCmd, ref ppoData, ref configuration.obj);
-            if (f.ShowDialog() == DialogResult.OK)
+            FormVariableMapping form = new FormVariableMapping(ref poCmd, ref ppoData, ref configuration.obj);
+            if (form.ShowDialog() == DialogResult.OK)
             {
                 AddInConfiguration.Save(ref configuration, (IEdmVault11)poCmd.mpoVault, Info.DictionaryName, "");
             }
@@ -431,8 +431,8 @@ namespace SelbeTia
         {
             AddInConfiguration.Load(ref configuration, (IEdmVault11)poCmd.mpoVault, Info.DictionaryName, "");
 
-            FormSettings f = new FormSettings(ref poCmd, ref ppoData, ref configuration.obj);
-            if (f.ShowDialog() == DialogResult.OK)
+            FormSettings form = new FormSettings(ref poCmd, ref ppoData, ref configuration.obj);
+            if (form.ShowDialog() == DialogResult.OK)
             {
                 AddInConfiguration.Save(ref configuration, (IEdmVault11)poCmd.mpoVault, Info.DictionaryName, "");
             }
@@ -647,9 +647,9 @@ namespace SelbeTia
         /// </summary>
         private bool PWBom_Export(ref EdmCmd poCmd, ref EdmCmdData[] ppoData, List<string> filterConfigExportNames, IEdmVault11 edmVault, icPWBom o, IPowerWorksLibrary p, List<string> loggedData, string flexNetMsg)
         {
-            short i;
+            short step;
             string errormsg;
-            i = 2;
+            step = 2;
             //load config in pwbom lib instance
             try
             {
@@ -682,9 +682,9 @@ namespace SelbeTia
                     return false;
                 }
 
-                int dCount = 0;
+                int missingExportCount = 0;
 
-                #region write serialized returnvalue here
+                #region data path of the serialized result
 
                 string serializedDataPath = string.Empty;              
                 o.PWBom.PowerWorksLib.GetDataPath("serialized", out serializedDataPath);
@@ -698,7 +698,7 @@ namespace SelbeTia
                 System.Windows.Forms.Application.EnableVisualStyles();
                 List<EdmCmdData> filteredObjectsList = new List<EdmCmdData>();
 
-                i = 3;
+                step = 3;
 
                 // The first pass only collects entries whose file and folder both resolve; the
                 // second pass resolves them again and does the export.
@@ -706,7 +706,7 @@ namespace SelbeTia
                 {
                     IEdmFile7 EdmFile = null;
                     IEdmFolder5 EdmFolder = null;
-                    string FilesToAdd = string.Empty;
+                    string FileToAdd = string.Empty;
 
 
                     switch (cmd.meCmdType)
@@ -720,17 +720,17 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID3 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID3);
                                 if (EdmFile != null && EdmFolder!=null)
                                 {
-                                    FilesToAdd = System.IO.Path.Combine(EdmFolder.LocalPath, EdmFile.Name);
+                                    FileToAdd = System.IO.Path.Combine(EdmFolder.LocalPath, EdmFile.Name);
                                 }
                                 else
                                 {
                                     if (EdmFolder != null)
                                     {
-                                        FilesToAdd = System.IO.Path.Combine(EdmFolder.LocalPath, objSelectedFile.mbsStrData1);
+                                        FileToAdd = System.IO.Path.Combine(EdmFolder.LocalPath, objSelectedFile.mbsStrData1);
                                     }
                                     else
                                     {
-                                        FilesToAdd = string.Empty;
+                                        FileToAdd = string.Empty;
                                     }
                                 }
                                 
@@ -743,7 +743,7 @@ namespace SelbeTia
 
                                 // Before a state change the path is read from mbsStrData2, while
                                 // the other command types read it from mbsStrData1.
-                                FilesToAdd = objSelectedFile.mbsStrData2;
+                                FileToAdd = objSelectedFile.mbsStrData2;
                             }
                             break;
                         case EdmCmdType.EdmCmd_PostState:
@@ -752,7 +752,7 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
 
-                                FilesToAdd = objSelectedFile.mbsStrData1;
+                                FileToAdd = objSelectedFile.mbsStrData1;
                             }
                             break;
                         case EdmCmdType.EdmCmd_CardButton:
@@ -760,7 +760,7 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
 
-                                FilesToAdd = objSelectedFile.mbsStrData1;
+                                FileToAdd = objSelectedFile.mbsStrData1;
                             }
                             break;
                         default:
@@ -770,14 +770,14 @@ namespace SelbeTia
                     }
 
 
-                    i = 4;
+                    step = 4;
                     if (EdmFile == null || EdmFolder == null)
                     {
-                        loggedData.Add("File not found: '" + FilesToAdd + "' | File_name:" + objSelectedFile.mbsStrData1 + " fileName_object: '" + (EdmFile == null ? "null" : EdmFile.ToString()) + "'  Folder_name: '" + (EdmFolder == null ? "null" : EdmFolder.ToString()));
+                        loggedData.Add("File not found: '" + FileToAdd + "' | File_name:" + objSelectedFile.mbsStrData1 + " fileName_object: '" + (EdmFile == null ? "null" : EdmFile.ToString()) + "'  Folder_name: '" + (EdmFolder == null ? "null" : EdmFolder.ToString()));
                     }
                     else
                     {
-                        i = 5;
+                        step = 5;
 
                         // Files with the .pwbom extension are never exported themselves, which
                         // keeps the add-in from processing its own output.
@@ -794,7 +794,7 @@ namespace SelbeTia
 
                 int fileIndex = 1;
                 int count = filteredObjectsList.Count();
-                i = 6;
+                step = 6;
                 foreach (EdmCmdData objSelectedFile in filteredObjectsList)
                 {
                     // This is the percentage of files processed, for example file 3 of 4 gives 75.
@@ -802,7 +802,7 @@ namespace SelbeTia
 
                     IEdmFile7 EdmFile = null;
                     IEdmFolder5 EdmFolder = null;
-                    string FilesToExport = string.Empty;
+                    string FileToExport = string.Empty;
 
                     
                     switch (cmd.meCmdType)
@@ -813,17 +813,17 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID3 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID3);
                                 if (EdmFile != null && EdmFolder != null)
                                 {
-                                    FilesToExport = System.IO.Path.Combine(EdmFolder.LocalPath, EdmFile.Name);
+                                    FileToExport = System.IO.Path.Combine(EdmFolder.LocalPath, EdmFile.Name);
                                 }
                                 else
                                 {
                                     if (EdmFolder != null)
                                     {
-                                        FilesToExport = System.IO.Path.Combine(EdmFolder.LocalPath, objSelectedFile.mbsStrData1);
+                                        FileToExport = System.IO.Path.Combine(EdmFolder.LocalPath, objSelectedFile.mbsStrData1);
                                     }
                                     else
                                     {
-                                        FilesToExport = string.Empty;
+                                        FileToExport = string.Empty;
                                     }
                                 }
 
@@ -834,7 +834,7 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
 
-                                FilesToExport = objSelectedFile.mbsStrData2;
+                                FileToExport = objSelectedFile.mbsStrData2;
                             }
                             break;
                         case EdmCmdType.EdmCmd_PostState:
@@ -843,7 +843,7 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
 
-                                FilesToExport = objSelectedFile.mbsStrData1;
+                                FileToExport = objSelectedFile.mbsStrData1;
                             }
                             break;
                         case EdmCmdType.EdmCmd_CardButton:
@@ -851,7 +851,7 @@ namespace SelbeTia
                                 if (objSelectedFile.mlObjectID1 != 0) EdmFile = IEdmVault11_Ext.GetFileObject(edmVault, objSelectedFile.mlObjectID1);
                                 if (objSelectedFile.mlObjectID2 != 0) EdmFolder = IEdmVault11_Ext.GetFolderObject(edmVault, objSelectedFile.mlObjectID2);
 
-                                FilesToExport = objSelectedFile.mbsStrData1;
+                                FileToExport = objSelectedFile.mbsStrData1;
                             }
                             break;
                         default:
@@ -859,14 +859,14 @@ namespace SelbeTia
                             break;
 
                     }
-                    i = 7;
+                    step = 7;
                     if (EdmFile == null || EdmFolder == null)
                     {
-                        loggedData.Add("File not found: '" + FilesToExport + "' | File_name:" + objSelectedFile.mbsStrData1 + " fileName_object: '" + (EdmFile == null ? "null" : EdmFile.ToString()) + "'  Folder_name: '" + (EdmFolder == null ? "null" : EdmFolder.ToString()));
+                        loggedData.Add("File not found: '" + FileToExport + "' | File_name:" + objSelectedFile.mbsStrData1 + " fileName_object: '" + (EdmFile == null ? "null" : EdmFile.ToString()) + "'  Folder_name: '" + (EdmFolder == null ? "null" : EdmFolder.ToString()));
                         continue;
                     }
 
-                    i = 8;
+                    step = 8;
                     if (EdmFile.Name.ToLower().EndsWith(".pwbom"))
                     {
                         continue;
@@ -909,7 +909,7 @@ namespace SelbeTia
 
                     // The config instance is shared across all selected files, so the tables from
                     // the previous file are cleared before this file's tables are added.
-                    i = 9;
+                    step = 9;
                     foreach (var configItem in o.PWBom.config)
                     {
                         configItem.BomTables.Clear();
@@ -918,24 +918,24 @@ namespace SelbeTia
                     #region execute bom
 
                     var tData = new CPWBom.CTableData();
-                    i = 10;
-                    tData.ModelPath = FilesToExport;
+                    step = 10;
+                    tData.ModelPath = FileToExport;
                     Dictionary<string, string> referenceFiles = new Dictionary<string, string>();
                     GetReferencedFiles(edmVault, null, tData.ModelPath, 0, "", ref referenceFiles);
                     Dictionary<string, object> md = new Dictionary<string, object>();
 
                     IEdmEnumeratorVariable8 varEnum = (IEdmEnumeratorVariable8)EdmFile.GetEnumeratorVariable();
-                    int iVar = 0;
+                    int localVersion = 0;
                     // Variables are read from the locally cached version, so the values match the
                     // file on disk and not necessarily the latest vault version.
-                    iVar = EdmFile.GetLocalVersionNo(EdmFile.GetLocalPath(EdmFolder.ID));
+                    localVersion = EdmFile.GetLocalVersionNo(EdmFile.GetLocalPath(EdmFolder.ID));
 
                     object[] vars;
                     string[] configs;
                     EdmGetVarData ed = new EdmGetVarData();
-                    varEnum.GetVersionVars(iVar, EdmFolder.ID, out vars, out configs, ref ed);
+                    varEnum.GetVersionVars(localVersion, EdmFolder.ID, out vars, out configs, ref ed);
 
-                    i = 11;
+                    step = 11;
                     foreach (IEdmVariableValue6 vv in vars)
                     {
                         if (!tData.CustomProperties.Properties.ContainsKey(vv.VariableName))
@@ -964,7 +964,7 @@ namespace SelbeTia
                             tData.sModelWeight = "0.0kg";
                         }
                     }
-                    i = 12;
+                    step = 12;
                     EdmStrLst5 EdmStrLstConfigurations = null;
                     IEdmPos5 pConfigPos = null;
                     string ConfigName = string.Empty;
@@ -1031,7 +1031,7 @@ namespace SelbeTia
                         tData.SheetFormat = "";
                     }
 
-                    i = 13;
+                    step = 13;
                     if (EdmFile.Name.ToLower().EndsWith(".slddrw"))
                     {
                         IEdmFolder5 RefSubFolder = null;
@@ -1065,10 +1065,10 @@ namespace SelbeTia
                                     {
                                         tData.RefDocConfigProperties.Add(ConfigName, new CPWBom.CTableData.cProperties());
                                     }
-                                    iVar = 0;
-                                    iVar = RefEdmFile.GetLocalVersionNo(RefEdmFile.GetLocalPath(RefSubFolder.ID));
+                                    localVersion = 0;
+                                    localVersion = RefEdmFile.GetLocalVersionNo(RefEdmFile.GetLocalPath(RefSubFolder.ID));
                                     // The referenced file's variables, in its version and folder.
-                                    ((IEdmEnumeratorVariable8)RefEdmFile.GetEnumeratorVariable()).GetVersionVars(iVar, RefSubFolder.ID, out vars, out configs, ref ed);
+                                    ((IEdmEnumeratorVariable8)RefEdmFile.GetEnumeratorVariable()).GetVersionVars(localVersion, RefSubFolder.ID, out vars, out configs, ref ed);
 
                                     if (vars != null)
                                     {
@@ -1129,7 +1129,7 @@ namespace SelbeTia
                                 }
                             }
                         }
-                        i = 14;
+                        step = 14;
                     }
                     else
                     {
@@ -1154,7 +1154,7 @@ namespace SelbeTia
                         }
 
                     }
-                    i = 15;
+                    step = 15;
                     Dictionary<string, CPWBom.CTable> bomTables = new Dictionary<string, CPWBom.CTable>();
 
                     EdmBomInfo[] edmBomInfo = null;
@@ -1240,11 +1240,11 @@ namespace SelbeTia
                         }
                     }
 
-                    i = 16;
-                    IEdmBomMgr ComputedBom = (IEdmBomMgr)edmVault.CreateUtility(EdmUtility.EdmUtil_BomMgr);
+                    step = 16;
+                    IEdmBomMgr bomMgr = (IEdmBomMgr)edmVault.CreateUtility(EdmUtility.EdmUtil_BomMgr);
 
                     EdmBomLayout[] edmLayouts;
-                    ComputedBom.GetBomLayouts(out edmLayouts);
+                    bomMgr.GetBomLayouts(out edmLayouts);
 
                     // The value 3 is passed unchanged to GetComputedBOM for every layout and
                     // source.
@@ -1283,7 +1283,7 @@ namespace SelbeTia
 
                     #region filter option mapping
 
-                    i = 17;
+                    step = 17;
 
                     // A null filter means every configured export item stays as configured; a
                     // non-null list disables each item whose name it does not contain, compared
@@ -1300,7 +1300,7 @@ namespace SelbeTia
                         }
                     }
 
-                    i = 18;
+                    step = 18;
                     // The loop walks backwards by index because entries are removed from the same
                     // dictionary while it is traversed; a forward walk would skip entries after
                     // each removal.
@@ -1322,8 +1322,8 @@ namespace SelbeTia
                         {
                             foreach (var table in bomTables)
                             {
-                                CPWBom.CTable cloneTables = CPWBom.CTable.Copy(table.Value);
-                                configExp.BomTables.Add(table.Key, cloneTables);
+                                CPWBom.CTable tableCopy = CPWBom.CTable.Copy(table.Value);
+                                configExp.BomTables.Add(table.Key, tableCopy);
                             }
                         }
                     }
@@ -1331,7 +1331,7 @@ namespace SelbeTia
                     #endregion filter option mapping
 
                     #region delete old if option is true
-                    i = 19;
+                    step = 19;
                     List<String> lockedFilesToDeleteBeforeExport = new List<string>();
                     foreach (var configExportItem in o.PWBom.config)
                     {
@@ -1426,14 +1426,14 @@ namespace SelbeTia
                         }
                     }
 
-                    i = 20;
+                    step = 20;
                     // Card buttons always run without the table selection dialog.
                     if (cmd.meCmdType == EdmCmdType.EdmCmd_CardButton)
                     {
                         pwBom.config.ShowDialog = false;
                     }
 
-                    if (o.SelectTablesAndConfigs(ref bomTables, pwBom.config.ShowDialog, ref isNotInBatchCommandFlag, FilesToExport))
+                    if (o.SelectTablesAndConfigs(ref bomTables, pwBom.config.ShowDialog, ref isNotInBatchCommandFlag, FileToExport))
                     {
                         try
                         {
@@ -1446,7 +1446,7 @@ namespace SelbeTia
                         }
                     }
 
-                    i = 21;
+                    step = 21;
                     if (bomTables.Count == 0)
                     {
                         loggedData.Add("no computed or derived boms available for export. Export aborted!");
@@ -1491,7 +1491,7 @@ namespace SelbeTia
                                                         // the new path, so the path is polled every 500 ms
                                                         // on a worker thread until the wait below gives up.
                                                         bool gaveUp = false;
-                                                        var Task = System.Threading.Tasks.Task.Run(() =>
+                                                        var pollTask = System.Threading.Tasks.Task.Run(() =>
                                                         {
                                                             while (ExportSubFolder == null && !gaveUp)
                                                             {
@@ -1510,10 +1510,10 @@ namespace SelbeTia
 
                                                         // After 5000 ms the wait gives up: the polling task is
                                                         // stopped and the file is treated as not in the vault.
-                                                        if (!Task.Wait(TimeSpan.FromMilliseconds(5000)))
+                                                        if (!pollTask.Wait(TimeSpan.FromMilliseconds(5000)))
                                                         {
                                                             gaveUp = true;
-                                                            Task.Wait();
+                                                            pollTask.Wait();
                                                             ExportSubFolder = null;
                                                         }
                                                     }
@@ -1533,25 +1533,25 @@ namespace SelbeTia
                                                                 {
                                                                     foreach (var kvp in configuration.obj.variableMapping)
                                                                     {
-                                                                        var m = kvp.Value;
-                                                                        if (m.SourceType == FormVariableMapping.MappingVariable.eSourceType.LiteralStr)
+                                                                        var mapping = kvp.Value;
+                                                                        if (mapping.SourceType == FormVariableMapping.MappingVariable.eSourceType.LiteralStr)
                                                                         {
-                                                                            if (BomTable.TableData.CustomProperties.Properties.ContainsKey(m.Source))
+                                                                            if (BomTable.TableData.CustomProperties.Properties.ContainsKey(mapping.Source))
                                                                             {
                                                                                 var exportVarEnum = exportedFile.GetEnumeratorVariable();
                                                                                 // A mapped literal source is first looked up among
                                                                                 // the model's file-level variables; otherwise it is
                                                                                 // read straight from the source file's card.
-                                                                                exportVarEnum.SetVar(m.Target, "@", BomTable.TableData.CustomProperties.Properties[m.Source]);
+                                                                                exportVarEnum.SetVar(mapping.Target, "@", BomTable.TableData.CustomProperties.Properties[mapping.Source]);
                                                                                 exportVarEnum.Flush();
                                                                             }
                                                                             else
                                                                             {
                                                                                 var sourceVarEnum = EdmFile.GetEnumeratorVariable();
                                                                                 object value = null;
-                                                                                sourceVarEnum.GetVar(m.Source, "@", out value);
+                                                                                sourceVarEnum.GetVar(mapping.Source, "@", out value);
                                                                                 var exportVarEnum = exportedFile.GetEnumeratorVariable();
-                                                                                exportVarEnum.SetVar(m.Target, "@", value);
+                                                                                exportVarEnum.SetVar(mapping.Target, "@", value);
                                                                                 exportVarEnum.Flush();
                                                                             }
                                                                         }
@@ -1560,7 +1560,7 @@ namespace SelbeTia
                                                                             // Non-literal mappings write the source text itself
                                                                             // as the target value.
                                                                             var exportVarEnum = exportedFile.GetEnumeratorVariable();
-                                                                            exportVarEnum.SetVar(m.Target, "@", m.Source);
+                                                                            exportVarEnum.SetVar(mapping.Target, "@", mapping.Source);
                                                                             exportVarEnum.Flush();
                                                                         }
 
@@ -1623,7 +1623,7 @@ namespace SelbeTia
                                                 // A missing export file is only counted here; the
                                                 // count produces a single summary message after all
                                                 // selected files have been processed.
-                                                dCount += 1;
+                                                missingExportCount += 1;
                                             }
                                             counter++;
                                         }
@@ -1658,19 +1658,19 @@ namespace SelbeTia
                 }
                 #endregion
 
-                if (dCount > 0)
+                if (missingExportCount > 0)
                 {
                     loggedData.Add("No relationship created between the data source file and the exported file(s). Table data query skipped, because an active configuration created an existing file or excel was not available.");
                 }
 
                 if (loggedData.Count() > 0)
                 {
-                    string s = "Similar problems occurred " + loggedData.Count.ToString() + " times: \r\n" + string.Join("\r\n", loggedData);
+                    string message = "Similar problems occurred " + loggedData.Count.ToString() + " times: \r\n" + string.Join("\r\n", loggedData);
 
-                    o.PWBom.WriteLog(s, true, true);
+                    o.PWBom.WriteLog(message, true, true);
                     if (cmd.meCmdType != EdmCmdType.EdmCmd_PostState && !configuration.obj.bHideDialogs)
                     {
-                        edmVault.MsgBox(0, s, EdmMBoxType.EdmMbt_OK, Info.Title);
+                        edmVault.MsgBox(0, message, EdmMBoxType.EdmMbt_OK, Info.Title);
                     }
                 }
 
@@ -1680,7 +1680,7 @@ namespace SelbeTia
             }
             catch (Exception ex)
             {
-                o.PWBom.WriteLog(string.Format("Failed on index {1}:{0}", ex.Message, i), true, true);
+                o.PWBom.WriteLog(string.Format("Failed on index {1}:{0}", ex.Message, step), true, true);
                 o.PWBom.WriteLog("Ready...", true, true);
                 return false;
             }
