@@ -120,11 +120,11 @@ namespace SelbeTia
             }
             catch (COMException ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "COM-Exception occurred in PWBom:\r\n" + ex.ErrorCode.ToString("X8") + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "COM-Exception occurred in PWBom:\r\n" + ex.ErrorCode.ToString("X8") + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
             }
             catch (Exception ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred while setup of PWBom:\r\n" + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred while setup of PWBom:\r\n" + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
             }
             return base.OnTaskSetupEventHandler(ref poCmd, ref ppoData);
         }
@@ -168,16 +168,16 @@ namespace SelbeTia
                     }
 
                     taskinst.SetProgressPos(100, statusText);
-                    taskinst.SetStatus(exported ? EdmTaskStatus.EdmTaskStat_DoneOK : EdmTaskStatus.EdmTaskStat_DoneFailed, 0, "", (object)result, statusText);
+                    taskinst.SetStatus(exported ? EdmTaskStatus.EdmTaskStat_DoneOK : EdmTaskStatus.EdmTaskStat_DoneFailed, 0, "", result, statusText);
                 }
             }
             catch (COMException ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "COM-Exception occurred in PWBom:\r\n" + ex.ErrorCode.ToString("X8") + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "COM-Exception occurred in PWBom:\r\n" + ex.ErrorCode.ToString("X8") + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
             }
             catch (Exception ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred while execute PWBom:\r\n" + ex.Message.ToString() + ex.StackTrace.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred while execute PWBom:\r\n" + ex.Message + ex.StackTrace, EdmMBoxType.EdmMbt_OK, Info.Title);
             }
             return base.OnTaskRunEventHandler(ref poCmd, ref ppoData);
         }
@@ -201,11 +201,11 @@ namespace SelbeTia
             }
             catch (COMException ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "COM-Exception occurred in PWBom:\r\n" + ex.ErrorCode.ToString("X8") + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "COM-Exception occurred in PWBom:\r\n" + ex.ErrorCode.ToString("X8") + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
             }
             catch (Exception ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred while setup of PWBom:\r\n" + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred while setup of PWBom:\r\n" + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
             }
             return base.OnTaskSetupButtonEventHandler(ref poCmd, ref ppoData);
         }
@@ -264,7 +264,7 @@ namespace SelbeTia
             }
             catch (Exception ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred:\r\n" + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred:\r\n" + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
                 return true;
             }
         }
@@ -281,7 +281,7 @@ namespace SelbeTia
             }
             catch (Exception ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred:\r\n" + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred:\r\n" + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
                 return true;
             }
         }
@@ -318,7 +318,7 @@ namespace SelbeTia
             }
             catch (Exception ex)
             {
-                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred:\r\n" + ex.Message.ToString(), EdmMBoxType.EdmMbt_OK, Info.Title);
+                if (!configuration.obj.bHideDialogs) ((IEdmVault11)poCmd.mpoVault).MsgBox(wnd.HandlePointerId, "Exception occurred:\r\n" + ex.Message, EdmMBoxType.EdmMbt_OK, Info.Title);
                 return true;
             }
         }
@@ -622,9 +622,7 @@ namespace SelbeTia
             #region create pwbom lib instance
             var o = new icPWBom(null, false);
 
-            short i = 0;
             o.PWBom.WriteLog("Examine: \t\tFilters check", false, true);
-            i = 1;
             if (!o.PWBom.IsLicensed)
             {
 
@@ -792,14 +790,9 @@ namespace SelbeTia
 
                 #region file export calculation and reference updates
 
-                int fileIndex = 1;
-                int count = filteredObjectsList.Count();
                 step = 6;
                 foreach (EdmCmdData objSelectedFile in filteredObjectsList)
                 {
-                    // This is the percentage of files processed, for example file 3 of 4 gives 75.
-                    int vl = Convert.ToInt16(((double)fileIndex / (double)count) * 100);
-
                     IEdmFile7 EdmFile = null;
                     IEdmFolder5 EdmFolder = null;
                     string FileToExport = string.Empty;
@@ -922,7 +915,6 @@ namespace SelbeTia
                     tData.ModelPath = FileToExport;
                     Dictionary<string, string> referenceFiles = new Dictionary<string, string>();
                     GetReferencedFiles(edmVault, null, tData.ModelPath, 0, "", ref referenceFiles);
-                    Dictionary<string, object> md = new Dictionary<string, object>();
 
                     IEdmEnumeratorVariable8 varEnum = (IEdmEnumeratorVariable8)EdmFile.GetEnumeratorVariable();
                     int localVersion = 0;
@@ -1040,7 +1032,7 @@ namespace SelbeTia
                         // references stands for itself.
                         if (referenceFiles.Where(x => x.Value == "0").Any())
                         {
-                            tData.RefModelPath = referenceFiles.First(x => x.Value == "0").Key.ToString();
+                            tData.RefModelPath = referenceFiles.First(x => x.Value == "0").Key;
                         }
                         if (referenceFiles.Any(x => x.Value == "1")) tData.RefModelPath = referenceFiles.First(x => x.Value == "1").Key;
                         IEdmFile5 RefEdmFile = edmVault.GetFileFromPath(tData.RefModelPath, out RefSubFolder);
@@ -1065,7 +1057,6 @@ namespace SelbeTia
                                     {
                                         tData.RefDocConfigProperties.Add(ConfigName, new CPWBom.CTableData.cProperties());
                                     }
-                                    localVersion = 0;
                                     localVersion = RefEdmFile.GetLocalVersionNo(RefEdmFile.GetLocalPath(RefSubFolder.ID));
                                     // The referenced file's variables, in its version and folder.
                                     ((IEdmEnumeratorVariable8)RefEdmFile.GetEnumeratorVariable()).GetVersionVars(localVersion, RefSubFolder.ID, out vars, out configs, ref ed);
@@ -1171,7 +1162,7 @@ namespace SelbeTia
                                 EdmBom EdmBom = (EdmBom)edmVault.GetObject(EdmObjectType.EdmObject_BOM, bomInfo.mlBomID);
                                 EdmBomView EdmBomView = EdmBom.GetView(0);
 
-                                dynamic bomTable = new CPWBom.CTable(o.PWBom);
+                                CPWBom.CTable bomTable = new CPWBom.CTable(o.PWBom);
 
                                 bomTable.TableData = CPWBom.CTableData.Copy(tData);
 
