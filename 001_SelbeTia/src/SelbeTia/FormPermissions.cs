@@ -114,7 +114,7 @@ namespace SelbeTia
             }
         }
 
-        private void bntAddUser_Click(object sender, EventArgs e)
+        private void btnAddUser_Click(object sender, EventArgs e)
         {   
             if(lstAllUsers.SelectedItems.Count > 0)
             {
@@ -369,7 +369,7 @@ namespace SelbeTia
             this.btnAddUser.TabIndex = 4;
             this.btnAddUser.Text = "";
             this.btnAddUser.UseVisualStyleBackColor = true;
-            this.btnAddUser.Click += new EventHandler(this.bntAddUser_Click);
+            this.btnAddUser.Click += new EventHandler(this.btnAddUser_Click);
             // 
             // lblAllowedUsers
             // 
