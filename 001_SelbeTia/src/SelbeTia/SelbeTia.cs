@@ -79,13 +79,13 @@ namespace SelbeTia
                     // capabilities.
                     prop.TaskFlags = 0;
 
-                    string[] serializedConfigExportItems = new string[0];
+                    string[] configExportItemNames = new string[0];
 
-                    //Get serialized list of ConfigExportItems from PWBom Lib
+                    //Get the names of the ConfigExportItems from PWBom Lib
                     icPWBom o = new icPWBom(null, false);
                     if (o!=null)
                     {
-                        serializedConfigExportItems = o.PWBom.config.Select(x => x.Name).ToArray();
+                        configExportItemNames = o.PWBom.config.Select(x => x.Name).ToArray();
                         string errormsg = string.Empty;
                         if (IsLicensed == true)
                         {
@@ -101,7 +101,7 @@ namespace SelbeTia
 
                     SelectConfigExportItemPage = new SelectConfigExportItem((IEdmVault7)poCmd.mpoVault, prop, this);
                     SelectConfigExportItemPage.CreateControl();
-                    SelectConfigExportItemPage.LoadData(serializedConfigExportItems);
+                    SelectConfigExportItemPage.LoadData(configExportItemNames);
                     var setupPages = new EdmTaskSetupPage[1];
                     setupPages[0].mbsPageName = "PWBom";
                     setupPages[0].mlPageHwnd = SelectConfigExportItemPage.Handle.ToInt32();
@@ -230,7 +230,7 @@ namespace SelbeTia
                         break;
                     case _menuOptions:
                         {
-                            ShowPWBomOptions(out string[] serializedConfigItems);
+                            ShowPWBomOptions(out _);
                         }
                         break;
                     case _menuLicense:
