@@ -150,13 +150,13 @@ namespace PowerWorks.PWBom.Kernel
                 var items = new CConfig();
                 foreach (DataRow row in table.Rows)
                 {
-                    string s(string column) => row[column] == DBNull.Value ? "" : (string)row[column];
-                    bool b(string column) => row[column] != DBNull.Value && (bool)row[column];
+                    string text(string column) => row[column] == DBNull.Value ? "" : (string)row[column];
+                    bool isSet(string column) => row[column] != DBNull.Value && (bool)row[column];
                     var item = new CConfigExportItem
                     {
-                        Name = s("Name"), Extension = s("Extension"), ExportFolder = s("ExportFolder"),
-                        PdmTransitions = s("PdmTransitions"), PdmBomFilterPattern = s("PdmBomFilterPattern"),
-                        Overwrite = b("Overwrite"), PDM_SetReference = b("PDM_SetReference"), PDM_FileCheckIn = b("PDM_FileCheckIn")
+                        Name = text("Name"), Extension = text("Extension"), ExportFolder = text("ExportFolder"),
+                        PdmTransitions = text("PdmTransitions"), PdmBomFilterPattern = text("PdmBomFilterPattern"),
+                        Overwrite = isSet("Overwrite"), PDM_SetReference = isSet("PDM_SetReference"), PDM_FileCheckIn = isSet("PDM_FileCheckIn")
                     };
                     if (item.Name != string.Empty && !items.listConfigExportItems.ContainsKey(item.Name)) items.listConfigExportItems.Add(item.Name, item);
                 }
