@@ -491,7 +491,7 @@ namespace SelbeTia
 
         #endregion
 
-        #region main-function
+        #region reference tree
 
         public void GetReferencedFiles(IEdmVault11 edmVault, IEdmReference10 Reference, string FilePath, int Level,string ProjectName, ref Dictionary<string, string> RefFilesDictionary)
         {
@@ -538,7 +538,7 @@ namespace SelbeTia
 
         #endregion
 
-        #region misc methods
+        #region export
 
         private bool PWBom_CallRun(ref EdmCmd poCmd, ref EdmCmdData[] ppoData, List<string> filterConfigExportNames = null)
         {
