@@ -25,7 +25,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 	public class DataGridViewSelectPdmTransition : DataGridView
 	{
 		/// <summary>
-		/// Marks "no row"; the code compares against the literal -1 rather than this constant.
+		/// Marks "no row" in m_rowIndexWithValidationError.
 		/// </summary>
 		private const int mc_NoneDataIndex = -1;
 
@@ -43,7 +43,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			{
 				// True only while the last row validation failed, either because no transition was
 				// picked or because the transition repeats another row's.
-				return m_rowIndexWithValidationError != -1;
+				return m_rowIndexWithValidationError != mc_NoneDataIndex;
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 		public DataGridViewSelectPdmTransition()
 		{
 			m_lastRowIndex = 0;
-			m_rowIndexWithValidationError = -1;
+			m_rowIndexWithValidationError = mc_NoneDataIndex;
 			m_workflowData = new WorkflowData();
 			m_bindingSource = new BindingSource();
 			InitializeEvent();
@@ -104,41 +104,41 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			Font font = DefaultCellStyle.Font;
 			// Only workflows with HasTransition = 1 are offered as a source; the destination
 			// workflow column further down lists all workflows.
-			DataGridViewComboBoxColumnFromTable dataGridViewComboBoxColumnFromTable = new DataGridViewComboBoxColumnFromTable(new DataView(m_workflowData.Workflow, $"{"HasTransition"} = 1", "", DataViewRowState.CurrentRows), "WorkflowId", "WorkflowName");
-			dataGridViewComboBoxColumnFromTable.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_SourceWorkflow");
-			dataGridViewComboBoxColumnFromTable.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-			dataGridViewComboBoxColumnFromTable.SetMaxColumnWidth(font);
-			dataGridViewComboBoxColumnFromTable.Name = "SourceWorkflowId";
-			dataGridViewComboBoxColumnFromTable.DataPropertyName = "SourceWorkflowId";
-			base.Columns.Add(dataGridViewComboBoxColumnFromTable);
-			DataGridViewComboBoxColumnFromTable dataGridViewComboBoxColumnFromTable2 = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, "StatusId", "StatusName");
-			dataGridViewComboBoxColumnFromTable2.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_SourceStatus");
-			dataGridViewComboBoxColumnFromTable2.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-			dataGridViewComboBoxColumnFromTable2.SetMaxColumnWidth(font);
-			dataGridViewComboBoxColumnFromTable2.Name = "SourceStatusId";
-			dataGridViewComboBoxColumnFromTable2.DataPropertyName = "SourceStatusId";
-			base.Columns.Add(dataGridViewComboBoxColumnFromTable2);
-			DataGridViewComboBoxColumnFromTable dataGridViewComboBoxColumnFromTable3 = new DataGridViewComboBoxColumnFromTable(m_workflowData.Transition, "TransitionId", "TransitionDisplayName");
-			dataGridViewComboBoxColumnFromTable3.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_Transition");
-			dataGridViewComboBoxColumnFromTable3.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-			dataGridViewComboBoxColumnFromTable3.SetMaxColumnWidth(font);
-			dataGridViewComboBoxColumnFromTable3.Name = "TransitionId";
-			dataGridViewComboBoxColumnFromTable3.DataPropertyName = "TransitionId";
-			base.Columns.Add(dataGridViewComboBoxColumnFromTable3);
-			DataGridViewComboBoxColumnFromTable dataGridViewComboBoxColumnFromTable4 = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, "StatusId", "StatusName");
-			dataGridViewComboBoxColumnFromTable4.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_DestinationStatus");
-			dataGridViewComboBoxColumnFromTable4.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-			dataGridViewComboBoxColumnFromTable4.SetMaxColumnWidth(font);
-			dataGridViewComboBoxColumnFromTable4.Name = "DestinationStatusId";
-			dataGridViewComboBoxColumnFromTable4.DataPropertyName = "DestinationStatusId";
-			base.Columns.Add(dataGridViewComboBoxColumnFromTable4);
-			DataGridViewComboBoxColumnFromTable dataGridViewComboBoxColumnFromTable5 = new DataGridViewComboBoxColumnFromTable(m_workflowData.Workflow, "WorkflowId", "WorkflowName");
-			dataGridViewComboBoxColumnFromTable5.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_DestinationWorkflow");
-			dataGridViewComboBoxColumnFromTable5.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-			dataGridViewComboBoxColumnFromTable5.SetMaxColumnWidth(font);
-			dataGridViewComboBoxColumnFromTable5.Name = "DestinationWorkflowId";
-			dataGridViewComboBoxColumnFromTable5.DataPropertyName = "DestinationWorkflowId";
-			base.Columns.Add(dataGridViewComboBoxColumnFromTable5);
+			DataGridViewComboBoxColumnFromTable sourceWorkflowColumn = new DataGridViewComboBoxColumnFromTable(new DataView(m_workflowData.Workflow, "HasTransition = 1", "", DataViewRowState.CurrentRows), "WorkflowId", "WorkflowName");
+			sourceWorkflowColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_SourceWorkflow");
+			sourceWorkflowColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			sourceWorkflowColumn.SetMaxColumnWidth(font);
+			sourceWorkflowColumn.Name = "SourceWorkflowId";
+			sourceWorkflowColumn.DataPropertyName = "SourceWorkflowId";
+			base.Columns.Add(sourceWorkflowColumn);
+			DataGridViewComboBoxColumnFromTable sourceStatusColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, "StatusId", "StatusName");
+			sourceStatusColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_SourceStatus");
+			sourceStatusColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			sourceStatusColumn.SetMaxColumnWidth(font);
+			sourceStatusColumn.Name = "SourceStatusId";
+			sourceStatusColumn.DataPropertyName = "SourceStatusId";
+			base.Columns.Add(sourceStatusColumn);
+			DataGridViewComboBoxColumnFromTable transitionColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Transition, "TransitionId", "TransitionDisplayName");
+			transitionColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_Transition");
+			transitionColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			transitionColumn.SetMaxColumnWidth(font);
+			transitionColumn.Name = "TransitionId";
+			transitionColumn.DataPropertyName = "TransitionId";
+			base.Columns.Add(transitionColumn);
+			DataGridViewComboBoxColumnFromTable destinationStatusColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, "StatusId", "StatusName");
+			destinationStatusColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_DestinationStatus");
+			destinationStatusColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			destinationStatusColumn.SetMaxColumnWidth(font);
+			destinationStatusColumn.Name = "DestinationStatusId";
+			destinationStatusColumn.DataPropertyName = "DestinationStatusId";
+			base.Columns.Add(destinationStatusColumn);
+			DataGridViewComboBoxColumnFromTable destinationWorkflowColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Workflow, "WorkflowId", "WorkflowName");
+			destinationWorkflowColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_DestinationWorkflow");
+			destinationWorkflowColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+			destinationWorkflowColumn.SetMaxColumnWidth(font);
+			destinationWorkflowColumn.Name = "DestinationWorkflowId";
+			destinationWorkflowColumn.DataPropertyName = "DestinationWorkflowId";
+			base.Columns.Add(destinationWorkflowColumn);
 		}
 
 		/// <summary>
@@ -163,7 +163,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			string name = Columns[e.ColumnIndex].Name;
 			if (name == "SourceWorkflowId")
 			{
-				bindingSource.Filter = $"{"HasTransition"} = 1";
+				bindingSource.Filter = "HasTransition = 1";
 				return;
 			}
 			if (name == "SourceStatusId")
@@ -171,7 +171,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				// Statuses are limited to the row's chosen source workflow. If no workflow is
 				// picked yet, the lookup returns whatever the extension gives for an empty cell,
 				// which usually leaves the list empty.
-				bindingSource.Filter = $"{"HasTransition"} = 1 AND {"WorkflowId"} = {this.GetCellInt32Value(e.RowIndex, "SourceWorkflowId")}";
+				bindingSource.Filter = $"HasTransition = 1 AND WorkflowId = {this.GetCellInt32Value(e.RowIndex, "SourceWorkflowId")}";
 				return;
 			}
 			if (name == "TransitionId")
@@ -180,11 +180,11 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				// list does not change the list shared by the whole column. The sort of the
 				// original is kept.
 				DataView dataView = (DataView)bindingSource.DataSource;
-				BindingSource bindingSource2 = new BindingSource();
-				bindingSource2.DataSource = new DataView(dataView.Table);
-				bindingSource2.Sort = bindingSource.Sort;
-				bindingSource2.Filter = $"{"SourceStatusId"} = {this.GetCellInt32Value(e.RowIndex, "SourceStatusId")}";
-				comboBoxCell.DataSource = bindingSource2;
+				BindingSource rowBindingSource = new BindingSource();
+				rowBindingSource.DataSource = new DataView(dataView.Table);
+				rowBindingSource.Sort = bindingSource.Sort;
+				rowBindingSource.Filter = $"SourceStatusId = {this.GetCellInt32Value(e.RowIndex, "SourceStatusId")}";
+				comboBoxCell.DataSource = rowBindingSource;
 				return;
 			}
 			if (name == "DestinationStatusId")
@@ -231,7 +231,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			string name = Columns[e.ColumnIndex].Name;
 			if (name == "SourceStatusId" || name == "SourceWorkflowId")
 			{
-				bindingSource.Filter = $"{"HasTransition"} = 1";
+				bindingSource.Filter = "HasTransition = 1";
 			}
 			else
 			{
@@ -251,38 +251,38 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				return;
 			}
 			this.GetComboBoxCell(e.RowIndex, e.ColumnIndex);
-			int num;
-			if (!this.TryToGetCellInt32Value(e.RowIndex, e.ColumnIndex, out num))
+			int selectedId;
+			if (!this.TryToGetCellInt32Value(e.RowIndex, e.ColumnIndex, out selectedId))
 			{
 				// An empty or non-numeric cell is treated as id 0, so the lookups receive 0 rather
 				// than failing.
-				num = 0;
+				selectedId = 0;
 			}
 			string name = Columns[e.ColumnIndex].Name;
 			if (name == "SourceWorkflowId")
 			{
-				base["SourceStatusId", e.RowIndex].Value = m_workflowData.GetFirstStatusIdOfWorkflow(num);
+				base["SourceStatusId", e.RowIndex].Value = m_workflowData.GetFirstStatusIdOfWorkflow(selectedId);
 				return;
 			}
 			if (name == "SourceStatusId")
 			{
-				base["TransitionId", e.RowIndex].Value = m_workflowData.GetFirstTransitionIdBasedOnSourceStatus(num);
+				base["TransitionId", e.RowIndex].Value = m_workflowData.GetFirstTransitionIdBasedOnSourceStatus(selectedId);
 				return;
 			}
 			if (name == "TransitionId")
 			{
 				// A valid transition clears the "must be selected" error at once, without waiting
 				// for row validation.
-				if (num != 0)
+				if (selectedId != 0)
 				{
 					Rows[e.RowIndex].ErrorText = "";
 				}
-				base["DestinationStatusId", e.RowIndex].Value = m_workflowData.GetDestinationStatusId(num);
+				base["DestinationStatusId", e.RowIndex].Value = m_workflowData.GetDestinationStatusId(selectedId);
 				return;
 			}
 			if (name == "DestinationStatusId")
 			{
-				base["DestinationWorkflowId", e.RowIndex].Value = m_workflowData.GetWorkflowIdBasedOnStatus(num);
+				base["DestinationWorkflowId", e.RowIndex].Value = m_workflowData.GetWorkflowIdBasedOnStatus(selectedId);
 			}
 		}
 
@@ -341,21 +341,21 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				return;
 			}
 			// Reset first, so a row that now passes clears an earlier failure.
-			m_rowIndexWithValidationError = -1;
-			int num;
-			if (!this.TryToGetCellInt32Value(e.RowIndex, "TransitionId", out num))
+			m_rowIndexWithValidationError = mc_NoneDataIndex;
+			int transitionId;
+			if (!this.TryToGetCellInt32Value(e.RowIndex, "TransitionId", out transitionId))
 			{
-				num = 0;
+				transitionId = 0;
 			}
 			try
 			{
-				if (num == 0)
+				if (transitionId == 0)
 				{
 					Rows[e.RowIndex].ErrorText = Resources.UILocalization.GetString("CylaNor_SDK_ErrorMsg_StatusTransitionMustBeSelected");
 					m_rowIndexWithValidationError = e.RowIndex;
 					e.Cancel = true;
 				}
-				else if (TransitionExists(e.RowIndex, num))
+				else if (TransitionExists(e.RowIndex, transitionId))
 				{
 					string comboBoxTextValue = GetComboBoxTextValue(e.RowIndex, "TransitionId");
 					Rows[e.RowIndex].ErrorText = Resources.UILocalization.GetString("CylaNor_SDK_ErrorMsg_StatusTransitionAlreadySelected", new object[] { comboBoxTextValue });
@@ -384,9 +384,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 		/// </summary>
 		private bool TransitionExists(int rowIndex, int transitionId)
 		{
-			foreach (DataGridViewRow item in (IEnumerable)this.Rows)
+			foreach (DataGridViewRow row in this.Rows)
 			{
-				if (item.Index != rowIndex && GetTransitionIdFromRow(item) == transitionId)
+				if (row.Index != rowIndex && GetTransitionIdFromRow(row) == transitionId)
 				{
 					return true;
 				}
@@ -396,12 +396,12 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
 		private int GetTransitionIdFromRow(DataGridViewRow row)
 		{
-			int num = 0;
-			if (!row.TryToGetCellInt32Value("TransitionId", out num))
+			int transitionId = 0;
+			if (!row.TryToGetCellInt32Value("TransitionId", out transitionId))
 			{
 				return 0;
 			}
-			return num;
+			return transitionId;
 		}
 	}
 	/// <summary>
@@ -460,9 +460,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				// Outside setup, mpoExtra is taken to be an IEdmTaskInstance. The "as" cast gives
 				// null if it is not, and the next line would then throw.
 				IEdmTaskInstance edmTaskInstance = poCmd.mpoExtra as IEdmTaskInstance;
-				chkShowMenuCommand.Checked = edmTaskInstance.GetUniqueBooleanValue("MenuCommand.ShowMenuCommand", false);
-				txtMenuCommandText.Text = edmTaskInstance.GetUniqueStringValue("MenuCommand.MenuCommandText", "");
-				txtStatusBarText.Text = edmTaskInstance.GetUniqueStringValue("MenuCommand.StatusBarText", "");
+				chkShowMenuCommand.Checked = edmTaskInstance.GetUniqueBooleanValue(mc_ShowMenuCommand, false);
+				txtMenuCommandText.Text = edmTaskInstance.GetUniqueStringValue(mc_MenuCommandText, "");
+				txtStatusBarText.Text = edmTaskInstance.GetUniqueStringValue(mc_StatusBarText, "");
 				chkShowMenuCommand.Enabled = false;
 				txtMenuCommandText.Enabled = false;
 				txtStatusBarText.Enabled = false;
@@ -471,11 +471,11 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			{
 				m_isInSetupMode = true;
 				IEdmTaskProperties edmTaskProperties = poCmd.mpoExtra as IEdmTaskProperties;
-				chkShowMenuCommand.Checked = edmTaskProperties.GetUniqueBooleanValue("MenuCommand.ShowMenuCommand", false);
+				chkShowMenuCommand.Checked = edmTaskProperties.GetUniqueBooleanValue(mc_ShowMenuCommand, false);
 				// Only a new setup gets the localized default texts; an instance with no stored
 				// value shows blanks.
-				txtMenuCommandText.Text = edmTaskProperties.GetUniqueStringValue("MenuCommand.MenuCommandText", Resources.UILocalization.GetString("TaskSetupPage.MenuCommand.CommandDefault"));
-				txtStatusBarText.Text = edmTaskProperties.GetUniqueStringValue("MenuCommand.StatusBarText", Resources.UILocalization.GetString("TaskSetupPage.MenuCommand.StatusBarDefault"));
+				txtMenuCommandText.Text = edmTaskProperties.GetUniqueStringValue(mc_MenuCommandText, Resources.UILocalization.GetString("TaskSetupPage.MenuCommand.CommandDefault"));
+				txtStatusBarText.Text = edmTaskProperties.GetUniqueStringValue(mc_StatusBarText, Resources.UILocalization.GetString("TaskSetupPage.MenuCommand.StatusBarDefault"));
 			}
 		}
 
@@ -495,11 +495,11 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			{
 				return true;
 			}
-			bool @checked = chkShowMenuCommand.Checked;
-			string text = txtMenuCommandText.Text.Trim();
+			bool showMenuCommand = chkShowMenuCommand.Checked;
+			string menuCommandText = txtMenuCommandText.Text.Trim();
 			// An enabled menu command needs non-blank text; whitespace-only text counts as empty
 			// after Trim.
-			if (@checked && text.Equals(""))
+			if (showMenuCommand && menuCommandText.Equals(""))
 			{
 				MessageBox.Show(Resources.UILocalization.GetString("TaskSetupPage.MenuCommand.PleaseEnterMenuCommand"), "Task Setup", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				poCmd.mbCancel = -1;
@@ -507,24 +507,24 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				return false;
 			}
 			IEdmTaskProperties edmTaskProperties = poCmd.mpoExtra as IEdmTaskProperties;
-			edmTaskProperties.SetUniqueValue("MenuCommand.ShowMenuCommand", @checked);
-			edmTaskProperties.SetUniqueStringValue("MenuCommand.MenuCommandText", text);
-			edmTaskProperties.SetUniqueStringValue("MenuCommand.StatusBarText", txtStatusBarText.Text.Trim());
+			edmTaskProperties.SetUniqueValue(mc_ShowMenuCommand, showMenuCommand);
+			edmTaskProperties.SetUniqueStringValue(mc_MenuCommandText, menuCommandText);
+			edmTaskProperties.SetUniqueStringValue(mc_StatusBarText, txtStatusBarText.Text.Trim());
 			// The menu list is always replaced: one entry when enabled and an empty array
 			// otherwise, so turning the command off removes it.
-			if (@checked)
+			if (showMenuCommand)
 			{
-				EdmTaskMenuCmd item = default(EdmTaskMenuCmd);
-				item.mbsMenuString = text;
+				EdmTaskMenuCmd menuCmd = default(EdmTaskMenuCmd);
+				menuCmd.mbsMenuString = menuCommandText;
 				// Unlike the stored value, the status bar help is passed here untrimmed.
-				item.mbsStatusBarHelp = txtStatusBarText.Text;
+				menuCmd.mbsStatusBarHelp = txtStatusBarText.Text;
 				// Command id 1 is what the task receives when the menu item is chosen. The flag
 				// value 2 is passed to PDM as it stands.
-				item.mlCmdID = 1;
-				item.mlEdmMenuFlags = 2;
+				menuCmd.mlCmdID = 1;
+				menuCmd.mlEdmMenuFlags = 2;
 				edmTaskProperties.SetMenuCmds(new EdmTaskMenuCmd[1]
 				{
-					item
+					menuCmd
 				});
 			}
 			else
