@@ -35,10 +35,10 @@ namespace CylaNor.SDK.EPDM
             {
                 // For some types the file sits in mlObjectID2 rather than mlObjectID1; those cases
                 // must stay in step with the folder switch below.
-                case (EdmCmdType)37: returnValue = CmdData.mlObjectID1; break;
+                case EdmCmdType.EdmCmd_CardButton: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)38: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)39: returnValue = CmdData.mlObjectID2; break;
-                case (EdmCmdType)1: returnValue = CmdData.mlObjectID1; break;
+                case EdmCmdType.EdmCmd_Menu: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)11: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)12: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)19: returnValue = CmdData.mlObjectID2; break;
@@ -55,8 +55,8 @@ namespace CylaNor.SDK.EPDM
                 case (EdmCmdType)16: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)17: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)18: returnValue = CmdData.mlObjectID1; break;
-                case (EdmCmdType)9: returnValue = CmdData.mlObjectID1; break;
-                case (EdmCmdType)10: returnValue = CmdData.mlObjectID1; break;
+                case EdmCmdType.EdmCmd_PreState: returnValue = CmdData.mlObjectID1; break;
+                case EdmCmdType.EdmCmd_PostState: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)7: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)8: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)5: returnValue = CmdData.mlObjectID1; break;
@@ -73,10 +73,10 @@ namespace CylaNor.SDK.EPDM
             switch (CmdType)
             {
                 // Types 11, 19, 20, 21, 22, 17 and 18 have no entry here and give 0.
-                case (EdmCmdType)37: returnValue = CmdData.mlObjectID2; break;
+                case EdmCmdType.EdmCmd_CardButton: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)38: returnValue = CmdData.mlObjectID3; break;
                 case (EdmCmdType)39: returnValue = CmdData.mlObjectID3; break;
-                case (EdmCmdType)1: returnValue = CmdData.mlObjectID3; break;
+                case EdmCmdType.EdmCmd_Menu: returnValue = CmdData.mlObjectID3; break;
                 case (EdmCmdType)12: returnValue = CmdData.mlObjectID1; break;
                 case (EdmCmdType)13: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)14: returnValue = CmdData.mlObjectID2; break;
@@ -86,8 +86,8 @@ namespace CylaNor.SDK.EPDM
                 case (EdmCmdType)4: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)15: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)16: returnValue = CmdData.mlObjectID2; break;
-                case (EdmCmdType)9: returnValue = CmdData.mlObjectID2; break;
-                case (EdmCmdType)10: returnValue = CmdData.mlObjectID2; break;
+                case EdmCmdType.EdmCmd_PreState: returnValue = CmdData.mlObjectID2; break;
+                case EdmCmdType.EdmCmd_PostState: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)7: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)8: returnValue = CmdData.mlObjectID2; break;
                 case (EdmCmdType)5: returnValue = CmdData.mlObjectID2; break;
@@ -106,8 +106,8 @@ namespace CylaNor.SDK.EPDM
 
             switch (CmdType)
             {
-                case (EdmCmdType)9: returnValue = CmdData.mlObjectID3; break;
-                case (EdmCmdType)10: returnValue = CmdData.mlObjectID3; break;
+                case EdmCmdType.EdmCmd_PreState: returnValue = CmdData.mlObjectID3; break;
+                case EdmCmdType.EdmCmd_PostState: returnValue = CmdData.mlObjectID3; break;
             }
             return (returnValue);
         }
