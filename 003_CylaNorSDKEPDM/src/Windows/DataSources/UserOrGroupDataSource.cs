@@ -164,7 +164,7 @@ namespace CylaNor.SDK.EPDM.Windows.DataSources
 				// Only users that also implement IEdmUser9 are found; other users give null.
 				if (pdmVault.GetUsers().FirstOrDefault(u => u.ID == id) is IEdmUser9 user)
 				{
-					return new UserOrGroupItem((IEdmUser7)user);
+					return new UserOrGroupItem(user);
 				}
 			}
 			else
