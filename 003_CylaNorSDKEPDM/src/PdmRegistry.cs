@@ -15,14 +15,14 @@ namespace CylaNor.SDK.EPDM
         /// </summary>
         /// <param name="vaultName"></param>
         /// <returns></returns>
-        public static string GetDatabaseName(string vaultName) => GetDatabaseData(vaultName, "DbName");
+        public static string GetDatabaseName(string vaultName) => GetDatabaseData(vaultName, PdmRegistryKey.DatabaseName);
 
         /// <summary>
         /// The SQL server IP/Hostname for given vault.
         /// </summary>
         /// <param name="vaultName"></param>
         /// <returns></returns>
-        public static string GetDatabaseServer(string vaultName) => GetDatabaseData(vaultName, "DbServer");
+        public static string GetDatabaseServer(string vaultName) => GetDatabaseData(vaultName, PdmRegistryKey.DatabaseServer);
         
         /// <summary>
         /// Gets a <see cref="Dictionary{String, String}"/> which represents the local vault 
@@ -53,7 +53,7 @@ namespace CylaNor.SDK.EPDM
         /// The vault guid e.g <br/>
         /// "{27214A00-B043-48D8-B808-BC60331240C8}" <br/>
         /// </returns>
-        public static string GetVaultGuid(string vaultName) => GetStringFromConisionAdmin(vaultName, "VaultID");
+        public static string GetVaultGuid(string vaultName) => GetStringFromConisioAdmin(vaultName, PdmRegistryKey.VaultId);
 
         /// <summary>
         /// Adds local vaults that are located on this machine. The search shall be done in "LocalMachine".
@@ -62,21 +62,21 @@ namespace CylaNor.SDK.EPDM
         /// <param name="vaultViews"></param>
         private static void AddLocalVaultViews(this RegistryKey key, ref Dictionary<string, string> vaultViews)
         {
-            string vaultsPath = BuildPath("SOFTWARE\\SolidWorks\\Applications\\PDMWorks Enterprise\\Databases\\");
+            string vaultsPath = BuildPath(PdmRegistryPath.Databases);
             using RegistryKey dbKey = key?.OpenSubKey(vaultsPath);
             string keyValue = "";
             if (dbKey == null) return;
 
-            foreach (string vName in dbKey.GetSubKeyNames())
+            foreach (string vaultName in dbKey.GetSubKeyNames())
             {
-                using RegistryKey key2 = dbKey.OpenSubKey(vName);
-                // The value is read before key2 is checked for null, so a missing subkey throws
+                using RegistryKey vaultKey = dbKey.OpenSubKey(vaultName);
+                // The value is read before vaultKey is checked for null, so a missing subkey throws
                 // here.
-                keyValue = key2.GetString("ShellRoot");
-                if (key2 != null && !vaultViews.ContainsKey(vName)
+                keyValue = vaultKey.GetString(PdmRegistryKey.LocalViewPath);
+                if (vaultKey != null && !vaultViews.ContainsKey(vaultName)
                     && !string.IsNullOrWhiteSpace(keyValue))
                 {
-                    vaultViews.Add(vName, keyValue);
+                    vaultViews.Add(vaultName, keyValue);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace CylaNor.SDK.EPDM
                 return value;
             }
 
-            value = GetStringFromConisionAdmin(vaultName, valueName);
+            value = GetStringFromConisioAdmin(vaultName, valueName);
             return value;
         }
         
@@ -114,10 +114,10 @@ namespace CylaNor.SDK.EPDM
         /// <param name="keyName"></param>
         /// <returns></returns>
         private static string
-            GetStringFromConisionAdmin(string vaultName, string keyName)
+            GetStringFromConisioAdmin(string vaultName, string keyName)
         {
             string serversPath =
-                BuildPath("SOFTWARE\\Solidworks\\Applications\\PDMWorks Enterprise\\ConisioAdmin\\Servers\\");
+                BuildPath(PdmRegistryPath.AdminServer);
             using RegistryKey serversKey = Registry.CurrentUser.OpenSubKey(serversPath);
             if (serversKey == null) return "";
 
@@ -143,7 +143,7 @@ namespace CylaNor.SDK.EPDM
         /// </summary>
         /// <param name="vaultName"></param>
         /// <returns></returns>
-        private static string GetDatabasePath(string vaultName) => BuildPath("SOFTWARE\\SolidWorks\\Applications\\PDMWorks Enterprise\\Databases\\", vaultName);
+        private static string GetDatabasePath(string vaultName) => BuildPath(PdmRegistryPath.Databases, vaultName);
 
         /// <summary>
         /// Gets the key path related to the vault handled by Conisio Admin which must be stored on the CurrentUser key.
@@ -151,7 +151,7 @@ namespace CylaNor.SDK.EPDM
         /// <param name="subKeyName"></param>
         /// <param name="vaultName"></param>
         /// <returns></returns>
-        private static string GetAdminServerPath(string subKeyName, string vaultName) => BuildPath("SOFTWARE\\Solidworks\\Applications\\PDMWorks Enterprise\\ConisioAdmin\\Servers\\", subKeyName, @"\FileVaults\", vaultName);
+        private static string GetAdminServerPath(string subKeyName, string vaultName) => BuildPath(PdmRegistryPath.AdminServer, subKeyName, PdmRegistryPath.FileVaults, vaultName);
 
         /// <summary>
         /// Builds a path from subpaths with backslash planted in at appropriate positions.
