@@ -256,7 +256,7 @@ namespace CylaNor.SDK.EPDM.Extensions
         public static List<string> GetConfigurationNames(this IEdmFile8 file, string revisionTag)
         {
             file.ValidateFileParameter(MethodInfo.GetCurrentMethod().Name);
-            object revTag = (object)revisionTag;
+            object revTag = revisionTag;
             return file.GetConfigurationNames(revTag);
         }
 
@@ -269,7 +269,7 @@ namespace CylaNor.SDK.EPDM.Extensions
         public static List<string> GetConfigurationNames(this IEdmFile8 file, int versionId)
         {
             file.ValidateFileParameter(MethodInfo.GetCurrentMethod().Name);
-            object version = (object)versionId;
+            object version = versionId;
             return file.GetConfigurationNames(version);
         }
 
@@ -285,7 +285,7 @@ namespace CylaNor.SDK.EPDM.Extensions
             List<string> configNames = new List<string>();
             if (versionIdOrRevisionTag == null)
             {
-                versionIdOrRevisionTag = (object)0; // Vracia configuracie pre najnovsiu verziu
+                versionIdOrRevisionTag = 0; // Vracia configuracie pre najnovsiu verziu
             }
             EdmStrLst5 configurations = null;
             try
@@ -481,13 +481,13 @@ namespace CylaNor.SDK.EPDM.Extensions
         /// <returns></returns>
         /// <param name="file"></param>
         /// <param name="historyTypes">Type of events to return</param>
-        public static List<EdmHistoryItem> GetHistory(this IEdmFile8 file, int historyTypes = -1)
+        public static List<EdmHistoryItem> GetHistory(this IEdmFile8 file, int historyTypes = DefaultValue.AllHistoryTypes)
         {
             file.ValidateFileParameter(MethodInfo.GetCurrentMethod().Name);
-            IEdmHistory History = (file.Vault as IEdmVault11).CreateUtility(EdmUtility.EdmUtil_History) as IEdmHistory;
-            History.AddFile(file.ID);
+            IEdmHistory history = (file.Vault as IEdmVault11).CreateUtility(EdmUtility.EdmUtil_History) as IEdmHistory;
+            history.AddFile(file.ID);
             EdmHistoryItem[] historyEvents = null;
-            History.GetHistory(ref historyEvents, historyTypes);
+            history.GetHistory(ref historyEvents, historyTypes);
             return historyEvents.ToList();
         }
 
@@ -512,15 +512,15 @@ namespace CylaNor.SDK.EPDM.Extensions
                 return 0;
             }
 
-            IEdmRevision5 revision2 = null;
+            IEdmRevision5 fileRevision = null;
             while (!revPos.IsNull)
             {
                 // GetNextRevision advances revPos. Without it the loop would never end.
-                revision2 = versionEnumerator.GetNextRevision(revPos);
+                fileRevision = versionEnumerator.GetNextRevision(revPos);
                 // A null revision argument throws here.
-                if (revision.Equals(revision2.Name))
+                if (revision.Equals(fileRevision.Name))
                 {
-                    return revision2.VersionNo;
+                    return fileRevision.VersionNo;
                 }
             }
             return 0;
@@ -953,8 +953,8 @@ namespace CylaNor.SDK.EPDM.Extensions
         public static bool IsFileType(this IEdmFile8 file, IEdmFile8Type_e fileType)
         {
             file.ValidateFileParameter(MethodInfo.GetCurrentMethod().Name);
-            IEdmFile8Type_e f = file.GetFileType();
-            return (f & fileType) == f;
+            IEdmFile8Type_e ownFileType = file.GetFileType();
+            return (ownFileType & fileType) == ownFileType;
         }
 
         /// <summary>
