@@ -39,7 +39,7 @@ namespace CylaNor.SDK.EPDM
             m_taskInstance = poCmd.mpoExtra as IEdmTaskInstance;
             // The variable mappings come from the task instance, where the task setup stored them
             // under "VariableMapping".
-            m_variableMapping = (m_taskInstance as IEdmTaskInstance).GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>("VariableMapping");
+            m_variableMapping = m_taskInstance.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>("VariableMapping");
             m_outputSettings = new OutputFileDetailsPageSettings(m_taskInstance, m_vault.RootFolderPath, "");
             m_checkInComment = "";
             m_convertLatestVersion = false;
@@ -259,17 +259,17 @@ namespace CylaNor.SDK.EPDM
             if (!outputFilePath.StartsWith(m_vault.RootFolderPath, StringComparison.InvariantCultureIgnoreCase)) return true;
 
             List<KeyValuePair<string, string>> outputFileVariableValues = GetDestinationVariableValues(file, folderId);
-            IEdmFile8 pofile = m_vault.AddFile(outputFilePath, null, 0);
+            IEdmFile8 outputFile = m_vault.AddFile(outputFilePath, null, 0);
 
-            var EdmVar = (IEdmEnumeratorVariable8)pofile.GetEnumeratorVariable();
+            var variableEnumerator = (IEdmEnumeratorVariable8)outputFile.GetEnumeratorVariable();
             foreach (KeyValuePair<string, string> variableValues in outputFileVariableValues)
             {
                 object oValue = variableValues.Value;
 
-                EdmVar.SetVar(variableValues.Key, "", oValue, false);
+                variableEnumerator.SetVar(variableValues.Key, "", oValue, false);
             }
             // CloseFile(true) commits the card variable values before the check-in that follows.
-            EdmVar.CloseFile(true);
+            variableEnumerator.CloseFile(true);
 
             // An optional custom reference from the output back to its source file.
             if (m_outputSettings.CreateReference)
@@ -277,12 +277,12 @@ namespace CylaNor.SDK.EPDM
                 IEdmAddCustomRefs customReferences = (IEdmAddCustomRefs)m_vault.CreateUtility(EdmUtility.EdmUtil_AddCustomRefs);
                 string[] customReferencesFilePaths = { file.GetLocalPath(folderId) };
 
-                customReferences.AddReferencesPath(pofile.ID, ref customReferencesFilePaths);
+                customReferences.AddReferencesPath(outputFile.ID, ref customReferencesFilePaths);
                 customReferences.CreateTree(0);
                 customReferences.CreateReferences();
             }
 
-            pofile.UnlockFile(0, m_checkInComment);
+            outputFile.UnlockFile(0, m_checkInComment);
             return true;
         }
 
