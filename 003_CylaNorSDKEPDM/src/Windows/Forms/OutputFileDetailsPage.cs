@@ -293,54 +293,54 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
         private void mnuSourceFileName_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Filename>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.SourceFileName;
         }
 
         private void mnuSourceFileExtension_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Extension>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.SourceFileExtension;
         }
 
         private void mnuConfigurationName_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Configuration>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.ConfigurationName;
         }
 
         private void mnuSourceFolderPath_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Path>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.SourceFolderPath;
         }
 
         private void mnuVaultRootFolderPath_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<VaultPath>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.VaultRootFolderPath;
         }
 
         private void mnuSourceFileRevision_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Revision>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.SourceFileRevision;
         }
 
         private void mnuSourceFileVersion_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Version>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.SourceFileVersion;
         }
 
         private void mnuSourceFileWorkflowState_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<WorkflowState>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.SourceWorkflowState;
         }
 
         private void mnuTodaysDate_Click(object sender, EventArgs e)
         {
-            m_selectedPlaceHolder = "<Today>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.TodaysDate;
         }
 
         private void mnuVariableValue_Click(object sender, EventArgs e)
         {
             // Inserts the variable marker with an empty name. The user types the variable name
             // after the colon.
-            m_selectedPlaceHolder = "<Var:>";
+            m_selectedPlaceHolder = OutputFileDetailsPagePlaceHolder.VariableValue;
         }
 
         #endregion
