@@ -39,7 +39,7 @@ namespace CylaNor.SDK.EPDM
             m_taskInstance = poCmd.mpoExtra as IEdmTaskInstance;
             // The variable mappings come from the task instance, where the task setup stored them
             // under "VariableMapping".
-            m_variableMapping = m_taskInstance.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>("VariableMapping");
+            m_variableMapping = m_taskInstance.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>(FileCardPageSettingNames.VariableMapping);
             m_outputSettings = new OutputFileDetailsPageSettings(m_taskInstance, m_vault.RootFolderPath, "");
             m_checkInComment = "";
             m_convertLatestVersion = false;

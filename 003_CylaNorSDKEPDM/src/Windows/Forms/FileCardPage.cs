@@ -41,7 +41,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
         EdmLib.IEdmTaskProperties taskProperty = poCmd.mpoExtra as EdmLib.IEdmTaskProperties;
         // The key "VariableMapping" must match the one written in StoreData.
-        m_variableMapping = taskProperty.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>("VariableMapping");
+        m_variableMapping = taskProperty.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>(FileCardPageSettingNames.VariableMapping);
         // AllowNew must be true, or AddNew in the add button handler would be refused.
         m_variableMapping.AllowNew = true;
       }
@@ -50,7 +50,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
         m_isInSetupMode = false;
 
         EdmLib.IEdmTaskInstance taskProperty = poCmd.mpoExtra as EdmLib.IEdmTaskInstance;
-        m_variableMapping = taskProperty.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>("VariableMapping");
+        m_variableMapping = taskProperty.GetUniqueSerializedValue<SortedBindingList<FileCardPageVariableMapping>>(FileCardPageSettingNames.VariableMapping);
         // At run time the list is read-only and the edit buttons are hidden.
         m_variableMapping.AllowNew = false;
 
@@ -82,22 +82,22 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
       valueSource.Rows.Add(new Object[] { FileCardPageVariableMapping.ConversionDateTime, SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.ValueConversionDateTime") });
       valueSource.Rows.Add(new Object[] { FileCardPageVariableMapping.FreeText, SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.ValueFreeText") });
 
-      DataGridViewVariableColumn dataGridViewColumn1 = new DataGridViewVariableColumn(vault, false, valueSource.Rows);
-      dataGridViewColumn1.HeaderText = SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.SourceHeading");
+      DataGridViewVariableColumn sourceColumn = new DataGridViewVariableColumn(vault, false, valueSource.Rows);
+      sourceColumn.HeaderText = SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.SourceHeading");
       // Each DataPropertyName binds its column to the matching id property of a mapping.
-      dataGridViewColumn1.DataPropertyName = "SourceVariableID";
-      dataGridViewColumn1.MinimumWidth = 152;
+      sourceColumn.DataPropertyName = "SourceVariableID";
+      sourceColumn.MinimumWidth = 152;
 
-      DataGridViewVariableColumn dataGridViewColumn2 = new DataGridViewVariableColumn(vault, false, null);
-      dataGridViewColumn2.HeaderText = SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.DestinationHeading");
-      dataGridViewColumn2.DataPropertyName = "DestinationVariableID";
-      dataGridViewColumn2.MinimumWidth = 152;
+      DataGridViewVariableColumn destinationColumn = new DataGridViewVariableColumn(vault, false, null);
+      destinationColumn.HeaderText = SDK.Resources.UILocalization.GetString("TaskSetupPage.FileCard.DestinationHeading");
+      destinationColumn.DataPropertyName = "DestinationVariableID";
+      destinationColumn.MinimumWidth = 152;
 
       // The columns generated from attributes (Options) come first. The source column is then put
       // at index 0 and the destination column at the end, giving source, options, destination.
       dgvVariableMappings.GenerateColumnsFromAttribute(typeof(FileCardPageVariableMapping));
-      dgvVariableMappings.Columns.Insert(0, dataGridViewColumn1);
-      dgvVariableMappings.Columns.Add(dataGridViewColumn2);
+      dgvVariableMappings.Columns.Insert(0, sourceColumn);
+      dgvVariableMappings.Columns.Add(destinationColumn);
 
       dgvVariableMappings.DataSource = m_variableMapping;
     }
@@ -131,7 +131,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
       // EndEdit commits a cell still being edited, so its value is included in what is serialized.
       dgvVariableMappings.EndEdit();
       EdmLib.IEdmTaskProperties taskProperty = (EdmLib.IEdmTaskProperties)poCmd.mpoExtra;
-      taskProperty.SetUniqueSerializedValue("VariableMapping", m_variableMapping);
+      taskProperty.SetUniqueSerializedValue(FileCardPageSettingNames.VariableMapping, m_variableMapping);
       return true;
     }
     #endregion
