@@ -174,7 +174,7 @@ namespace CylaNor.SDK.EPDM
             }
         }
 
-        private void InitializeNumberValues(string formatString, int firstValue = 0, int lastValue = 500)
+        private void InitializeNumberValues(string formatString, int firstValue = 0, int lastValue = mc_MaxNumberOfValues)
         {
             // Counter and value are the same number, and both ends are included.
             for (int valueAsInt = firstValue; valueAsInt <= lastValue; valueAsInt++)

@@ -24,7 +24,7 @@ namespace CylaNor.SDK.EPDM.AddIn
         public EpdmMenuCommand(
             int commandId,
             string menuDisplayText,
-            int menuFlags = 0,
+            int menuFlags = (int)EdmLib.EdmMenuFlags.EdmMenu_Nothing,
             string statusBarHelpText = "",
             string toolbarToolTip = "",
             int toolbarButtonIndex = -1,

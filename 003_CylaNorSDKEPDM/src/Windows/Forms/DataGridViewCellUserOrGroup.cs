@@ -35,9 +35,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
             // Badges start 1 px in and 3 px down, and lose 6 px of height, so they sit inside the
             // cell border.
-            float x = cellBounds.X + 1;
+            float x = cellBounds.X + mc_HorizontalOffset;
 
-            float y = cellBounds.Y + 3;
+            float y = cellBounds.Y + mc_VerticalOffset;
 
             int height = cellBounds.Height - 6;
 

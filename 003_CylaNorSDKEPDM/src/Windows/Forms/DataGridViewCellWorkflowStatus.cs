@@ -36,9 +36,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 
             int totalWidth = 0;
 
-            float x = cellBounds.X + 1;
+            float x = cellBounds.X + mc_HorizontalOffset;
 
-            float y = cellBounds.Y + 3;
+            float y = cellBounds.Y + mc_VerticalOffset;
 
             float height = cellBounds.Height - 6;
 
