@@ -97,13 +97,13 @@ namespace CylaNor.SDK.EPDM
             System.Data.DataTable pdmWorkflowTable = new System.Data.DataTable(mc_WorkflowTableName);
 
             // WorkflowId.
-            pdmWorkflowTable.Columns.Add("WorkflowId", typeof(int)).DefaultValue = 0;
+            pdmWorkflowTable.Columns.Add(PdmColumn.WorkflowId, typeof(int)).DefaultValue = 0;
             // WorkflowName.
-            pdmWorkflowTable.Columns.Add("WorkflowName", typeof(string)).DefaultValue = "";
+            pdmWorkflowTable.Columns.Add(PdmColumn.WorkflowName, typeof(string)).DefaultValue = "";
             // HasStatus.
-            pdmWorkflowTable.Columns.Add("HasStatus", typeof(bool)).DefaultValue = false;
+            pdmWorkflowTable.Columns.Add(PdmColumn.HasStatus, typeof(bool)).DefaultValue = false;
             // HasTransition.
-            pdmWorkflowTable.Columns.Add("HasTransition", typeof(bool)).DefaultValue = false;
+            pdmWorkflowTable.Columns.Add(PdmColumn.HasTransition, typeof(bool)).DefaultValue = false;
 
             // Create a default row.
             pdmWorkflowTable.Rows.Add(new object[0]); // Workflow 0.
@@ -117,13 +117,13 @@ namespace CylaNor.SDK.EPDM
             System.Data.DataTable pdmStatusTable = new System.Data.DataTable(mc_StatusTableName);
 
             // StatusId.
-            pdmStatusTable.Columns.Add("StatusId", typeof(int)).DefaultValue = 0;
+            pdmStatusTable.Columns.Add(PdmColumn.StatusId, typeof(int)).DefaultValue = 0;
             // StatusName.
-            pdmStatusTable.Columns.Add("StatusName", typeof(string)).DefaultValue = "";
+            pdmStatusTable.Columns.Add(PdmColumn.StatusName, typeof(string)).DefaultValue = "";
             // WorkflowId.
-            pdmStatusTable.Columns.Add("WorkflowId", typeof(int)).DefaultValue = 0;
+            pdmStatusTable.Columns.Add(PdmColumn.WorkflowId, typeof(int)).DefaultValue = 0;
             // HasTransition
-            pdmStatusTable.Columns.Add("HasTransition", typeof(bool)).DefaultValue = false;
+            pdmStatusTable.Columns.Add(PdmColumn.HasTransition, typeof(bool)).DefaultValue = false;
 
             // Create a default row.
             pdmStatusTable.Rows.Add(new object[0]); // State 0.
@@ -137,19 +137,19 @@ namespace CylaNor.SDK.EPDM
             System.Data.DataTable pdmTransitionTable = new System.Data.DataTable(mc_TransitionTableName);
 
             // TransitionId.
-            pdmTransitionTable.Columns.Add("TransitionId", typeof(int)).DefaultValue = 0;
+            pdmTransitionTable.Columns.Add(PdmColumn.TransitionId, typeof(int)).DefaultValue = 0;
             // TransitionDisplayName.
-            pdmTransitionTable.Columns.Add("TransitionDisplayName", typeof(string)).DefaultValue = "";
+            pdmTransitionTable.Columns.Add(PdmColumn.TransitionDisplayName, typeof(string)).DefaultValue = "";
             // TransitionName.
-            pdmTransitionTable.Columns.Add("TransitionName", typeof(string)).DefaultValue = "";
+            pdmTransitionTable.Columns.Add(PdmColumn.TransitionName, typeof(string)).DefaultValue = "";
             // SourceStatusId
-            pdmTransitionTable.Columns.Add("SourceStatusId", typeof(int)).DefaultValue = 0;
+            pdmTransitionTable.Columns.Add(PdmColumn.SourceStatusId, typeof(int)).DefaultValue = 0;
             // DestinationStatusId
-            pdmTransitionTable.Columns.Add("DestinationStatusId", typeof(int)).DefaultValue = 0;
+            pdmTransitionTable.Columns.Add(PdmColumn.DestinationStatusId, typeof(int)).DefaultValue = 0;
             // SourceWorkflowId
-            pdmTransitionTable.Columns.Add("SourceWorkflowId", typeof(int)).DefaultValue = 0;
+            pdmTransitionTable.Columns.Add(PdmColumn.SourceWorkflowId, typeof(int)).DefaultValue = 0;
             // DestinationWorkflowId
-            pdmTransitionTable.Columns.Add("DestinationWorkflowId", typeof(int)).DefaultValue = 0;
+            pdmTransitionTable.Columns.Add(PdmColumn.DestinationWorkflowId, typeof(int)).DefaultValue = 0;
 
             // Create a default row.
             pdmTransitionTable.Rows.Add(new object[0]); // Transition 0.
@@ -170,10 +170,10 @@ namespace CylaNor.SDK.EPDM
 
             foreach (System.Data.DataRow pdmTransitionRow in pdmTransitionRows)
             {
-                destinationStatusId = pdmTransitionRow.Field<int>("DestinationStatusId");
+                destinationStatusId = pdmTransitionRow.Field<int>(PdmColumn.DestinationStatusId);
                 destinationWorkflowId = GetWorkflowIdBasedOnStatus(destinationStatusId);
 
-                pdmTransitionRow["DestinationWorkflowId"] = destinationWorkflowId;
+                pdmTransitionRow[PdmColumn.DestinationWorkflowId] = destinationWorkflowId;
             }
         }
         private void FillWorkflowHasStatus()
@@ -183,10 +183,10 @@ namespace CylaNor.SDK.EPDM
 
             foreach (System.Data.DataRow pdmWorkflowRow in Workflow.Rows)
             {
-                workflowId = pdmWorkflowRow.Field<int>("WorkflowId");
-                filter = string.Format("{0} = {1}", "WorkflowId", workflowId);
+                workflowId = pdmWorkflowRow.Field<int>(PdmColumn.WorkflowId);
+                filter = string.Format("{0} = {1}", PdmColumn.WorkflowId, workflowId);
                 // True when at least one state row carries this workflow id.
-                pdmWorkflowRow["HasStatus"] = Status.Select(filter).Length == 0 ? false : true;
+                pdmWorkflowRow[PdmColumn.HasStatus] = Status.Select(filter).Length == 0 ? false : true;
             }
         }
         private void FillWorkflowHasTransition()
@@ -196,11 +196,11 @@ namespace CylaNor.SDK.EPDM
 
             foreach (System.Data.DataRow pdmWorkflowRow in Workflow.Rows)
             {
-                workflowId = pdmWorkflowRow.Field<int>("WorkflowId");
-                filter = string.Format("{0} = {1}", "SourceWorkflowId", workflowId);
+                workflowId = pdmWorkflowRow.Field<int>(PdmColumn.WorkflowId);
+                filter = string.Format("{0} = {1}", PdmColumn.SourceWorkflowId, workflowId);
                 // Uses SourceWorkflowId, so a workflow counts as having transitions only when they
                 // start in it.
-                pdmWorkflowRow["HasTransition"] = Transition.Select(filter).Length == 0 ? false : true;
+                pdmWorkflowRow[PdmColumn.HasTransition] = Transition.Select(filter).Length == 0 ? false : true;
             }
         }
         private void FillStatusHasTransition()
@@ -210,9 +210,9 @@ namespace CylaNor.SDK.EPDM
 
             foreach (System.Data.DataRow pdmStatusRow in Status.Rows)
             {
-                statusId = pdmStatusRow.Field<int>("StatusId");
-                filter = string.Format("{0} = {1}", "SourceStatusId", statusId);
-                pdmStatusRow["HasTransition"] = Transition.Select(filter).Length == 0 ? false : true;
+                statusId = pdmStatusRow.Field<int>(PdmColumn.StatusId);
+                filter = string.Format("{0} = {1}", PdmColumn.SourceStatusId, statusId);
+                pdmStatusRow[PdmColumn.HasTransition] = Transition.Select(filter).Length == 0 ? false : true;
             }
         }
         /// <summary>
@@ -274,7 +274,7 @@ namespace CylaNor.SDK.EPDM
         }
         public int GetDestinationStatusId(int transitionId)
         {
-            return GetIdFromTable(transitionId, mc_TransitionTableName, "TransitionId", "DestinationStatusId");
+            return GetIdFromTable(transitionId, mc_TransitionTableName, PdmColumn.TransitionId, PdmColumn.DestinationStatusId);
         }
         public string GetDestinationStatusName(object transitionId)
         {
@@ -286,7 +286,7 @@ namespace CylaNor.SDK.EPDM
         {
             int destinationStatusId = GetDestinationStatusId(transitionId);
 
-            return GetNameFromTable(destinationStatusId, mc_StatusTableName, "StatusId", "StatusName");
+            return GetNameFromTable(destinationStatusId, mc_StatusTableName, PdmColumn.StatusId, PdmColumn.StatusName);
         }
         public int GetFirstStatusIdOfWorkflow(object workflowId)
         {
@@ -302,7 +302,7 @@ namespace CylaNor.SDK.EPDM
         {
             // The result is the first state loaded for the workflow. Whether that is the
             // workflow's initial state depends on the vault's enumeration order.
-            return GetIdFromTable(workflowId, mc_StatusTableName, "WorkflowId", "StatusId");
+            return GetIdFromTable(workflowId, mc_StatusTableName, PdmColumn.WorkflowId, PdmColumn.StatusId);
         }
         /// <summary>
         /// Gets the first transition of the specify source state.
@@ -322,7 +322,7 @@ namespace CylaNor.SDK.EPDM
         /// <returns>Value by default is 0 means there is no transition assigned to the specify status Id.</returns>
         public int GetFirstTransitionIdBasedOnSourceStatus(int sourceStatusId)
         {
-            return GetIdFromTable(sourceStatusId, mc_TransitionTableName, "SourceStatusId", "TransitionId");
+            return GetIdFromTable(sourceStatusId, mc_TransitionTableName, PdmColumn.SourceStatusId, PdmColumn.TransitionId);
         }
         /// <summary>
         /// Gets the status informations.
@@ -351,7 +351,7 @@ namespace CylaNor.SDK.EPDM
         /// <returns>A StatusData informations.</returns>
         public StatusData GetStatusData(int statusId)
         {
-            string filter = string.Format("{0} = {1}", "StatusId", statusId);
+            string filter = string.Format("{0} = {1}", PdmColumn.StatusId, statusId);
 
             System.Data.DataRow[] statusRows = m_workflowData.Tables[mc_StatusTableName].Select(filter);
 
@@ -364,9 +364,9 @@ namespace CylaNor.SDK.EPDM
 
             System.Data.DataRow statusRow = statusRows[0];
 
-            string workflowName = GetWorkflowName(statusRow.Field<int>("WorkflowId"));
+            string workflowName = GetWorkflowName(statusRow.Field<int>(PdmColumn.WorkflowId));
 
-            return new StatusData(statusId, statusRow.Field<string>("StatusName"), statusRow.Field<int>("WorkflowId"), workflowName);
+            return new StatusData(statusId, statusRow.Field<string>(PdmColumn.StatusName), statusRow.Field<int>(PdmColumn.WorkflowId), workflowName);
         }
         public int GetStatusId(string workflowName, string statusName)
         {
@@ -384,13 +384,13 @@ namespace CylaNor.SDK.EPDM
 
             // An unknown workflow name gives id 0, which will only match the default state row
             // when the state name is "".
-            string filter = string.Format("{0} = {1} AND {2} = '{3}'", "WorkflowId", workflowId, "StatusName", statusName);
+            string filter = string.Format("{0} = {1} AND {2} = '{3}'", PdmColumn.WorkflowId, workflowId, PdmColumn.StatusName, statusName);
 
             System.Data.DataRow[] statusRows = m_workflowData.Tables[mc_StatusTableName].Select(filter);
 
             if (statusRows.Length != 0)
             {
-                statusId = statusRows[0].Field<int>("StatusId");
+                statusId = statusRows[0].Field<int>(PdmColumn.StatusId);
             }
 
             return statusId;
@@ -411,7 +411,7 @@ namespace CylaNor.SDK.EPDM
         /// <param name="statusId">The status Id.</param>
         public string GetStatusName(int statusId)
         {
-            return GetNameFromTable(statusId, mc_StatusTableName, "StatusId", "StatusName");
+            return GetNameFromTable(statusId, mc_StatusTableName, PdmColumn.StatusId, PdmColumn.StatusName);
         }
         public TransitionData GetTransitionData(object transitionId)
         {
@@ -421,7 +421,7 @@ namespace CylaNor.SDK.EPDM
         }
         public TransitionData GetTransitionData(int transitionId)
         {
-            string filter = string.Format("{0} = {1}", "TransitionId", transitionId);
+            string filter = string.Format("{0} = {1}", PdmColumn.TransitionId, transitionId);
 
             System.Data.DataRow[] transitionRows = m_workflowData.Tables[mc_TransitionTableName].Select(filter);
 
@@ -433,17 +433,17 @@ namespace CylaNor.SDK.EPDM
 
             System.Data.DataRow transitionRow = transitionRows[0];
 
-            string transitionName = transitionRow.Field<string>("TransitionName");
-            string transitionDisplayName = transitionRow.Field<string>("TransitionDisplayName");
+            string transitionName = transitionRow.Field<string>(PdmColumn.TransitionName);
+            string transitionDisplayName = transitionRow.Field<string>(PdmColumn.TransitionDisplayName);
 
-            int sourceWorkflowId = transitionRow.Field<int>("SourceWorkflowId");
+            int sourceWorkflowId = transitionRow.Field<int>(PdmColumn.SourceWorkflowId);
             string sourceWorkflowName = GetWorkflowName(sourceWorkflowId);
-            int sourceStatusId = transitionRow.Field<int>("SourceStatusId");
+            int sourceStatusId = transitionRow.Field<int>(PdmColumn.SourceStatusId);
             string sourceStatusName = GetStatusName(sourceStatusId);
 
-            int destinationWorkflowId = transitionRow.Field<int>("DestinationWorkflowId");
+            int destinationWorkflowId = transitionRow.Field<int>(PdmColumn.DestinationWorkflowId);
             string destinationWorkflowName = GetWorkflowName(destinationWorkflowId);
-            int destinationStatusId = transitionRow.Field<int>("DestinationStatusId");
+            int destinationStatusId = transitionRow.Field<int>(PdmColumn.DestinationStatusId);
             string destinationStatusName = GetStatusName(destinationStatusId);
 
             return new TransitionData(transitionId, transitionName, transitionDisplayName, sourceWorkflowId, sourceWorkflowName, sourceStatusId, sourceStatusName, destinationWorkflowId, destinationWorkflowName, destinationStatusId, destinationStatusName);
@@ -472,13 +472,13 @@ namespace CylaNor.SDK.EPDM
 
             transitionName = transitionName.Replace("'", "''");
 
-            string filter = string.Format("{0} = '{1}' AND {2} = {3} AND {4} = {5}", "TransitionName", transitionName, "SourceStatusId", sourceStatusId, "DestinationStatusId", destinationStatusId);
+            string filter = string.Format("{0} = '{1}' AND {2} = {3} AND {4} = {5}", PdmColumn.TransitionName, transitionName, PdmColumn.SourceStatusId, sourceStatusId, PdmColumn.DestinationStatusId, destinationStatusId);
 
             System.Data.DataRow[] transitionRows = m_workflowData.Tables[mc_TransitionTableName].Select(filter);
 
             foreach (System.Data.DataRow transitionRow in transitionRows)
             {
-                transitionId = transitionRow.Field<int>("TransitionId");
+                transitionId = transitionRow.Field<int>(PdmColumn.TransitionId);
 
                 if (!transitionIdList.Contains(transitionId))
                 {
@@ -500,13 +500,13 @@ namespace CylaNor.SDK.EPDM
 
             name = name.Replace("'", "''");
 
-            string filter = string.Format("{0} = '{1}'", "WorkflowName", name);
+            string filter = string.Format("{0} = '{1}'", PdmColumn.WorkflowName, name);
 
             System.Data.DataRow[] workflowRows = m_workflowData.Tables[mc_WorkflowTableName].Select(filter);
 
             if (workflowRows.Length != 0)
             {
-                result = workflowRows[0].Field<int>("WorkflowId");
+                result = workflowRows[0].Field<int>(PdmColumn.WorkflowId);
             }
 
             return result;
@@ -523,7 +523,7 @@ namespace CylaNor.SDK.EPDM
         /// <param name="statusId">The status Id.</param>
         public int GetWorkflowIdBasedOnStatus(int statusId)
         {
-            return GetIdFromTable(statusId, mc_StatusTableName, "StatusId", "WorkflowId");
+            return GetIdFromTable(statusId, mc_StatusTableName, PdmColumn.StatusId, PdmColumn.WorkflowId);
         }
         public string GetWorkflowName(object workflowId)
         {
@@ -533,7 +533,7 @@ namespace CylaNor.SDK.EPDM
         }
         public string GetWorkflowName(int workflowId)
         {
-            return GetNameFromTable(workflowId, mc_WorkflowTableName, "WorkflowId", "WorkflowName");
+            return GetNameFromTable(workflowId, mc_WorkflowTableName, PdmColumn.WorkflowId, PdmColumn.WorkflowName);
         }
         public string GetWorkflowNameBasedOnStatus(object statusId)
         {

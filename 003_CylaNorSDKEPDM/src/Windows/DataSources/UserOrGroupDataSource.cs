@@ -69,11 +69,11 @@ namespace CylaNor.SDK.EPDM.Windows.DataSources
 			{
 				Columns =
 				{
-					new DataColumn("UserOrGroupKindAndName", typeof(string)),
-					new DataColumn("UserOrGroupKind", typeof(string)),
-					new DataColumn("UserOrGroupId", typeof(int)),
-					new DataColumn("UserOrGroupName", typeof(string)),
-					new DataColumn("UserOrGroupIcon", typeof(Image))
+					new DataColumn(PdmColumn.UserOrGroupKindAndName, typeof(string)),
+					new DataColumn(PdmColumn.UserOrGroupKind, typeof(string)),
+					new DataColumn(PdmColumn.UserOrGroupId, typeof(int)),
+					new DataColumn(PdmColumn.UserOrGroupName, typeof(string)),
+					new DataColumn(PdmColumn.UserOrGroupIcon, typeof(Image))
 				}
 			};
 			foreach (var item in Items)
@@ -81,11 +81,11 @@ namespace CylaNor.SDK.EPDM.Windows.DataSources
 				var row = result.NewRow();
 				// Kind and name make one key, e.g. "User:Admin", because users and groups can
 				// share a name or ID.
-				row["UserOrGroupKindAndName"] = $"{item.Kind}:{item.Name}";
-				row["UserOrGroupKind"] = item.Kind.ToString();
-				row["UserOrGroupId"] = item.Id;
-				row["UserOrGroupName"] = item.Name;
-				row["UserOrGroupIcon"] = item.Icon;
+				row[PdmColumn.UserOrGroupKindAndName] = $"{item.Kind}:{item.Name}";
+				row[PdmColumn.UserOrGroupKind] = item.Kind.ToString();
+				row[PdmColumn.UserOrGroupId] = item.Id;
+				row[PdmColumn.UserOrGroupName] = item.Name;
+				row[PdmColumn.UserOrGroupIcon] = item.Icon;
 				result.Rows.Add(row);
 			}
 			return result;

@@ -104,40 +104,40 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			Font font = DefaultCellStyle.Font;
 			// Only workflows with HasTransition = 1 are offered as a source; the destination
 			// workflow column further down lists all workflows.
-			DataGridViewComboBoxColumnFromTable sourceWorkflowColumn = new DataGridViewComboBoxColumnFromTable(new DataView(m_workflowData.Workflow, "HasTransition = 1", "", DataViewRowState.CurrentRows), "WorkflowId", "WorkflowName");
+			DataGridViewComboBoxColumnFromTable sourceWorkflowColumn = new DataGridViewComboBoxColumnFromTable(new DataView(m_workflowData.Workflow, $"{PdmColumn.HasTransition} = 1", "", DataViewRowState.CurrentRows), PdmColumn.WorkflowId, PdmColumn.WorkflowName);
 			sourceWorkflowColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_SourceWorkflow");
 			sourceWorkflowColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 			sourceWorkflowColumn.SetMaxColumnWidth(font);
-			sourceWorkflowColumn.Name = "SourceWorkflowId";
-			sourceWorkflowColumn.DataPropertyName = "SourceWorkflowId";
+			sourceWorkflowColumn.Name = PdmColumn.SourceWorkflowId;
+			sourceWorkflowColumn.DataPropertyName = PdmColumn.SourceWorkflowId;
 			base.Columns.Add(sourceWorkflowColumn);
-			DataGridViewComboBoxColumnFromTable sourceStatusColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, "StatusId", "StatusName");
+			DataGridViewComboBoxColumnFromTable sourceStatusColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, PdmColumn.StatusId, PdmColumn.StatusName);
 			sourceStatusColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_SourceStatus");
 			sourceStatusColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 			sourceStatusColumn.SetMaxColumnWidth(font);
-			sourceStatusColumn.Name = "SourceStatusId";
-			sourceStatusColumn.DataPropertyName = "SourceStatusId";
+			sourceStatusColumn.Name = PdmColumn.SourceStatusId;
+			sourceStatusColumn.DataPropertyName = PdmColumn.SourceStatusId;
 			base.Columns.Add(sourceStatusColumn);
-			DataGridViewComboBoxColumnFromTable transitionColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Transition, "TransitionId", "TransitionDisplayName");
+			DataGridViewComboBoxColumnFromTable transitionColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Transition, PdmColumn.TransitionId, PdmColumn.TransitionDisplayName);
 			transitionColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_Transition");
 			transitionColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 			transitionColumn.SetMaxColumnWidth(font);
-			transitionColumn.Name = "TransitionId";
-			transitionColumn.DataPropertyName = "TransitionId";
+			transitionColumn.Name = PdmColumn.TransitionId;
+			transitionColumn.DataPropertyName = PdmColumn.TransitionId;
 			base.Columns.Add(transitionColumn);
-			DataGridViewComboBoxColumnFromTable destinationStatusColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, "StatusId", "StatusName");
+			DataGridViewComboBoxColumnFromTable destinationStatusColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Status, PdmColumn.StatusId, PdmColumn.StatusName);
 			destinationStatusColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_DestinationStatus");
 			destinationStatusColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 			destinationStatusColumn.SetMaxColumnWidth(font);
-			destinationStatusColumn.Name = "DestinationStatusId";
-			destinationStatusColumn.DataPropertyName = "DestinationStatusId";
+			destinationStatusColumn.Name = PdmColumn.DestinationStatusId;
+			destinationStatusColumn.DataPropertyName = PdmColumn.DestinationStatusId;
 			base.Columns.Add(destinationStatusColumn);
-			DataGridViewComboBoxColumnFromTable destinationWorkflowColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Workflow, "WorkflowId", "WorkflowName");
+			DataGridViewComboBoxColumnFromTable destinationWorkflowColumn = new DataGridViewComboBoxColumnFromTable(m_workflowData.Workflow, PdmColumn.WorkflowId, PdmColumn.WorkflowName);
 			destinationWorkflowColumn.HeaderText = Resources.UILocalization.GetString("CylaNor_SDK_ColumnTitle_DestinationWorkflow");
 			destinationWorkflowColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
 			destinationWorkflowColumn.SetMaxColumnWidth(font);
-			destinationWorkflowColumn.Name = "DestinationWorkflowId";
-			destinationWorkflowColumn.DataPropertyName = "DestinationWorkflowId";
+			destinationWorkflowColumn.Name = PdmColumn.DestinationWorkflowId;
+			destinationWorkflowColumn.DataPropertyName = PdmColumn.DestinationWorkflowId;
 			base.Columns.Add(destinationWorkflowColumn);
 		}
 
@@ -161,20 +161,20 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			DataGridViewComboBoxCell comboBoxCell = this.GetComboBoxCell(e.RowIndex, e.ColumnIndex);
 			BindingSource bindingSource = comboBoxCell.DataSource as BindingSource;
 			string name = Columns[e.ColumnIndex].Name;
-			if (name == "SourceWorkflowId")
+			if (name == PdmColumn.SourceWorkflowId)
 			{
-				bindingSource.Filter = "HasTransition = 1";
+				bindingSource.Filter = $"{PdmColumn.HasTransition} = 1";
 				return;
 			}
-			if (name == "SourceStatusId")
+			if (name == PdmColumn.SourceStatusId)
 			{
 				// Statuses are limited to the row's chosen source workflow. If no workflow is
 				// picked yet, the lookup returns whatever the extension gives for an empty cell,
 				// which usually leaves the list empty.
-				bindingSource.Filter = $"HasTransition = 1 AND WorkflowId = {this.GetCellInt32Value(e.RowIndex, "SourceWorkflowId")}";
+				bindingSource.Filter = $"{PdmColumn.HasTransition} = 1 AND {PdmColumn.WorkflowId} = {this.GetCellInt32Value(e.RowIndex, PdmColumn.SourceWorkflowId)}";
 				return;
 			}
-			if (name == "TransitionId")
+			if (name == PdmColumn.TransitionId)
 			{
 				// A fresh BindingSource over a new view is used so filtering one row's transition
 				// list does not change the list shared by the whole column. The sort of the
@@ -183,18 +183,18 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				BindingSource rowBindingSource = new BindingSource();
 				rowBindingSource.DataSource = new DataView(dataView.Table);
 				rowBindingSource.Sort = bindingSource.Sort;
-				rowBindingSource.Filter = $"SourceStatusId = {this.GetCellInt32Value(e.RowIndex, "SourceStatusId")}";
+				rowBindingSource.Filter = $"{PdmColumn.SourceStatusId} = {this.GetCellInt32Value(e.RowIndex, PdmColumn.SourceStatusId)}";
 				comboBoxCell.DataSource = rowBindingSource;
 				return;
 			}
-			if (name == "DestinationStatusId")
+			if (name == PdmColumn.DestinationStatusId)
 			{
 				// Destination status and workflow are only ever set from the chosen transition, so
 				// editing them is blocked.
 				e.Cancel = true;
 				return;
 			}
-			if (name == "DestinationWorkflowId")
+			if (name == PdmColumn.DestinationWorkflowId)
 			{
 				e.Cancel = true;
 			}
@@ -229,9 +229,9 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			}
 			BindingSource bindingSource = this.GetComboBoxCell(e.RowIndex, e.ColumnIndex).DataSource as BindingSource;
 			string name = Columns[e.ColumnIndex].Name;
-			if (name == "SourceStatusId" || name == "SourceWorkflowId")
+			if (name == PdmColumn.SourceStatusId || name == PdmColumn.SourceWorkflowId)
 			{
-				bindingSource.Filter = "HasTransition = 1";
+				bindingSource.Filter = $"{PdmColumn.HasTransition} = 1";
 			}
 			else
 			{
@@ -259,17 +259,17 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				selectedId = 0;
 			}
 			string name = Columns[e.ColumnIndex].Name;
-			if (name == "SourceWorkflowId")
+			if (name == PdmColumn.SourceWorkflowId)
 			{
-				base["SourceStatusId", e.RowIndex].Value = m_workflowData.GetFirstStatusIdOfWorkflow(selectedId);
+				base[PdmColumn.SourceStatusId, e.RowIndex].Value = m_workflowData.GetFirstStatusIdOfWorkflow(selectedId);
 				return;
 			}
-			if (name == "SourceStatusId")
+			if (name == PdmColumn.SourceStatusId)
 			{
-				base["TransitionId", e.RowIndex].Value = m_workflowData.GetFirstTransitionIdBasedOnSourceStatus(selectedId);
+				base[PdmColumn.TransitionId, e.RowIndex].Value = m_workflowData.GetFirstTransitionIdBasedOnSourceStatus(selectedId);
 				return;
 			}
-			if (name == "TransitionId")
+			if (name == PdmColumn.TransitionId)
 			{
 				// A valid transition clears the "must be selected" error at once, without waiting
 				// for row validation.
@@ -277,12 +277,12 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				{
 					Rows[e.RowIndex].ErrorText = "";
 				}
-				base["DestinationStatusId", e.RowIndex].Value = m_workflowData.GetDestinationStatusId(selectedId);
+				base[PdmColumn.DestinationStatusId, e.RowIndex].Value = m_workflowData.GetDestinationStatusId(selectedId);
 				return;
 			}
-			if (name == "DestinationStatusId")
+			if (name == PdmColumn.DestinationStatusId)
 			{
-				base["DestinationWorkflowId", e.RowIndex].Value = m_workflowData.GetWorkflowIdBasedOnStatus(selectedId);
+				base[PdmColumn.DestinationWorkflowId, e.RowIndex].Value = m_workflowData.GetWorkflowIdBasedOnStatus(selectedId);
 			}
 		}
 
@@ -343,7 +343,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			// Reset first, so a row that now passes clears an earlier failure.
 			m_rowIndexWithValidationError = mc_NoneDataIndex;
 			int transitionId;
-			if (!this.TryToGetCellInt32Value(e.RowIndex, "TransitionId", out transitionId))
+			if (!this.TryToGetCellInt32Value(e.RowIndex, PdmColumn.TransitionId, out transitionId))
 			{
 				transitionId = 0;
 			}
@@ -357,7 +357,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				}
 				else if (TransitionExists(e.RowIndex, transitionId))
 				{
-					string comboBoxTextValue = GetComboBoxTextValue(e.RowIndex, "TransitionId");
+					string comboBoxTextValue = GetComboBoxTextValue(e.RowIndex, PdmColumn.TransitionId);
 					Rows[e.RowIndex].ErrorText = Resources.UILocalization.GetString("CylaNor_SDK_ErrorMsg_StatusTransitionAlreadySelected", new object[] { comboBoxTextValue });
 					m_rowIndexWithValidationError = e.RowIndex;
 					e.Cancel = true;
@@ -397,7 +397,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 		private int GetTransitionIdFromRow(DataGridViewRow row)
 		{
 			int transitionId = 0;
-			if (!row.TryToGetCellInt32Value("TransitionId", out transitionId))
+			if (!row.TryToGetCellInt32Value(PdmColumn.TransitionId, out transitionId))
 			{
 				return 0;
 			}
