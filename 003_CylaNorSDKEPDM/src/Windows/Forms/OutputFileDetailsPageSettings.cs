@@ -381,14 +381,14 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 			string newOutputPath = outputPathSettings;
 			// Placeholders match in any letter case. Revision, version and state are cleaned as
 			// file name parts, while folder and vault paths keep their backslashes.
-			newOutputPath = Regex.Replace(newOutputPath, "<Filename>", sourceFileName, RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<Extension>", sourceFileExtension, RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<Configuration>", configurationName, RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<Path>", sourceFolderPath, RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<Revision>", PathUtilities.GetValidFileName(sourceFileRevision, false, false, true, false), RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<Version>", PathUtilities.GetValidFileName(sourceFileVersion, false, false, true, false), RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<WorkflowState>", PathUtilities.GetValidFileName(sourceFileWorkflowState, false, false, true, false), RegexOptions.IgnoreCase);
-			newOutputPath = Regex.Replace(newOutputPath, "<VaultPath>", m_vaultRootFolderPath, RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.SourceFileName, sourceFileName, RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.SourceFileExtension, sourceFileExtension, RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.ConfigurationName, configurationName, RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.SourceFolderPath, sourceFolderPath, RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.SourceFileRevision, PathUtilities.GetValidFileName(sourceFileRevision, false, false, true, false), RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.SourceFileVersion, PathUtilities.GetValidFileName(sourceFileVersion, false, false, true, false), RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.SourceWorkflowState, PathUtilities.GetValidFileName(sourceFileWorkflowState, false, false, true, false), RegexOptions.IgnoreCase);
+			newOutputPath = Regex.Replace(newOutputPath, OutputFileDetailsPagePlaceHolder.VaultRootFolderPath, m_vaultRootFolderPath, RegexOptions.IgnoreCase);
 			string today;
 			string todayFormat;
 			string todayValue;
@@ -400,7 +400,7 @@ namespace CylaNor.SDK.EPDM.Windows.Forms
 				today = Regex.Match(newOutputPath, "<Today[^>]*>", RegexOptions.IgnoreCase).Value;
 				todayFormat = "d";
 				todayValue = "";
-				if (!Regex.IsMatch(today, "<Today>", RegexOptions.IgnoreCase))
+				if (!Regex.IsMatch(today, OutputFileDetailsPagePlaceHolder.TodaysDate, RegexOptions.IgnoreCase))
 				{
 					todayFormat = Regex.Replace(today, "<Today:", "", RegexOptions.IgnoreCase).Replace(">", "");
 				}
