@@ -44,20 +44,20 @@ namespace CylaNor.SDK.EPDM
         /// </summary>
         public static void Export<T>(AddInConfiguration<T> addInConfiguration, string fileExtension, string filterName, string dialogTitle)
         {
-            SaveFileDialog ofd = new SaveFileDialog();
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-            ofd.CheckPathExists = true;
-            ofd.DefaultExt = fileExtension;
-            ofd.Filter = filterName + "|*." + fileExtension;
-            ofd.OverwritePrompt = true;
-            ofd.SupportMultiDottedExtensions = true;
-            ofd.Title = dialogTitle;
+            saveFileDialog.CheckPathExists = true;
+            saveFileDialog.DefaultExt = fileExtension;
+            saveFileDialog.Filter = filterName + "|*." + fileExtension;
+            saveFileDialog.OverwritePrompt = true;
+            saveFileDialog.SupportMultiDottedExtensions = true;
+            saveFileDialog.Title = dialogTitle;
 
             // A cancelled dialog or an empty file name writes nothing and leaves no file behind.
-            if (ofd.ShowDialog() != DialogResult.OK) return;
-            if (string.IsNullOrEmpty(ofd.FileName)) return;
+            if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
+            if (string.IsNullOrEmpty(saveFileDialog.FileName)) return;
 
-            using System.IO.StreamWriter sw = new System.IO.StreamWriter(ofd.OpenFile());
+            using System.IO.StreamWriter sw = new System.IO.StreamWriter(saveFileDialog.OpenFile());
 
             try
             {
