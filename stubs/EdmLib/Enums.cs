@@ -1,7 +1,7 @@
 // Stand-in of the SOLIDWORKS PDM interop assembly (EdmLib), not the real thing: the enums that the
-// project uses. Values agree with the callers: EdmCmdData_Helper switches on raw command numbers
-// (Menu = 1, PreState = 9, PostState = 10, CardButton = 37), flags tested with & are distinct bits,
-// and where two names stand for one thing they share a value.
+// project uses. Values agree with the callers: EdmCmdData_Helper switches on command numbers
+// (by name Menu = 1, PreState = 9, PostState = 10, CardButton = 37; the others raw), flags tested
+// with & are distinct bits, and where two names stand for one thing they share a value.
 namespace EdmLib
 {
     public enum EdmCmdType
