@@ -824,11 +824,11 @@ namespace CylaNor.SDK.EPDM.Extensions
                     folderId = file.IsLocked ? file.LockedInFolderID : file.GetFirstFolderId();
                 }
                 vars = file.GetEnumeratorVariable("") as IEdmEnumeratorVariable8;
-                object version1 = (object)version;
+                object versionObject = version;
                 object[] variableObjectList;
                 string[] configurations;
                 EdmGetVarData edmGetVarData = new EdmGetVarData();
-                vars.GetVersionVars(version1, folderId, out variableObjectList, out configurations, ref edmGetVarData);
+                vars.GetVersionVars(versionObject, folderId, out variableObjectList, out configurations, ref edmGetVarData);
                 // Every variable is added to every configuration. A value missing in a
                 // configuration is stored as whatever GetValue returns for it.
                 foreach (string configuration in configurations)

@@ -548,8 +548,8 @@ namespace CylaNor.SDK.EPDM.Extensions
                 string pattern = @"^VaultID[=](?<VaultId>[{(]?[0-9A-F]{8}[-]?([0-9A-F]{4}[-]?){3}[0-9A-F]{12}[)}]?)";
                 RegexOptions regexOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.CultureInvariant;
                 Regex regex = new Regex(pattern, regexOptions);
-                string identiText = vault.GetDesktopIniContent();
-                Match match = regex.Match(identiText);
+                string desktopIniContent = vault.GetDesktopIniContent();
+                Match match = regex.Match(desktopIniContent);
                 if (match.Success)
                 {
                     vaultId = match.Groups["VaultId"].Value;
